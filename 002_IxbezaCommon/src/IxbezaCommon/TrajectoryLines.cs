@@ -1,0 +1,25 @@
+using Rhino.Geometry;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+namespace EltaFen
+{
+	public class TrajectoryLines
+	{
+		private List<Line> trajLines;
+
+		public List<Line> TrajLines
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get { return default; }
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set { }
+		}
+		public int MostNearSegmentFinishedIndex;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public TrajectoryLines()
+		{
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System.Net.NetworkInformation;
+using System.Management;
+using System.Runtime.CompilerServices;
+
+
+namespace EltaFen
+{
+	/// <summary>
+	/// 不同PC的硬件不一样,一个软件可以在所授权的PC中使用,而在其他PC中不能使用
+	/// </summary>
+	public class User_Hard_Info
+    {
+        private string mac;
+        private string cpu;
+
+        /// <summary>
+        /// 获取网卡
+        /// </summary>
+		public string MAC
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return default; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        /// <summary>
+        /// 获取Cpu
+        /// </summary>
+		public string CPU
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return default; }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set { }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public User_Hard_Info()
+        {
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using Grasshopper.Kernel;
+using MathNet.Numerics.LinearAlgebra;
+using MathNet.Numerics.LinearAlgebra.Double;
+using MathNet.Numerics.LinearAlgebra.Storage;
+using MyCore;
+using MyMath;
+using Newtonsoft.Json;
+using Rhino;
+using Rhino.Geometry;
+using System.Runtime.CompilerServices;
+
+namespace EltaFen
+{
+    /// <summary>
+    /// 机器人基础的运动命令
+    /// </summary>
+    public abstract class MoveCommand : RobotCmd, ITransformCmd
+    {
+        private double zonedata = 0;
+        private string turn;
+        Plane targetPl;
+        Plane realRawTcp = new Plane();
+        MovementVel movementVel;
+
+
+
+        /// <summary>
+        /// 获得轴的角度
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override Angleof6Axis GetAngle(int robotstate)
+        {
+            return this.angleof6Axis;
+        }
+
+        /// <summary>
+        /// 设置机器人状态和六轴角度
+        /// </summary>
+        /// <param name="preCmd"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
+        {
+            this.RobotState = 1;
+            this.angleof6Axis = preCmd.angleof6Axis;
+        }
+
+        /// <summary>
+        /// 构造新的 moveCommand
+        /// </summary>
+        /// <param name="targetPl"></param>
+        /// <param name="eaxis"></param>
+        /// <param name="movementVel"></param>
+        /// <param name="zonedata"></param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MoveCommand(Plane targetPl,
+            EAValue eaxis,
+            MovementVel movementVel,
+            double zonedata, int state, string turn) : base(eaxis, state)
+        {
+
+            Turn = turn;
+            this.targetPl = targetPl;
+            this.movementVel = movementVel;
+            this.ZoneData = zonedata;
+        }
+
+        /// <summary>
+        /// 获取六轴机器人回正
+        /// </summary>
+        public virtual string Turn { get => turn; set => turn = value; }
+
+        /// <summary>
+        /// 获得经过了工件坐标系和工具坐标系转换（带前缀的机器人的TCP坐标系）
+        /// </summary>
+        public virtual Plane FileTCP
+        {
+            get
+            {
+                return GetRealTCP(wbase, realrobot);
+            }
+            set
+            {
+                targetPl = value;
+            }
+        }
+
+        /// <summary>
+        /// 目标位置的真实值
+        /// </summary>
+        public virtual Plane RawTCP
+        {
+            get { return realRawTcp; }
+            set { realRawTcp = value; }
+        }
+
+        /// <summary>
+        /// 获取真实TCP
+        /// </summary>
+        /// <param name="wbase"></param>
+        /// <param name="robot"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public virtual Plane GetRealTCP(WorkBase wbase, Robot6D robot)
+        {
+            Plane result = RawTCP;
+            result.Transform(robot.Eaxis.Eamatrix_inv);
+            result.Transform((wbase as UserCoordSys)?.Mtx_inWobj_inv ?? Transform.Identity);
+
+            return result;
+        }
+
+        /// <summary>
+        /// 目标位置矩阵
+        /// </summary>
+        public virtual Transform TargetPlaneMatrix => base.realrobot.WorldM * base.wbase.WobjM * this.RawTCP.ToMtx();
+
+
+
+
+        /// <summary>
+        /// 目标位置矩阵
+        /// </summary>
+        public virtual Transform TargetPlaneMatrixForFile => FileTCP.ToMtx();
+
+
+        /// <summary>
+        /// zonedata
+        /// </summary>
+        public virtual double ZoneData
+        {
+            get { return zonedata; }
+            set
+            {
+                zonedata = value < 0 ? 0 : value;
+
+            }
+        }
+
+        /// <summary>
+        /// 速度设置，有直线速度，角速度和对称轴的角速度
+        /// </summary>
+        public MovementVel MoveVel { get => movementVel; set => movementVel = value; }
+
+
+        /// <summary>
+        /// 将姿态转换为字符串，用以观察
+        /// </summary>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override string PoseToString()
+        {
+            return $"X:{this.TargetPlaneMatrix.M03},Y:{TargetPlaneMatrix.M13},Z:{TargetPlaneMatrix.M23}";
+        }
+
+
+
+        /// <summary>
+        /// 转为描述设备运动的命令
+        /// </summary>
+        /// <param name="id"></param>
+        /// <returns></returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override JSON_CMD ConvetToJSONCMD(int id)
+        {
+            JSON_CMD_MOVE result = new JSON_CMD_MOVE
+            {
+                Header = new JSONHeader
+                {
+                    PACKID = id,
+                    GUID = this.GUID,
+                    SENDER = JSONContent.ProjSender.SellaVia3Dp,
+                    RECEIVER = JSONContent.ProjReceiver.KUKA,
+
+                },
+
+                Content = new JSONContent
+
+                {
+                    EXAX = this.eaxis,
+                    PAYLOAD = new float[] { },
+                    stiff = new float[] { },
+                    SPEED = new JSON_Speed(this.MoveVel),
+                    JOINT = new float[] { },
+                    Z_INDEX = this.ZoneData,
+                    TOOL = this.realrobot.Tool.ConverterToFloat9(),
+                    CMD = "Line"
+                }
+            };
+
+            return result;
+        }
+    }
+}

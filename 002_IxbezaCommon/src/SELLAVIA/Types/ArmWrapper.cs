@@ -1,0 +1,285 @@
+using Grasshopper.Kernel.Types;
+using MyMath;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace EltaFen
+{
+	public class ArmWrapper
+	{
+		public List<X_CMD_Computed> ComputedCMDs;//运动指令运算完的结果
+		public List<TimeJointValueGroup> TransitionTimerJVGs;//前往任意点和归零的时间结果
+
+		/// <summary>
+		/// 机器人
+		/// </summary>
+		private readonly ArmXD armRobot;
+		public ArmXD ArmRobot
+		{
+			get => armRobot;
+		}
+
+		/// <summary>
+		/// 机器人Root偏移量
+		/// </summary>
+		private readonly JointPose rootOffset;
+		public JointPose RootOffset
+		{
+			get => rootOffset;
+		}
+
+		/// <summary>
+		/// 机器人TCP偏移量
+		/// </summary>
+		private readonly JointPose tcpOffset;
+		public JointPose TCPOffset
+		{
+			get => tcpOffset;
+		}
+
+		public ArmWrapper(ArmXD arm_robot, JointPose rootOffset, JointPose tCPOffset)
+		{
+			this.armRobot = arm_robot;
+			this.rootOffset = rootOffset;
+			this.tcpOffset = tCPOffset;
+		}
+
+		public void ClearCMD()
+		{
+			if (ComputedCMDs != null)
+				ComputedCMDs.Clear();
+			if (TransitionTimerJVGs != null)
+				TransitionTimerJVGs.Clear();
+		}
+
+		public static implicit operator ArmXD(ArmWrapper robot_offset)
+		{
+			return robot_offset.ArmRobot;
+		}
+
+		public static implicit operator ArmXDType(ArmWrapper robot_offset)
+		{
+			return new ArmXDType(robot_offset.ArmRobot);
+		}
+
+		public override string ToString()
+		{
+			return string.Format("RobotOffset: \n\tRobot: {0}\n\tRoot Offset: {1}\tTCP Offset: {2}",
+				armRobot.Name,
+				rootOffset == null ? "null" : rootOffset.ToAngleConstruction().ToString(),
+				tcpOffset == null ? "null" : tcpOffset.ToAngleConstruction().ToString());
+		}
+	}
+
+	public class RobotParallel
+	{
+		/// <summary>
+		/// 机器人队列
+		/// </summary>
+		private List<ArmWrapper> robotList;
+		/// <summary>
+		/// 机器人队列
+		/// </summary>
+		public List<ArmWrapper> List
+		{
+			get
+			{
+				return robotList;
+			}
+			set
+			{
+				robotList = value;
+			}
+		}
+
+		/// <summary>
+		/// 双系统机器人队列
+		/// </summary>
+		public RobotParallel()
+		{
+			this.robotList = new List<ArmWrapper>();
+		}
+
+		/// <summary>
+		/// 双系统机器人队列构造
+		/// </summary>
+		/// <param name="robot">机器人</param>
+		public RobotParallel(ArmXD robot)
+		{
+			this.robotList = new List<ArmWrapper>();
+
+			this.robotList.Add(new ArmWrapper(robot.DeepClone(), null, null));
+		}
+
+		/// <summary>
+		/// 双系统机器人队列构造
+		/// </summary>
+		/// <param name="robot">机器人</param>
+		public RobotParallel(ArmWrapper robot)
+		{
+			this.robotList = new List<ArmWrapper>();
+
+			this.robotList.Add(robot);
+		}
+
+		/// <summary>
+		/// 双系统机器人队列构造
+		/// </summary>
+		/// <param name="robot">机器人</param>
+		/// <param name="root_offset">机器人Root偏移量_初始化为0</param>
+		/// <param name="tcp_offset">机器人TCP偏移量_初始化为0</param>
+		public RobotParallel(ArmXD robot, JointPose root_offset = null, JointPose tcp_offset = null)
+		{
+			this.robotList = new List<ArmWrapper>();
+
+			this.robotList.Add(new ArmWrapper(robot.DeepClone(), root_offset, tcp_offset));
+		}
+
+		/// <summary>
+		/// 双系统机器人队列构造
+		/// </summary>
+		/// <param name="list">机器人队列</param>
+		public RobotParallel(List<ArmWrapper> list)
+		{
+			this.robotList = new List<ArmWrapper>();
+
+			if (list != null)
+				foreach (var r in list)
+				{
+					robotList.Add(r);
+				}
+		}
+
+		/// <summary>
+		/// Head机器人
+		/// </summary>
+		public ArmXD HeadRobot
+		{
+			get { return this.robotList[0].ArmRobot; }
+		}
+
+		/// <summary>
+		/// 取第i个机器人
+		/// </summary>
+		/// <param name="i">序号</param>
+		/// <returns>返回ArmWrapper</returns>
+		public ArmWrapper this[int i]
+		{
+			get => this.robotList[i];
+		}
+
+
+		public override string ToString()
+		{
+			string value = "双系统队列:";
+
+			for (int j = 0; j < robotList.Count; j++)
+			{
+				value += "\n\t - "+ robotList[j].ArmRobot.Name;
+			}
+
+			return value;
+		}
+	}
+
+	public class ArmWrapper_Type : GH_Goo<ArmWrapper>
+	{
+		/// <summary>
+		/// Type构造
+		/// </summary>
+		public ArmWrapper_Type()
+		{
+			this.m_value = null;
+		}
+
+		/// <summary>
+		/// Type构造
+		/// </summary>
+		/// <param name="arm">机器人</param>
+		public ArmWrapper_Type(ArmXD arm)
+		{
+			this.m_value = new ArmWrapper(arm, null, null);
+		}
+
+		/// <summary>
+		/// Type构造
+		/// </summary>
+		/// <param name="robot">机器人</param>
+		public ArmWrapper_Type(ArmWrapper robot)
+		{
+			this.m_value = robot;
+		}
+
+		/// <summary>
+		/// Type构造
+		/// </summary>
+		/// <param name="robottype">机器人</param>
+		public ArmWrapper_Type(ArmWrapper_Type robottype)
+		{
+			this.m_value = robottype.Value;
+		}
+
+		public override ArmWrapper Value
+		{
+			get
+			{
+				if (this.m_value == null)
+				{
+					return null;
+				}
+				else
+				{
+					return this.m_value.DeepClone();
+				}
+			}
+
+			set
+			{
+				this.m_value = value;
+			}
+		}
+
+		public override bool IsValid => true;
+
+		public override string TypeName => "ArmWrapper";
+
+		public override string TypeDescription => "组合装配机器人";
+
+		public override IGH_Goo Duplicate()
+		{
+			return new ArmWrapper_Type(this);
+		}
+
+		public override string ToString()
+		{
+			string ret = m_value == null || m_value.ArmRobot == null ? "null" : m_value.ToString();
+			return string.Concat("组合装配机器人:\n", ret);
+		}
+
+		public override bool Write(GH_IO.Serialization.GH_IWriter writer)
+		{
+			return true;
+		}
+
+		public override bool Read(GH_IO.Serialization.GH_IReader reader)
+		{
+			return true;
+		}
+
+		public override object ScriptVariable()
+		{
+			return this.ToString();
+		}
+
+		public override bool CastTo<Q>(ref Q target)
+		{
+			return true;
+		}
+
+		public override bool CastFrom(object source)
+		{
+			return true;
+		}
+	}
+	
+}
