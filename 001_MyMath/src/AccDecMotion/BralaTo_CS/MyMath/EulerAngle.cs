@@ -40,18 +40,18 @@ namespace MyMath
                 case EulerAngleOrder.XYZ:
                     {
                         b_rad = Math.Asin(rtf.M[0, 2]);
-                        if (Math.Abs((b_rad % MathLib.HalfPi).DegToRad() - float.Epsilon) <= float.Epsilon) c_rad = 0;
-                        else c_rad = Math.Atan2(rtf.M[1, 2], rtf.M[2, 2]);
-                        a_rad = Math.Atan2(rtf.M[0, 1], rtf.M[0, 0]);
+                        if (Math.Abs(Math.Cos(b_rad)) <= 1e-6) c_rad = 0;
+                        else c_rad = Math.Atan2(-rtf.M[0, 1], rtf.M[0, 0]);
+                        a_rad = Math.Abs(Math.Cos(b_rad)) <= 1e-6 ? Math.Atan2(rtf.M[0, 2] * rtf.M[1, 0], rtf.M[1, 1]) : Math.Atan2(-rtf.M[1, 2], rtf.M[2, 2]);
                         break;
                     }
                 case EulerAngleOrder.ZYX:
                     {
                         b_rad = Math.Asin(-rtf.M[2, 0]);
 
-                        if (Math.Abs((b_rad % MathLib.HalfPi).DegToRad() - float.Epsilon) <= float.Epsilon) c_rad = 0;
+                        if (Math.Abs(Math.Cos(b_rad)) <= 1e-6) c_rad = 0;
                         else c_rad = Math.Atan2(rtf.M[2, 1], rtf.M[2, 2]);
-                        a_rad = Math.Atan2(rtf.M[1, 0], rtf.M[0, 0]);
+                        a_rad = Math.Abs(Math.Cos(b_rad)) <= 1e-6 ? Math.Atan2(-rtf.M[0, 1], rtf.M[1, 1]) : Math.Atan2(rtf.M[1, 0], rtf.M[0, 0]);
                         break;
                     }
                 default:

@@ -32,9 +32,9 @@ namespace MyMath
             double b_rad = Math.Asin(rtf.M[0, 2]);
             double a_rad;
             double c_rad;
-            if (Math.Abs((b_rad % MathLib.HalfPi).DegToRad() - float.Epsilon) <= double.Epsilon) c_rad = 0;
-            else c_rad = Math.Atan2(rtf.M[1, 2], rtf.M[2, 2]);
-            a_rad = Math.Atan2(rtf.M[0, 1], rtf.M[0, 0]);
+            if (Math.Abs(Math.Cos(b_rad)) <= 1e-6) c_rad = 0;
+            else c_rad = Math.Atan2(-rtf.M[0, 1], rtf.M[0, 0]);
+            a_rad = Math.Abs(Math.Cos(b_rad)) <= 1e-6 ? Math.Atan2(rtf.M[0, 2] * rtf.M[1, 0], rtf.M[1, 1]) : Math.Atan2(-rtf.M[1, 2], rtf.M[2, 2]);
             this.A_deg = (float)a_rad.RadToDeg();
             this.B_deg = (float)b_rad.RadToDeg();
             this.C_deg = (float)c_rad.RadToDeg();
@@ -53,19 +53,19 @@ namespace MyMath
                 var sinC = Math.Sin(C_deg.DegToRad());
 
 
-                var m00 = (float)(cosA * cosB);
-                var m10 = (float)(sinA * cosB);
-                var m20 = (float)(-sinB);
+                var m00 = (float)(cosB * cosC);
+                var m10 = (float)(cosA * sinC + sinA * sinB * cosC);
+                var m20 = (float)(sinA * sinC - cosA * sinB * cosC);
                 var m30 = (float)0;
 
-                var m01 = (float)(cosA * sinB * sinC - sinA * cosC);
-                var m11 = (float)(sinA * sinB * sinC + cosA * cosC);
-                var m21 = (float)(cosB * sinC);
+                var m01 = (float)(-cosB * sinC);
+                var m11 = (float)(cosA * cosC - sinA * sinB * sinC);
+                var m21 = (float)(sinA * cosC + cosA * sinB * sinC);
                 var m31 = (float)0;
 
-                var m02 = (float)(cosA * sinB * cosC + sinA * sinC);
-                var m12 = (float)(sinA * sinB * cosC - cosA * sinC);
-                var m22 = (float)(cosB * cosC);
+                var m02 = (float)(sinB);
+                var m12 = (float)(-sinA * cosB);
+                var m22 = (float)(cosA * cosB);
                 var m32 = (float)0;
 
                 var m03 = (float)0;

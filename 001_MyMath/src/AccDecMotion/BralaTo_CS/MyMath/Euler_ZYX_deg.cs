@@ -33,10 +33,10 @@ namespace MyMath
             var c_rad = 0.0;
             var a_rad = 0.0;
             var theta = (b_rad % (MathLib.HalfPi)).RadToDeg();
-            if (Math.Abs(theta - 0) <= double.Epsilon)
+            if (Math.Abs(Math.Cos(b_rad)) <= 1e-6)
             {
                 c_rad = 0.0;
-                a_rad = Math.Atan2(tf.M[1, 0], tf.M[0, 0]);
+                a_rad = Math.Atan2(-tf.M[0, 1], tf.M[1, 1]);
             }
 
             else

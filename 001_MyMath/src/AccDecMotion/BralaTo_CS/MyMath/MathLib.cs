@@ -268,17 +268,17 @@ namespace MyMath
             var sinAlpha = Math.Sin(alpha.DegToRad());
 
             var m00 = (float)(cosTheta);
-            var m10 = (float)(sinTheta);
-            var m20 = (float)0;
+            var m10 = (float)(sinTheta * cosAlpha);
+            var m20 = (float)(sinTheta * sinAlpha);
             var m30 = (float)0;
 
-            var m01 = (float)(-sinTheta * cosAlpha);
+            var m01 = (float)(-sinTheta);
             var m11 = (float)(cosTheta * cosAlpha);
-            var m21 = (float)(sinAlpha);
+            var m21 = (float)(cosTheta * sinAlpha);
             var m31 = (float)0;
 
-            var m02 = (float)(sinTheta * sinAlpha);
-            var m12 = (float)(-cosTheta * sinAlpha);
+            var m02 = (float)0;
+            var m12 = (float)(-sinAlpha);
             var m22 = (float)(cosAlpha);
             var m32 = (float)0;
 

@@ -1,0 +1,8 @@
+namespace MyMath
+{
+    public enum EulerAngleOrder
+    {
+        XYZ,
+        ZYX
+    }
+}
