@@ -1,0 +1,27 @@
+// Stand-in for RhinoCommon (the Rhino 3D CAD host): Rhino.Display.DisplayMaterial, the colour a mesh is shaded with.
+using System.Drawing;
+
+namespace Rhino.Display
+{
+    public class DisplayMaterial
+    {
+        public DisplayMaterial()
+        {
+            Diffuse = Color.White;
+        }
+
+        public DisplayMaterial(Color diffuse)
+        {
+            Diffuse = diffuse;
+        }
+
+        public DisplayMaterial(Color diffuse, double transparency)
+        {
+            Diffuse = diffuse;
+            Transparency = transparency;
+        }
+
+        public Color Diffuse { get; set; }
+        public double Transparency { get; set; }
+    }
+}

@@ -1,0 +1,46 @@
+// Stand-in for RhinoCommon (the Rhino 3D CAD host): Rhino.Geometry.Interval.
+using System;
+using System.Globalization;
+
+namespace Rhino.Geometry
+{
+    [Serializable]
+    public struct Interval : IEquatable<Interval>
+    {
+        public Interval(double t0, double t1)
+        {
+            T0 = t0;
+            T1 = t1;
+        }
+
+        public double T0 { get; set; }
+        public double T1 { get; set; }
+        public double Min => Math.Min(T0, T1);
+        public double Max => Math.Max(T0, T1);
+        public double Length => T1 - T0;
+        public double Mid => 0.5 * (T0 + T1);
+        public bool IsValid => RhinoMath.IsValidDouble(T0) && RhinoMath.IsValidDouble(T1);
+        public static Interval Unset => new Interval(RhinoMath.UnsetValue, RhinoMath.UnsetValue);
+
+        public double ParameterAt(double normalizedParameter)
+        {
+            return T0 + normalizedParameter * (T1 - T0);
+        }
+
+        public bool IncludesParameter(double t)
+        {
+            return t >= Min && t <= Max;
+        }
+
+        public static bool operator ==(Interval a, Interval b) => a.Equals(b);
+        public static bool operator !=(Interval a, Interval b) => !a.Equals(b);
+        public bool Equals(Interval other) => T0 == other.T0 && T1 == other.T1;
+        public override bool Equals(object obj) => obj is Interval i && Equals(i);
+        public override int GetHashCode() => T0.GetHashCode() ^ T1.GetHashCode();
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "{0},{1}", T0, T1);
+        }
+    }
+}
