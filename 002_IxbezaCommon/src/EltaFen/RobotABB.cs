@@ -85,6 +85,11 @@ namespace EltaFen
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
+    public RobotABB()
+    {
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
     public override RobotTool GetRobotCorrectedToolParam(RobotTool t)
     {
       return null;

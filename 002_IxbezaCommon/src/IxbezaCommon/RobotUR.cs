@@ -56,7 +56,7 @@ namespace EltaFen
         /// 根据角度得到 Rootplane ,逆向 7轴法+G-M.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override Plane iMilkfGCNU(Angleof6Axis angleof6, Plane finalRootPlane)
+        internal override Plane GetFlangePlaneFromAngle(Angleof6Axis angleof6, Plane finalRootPlane)
         {
             return default;
         }

@@ -6,7 +6,7 @@ namespace EltaFen
     public class RootDevice : ExternalDevice
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override Plane F1HlAKxVox(EAValue e)
+        internal override Plane GetRootPlane(EAValue e)
         {
             return default;
         }

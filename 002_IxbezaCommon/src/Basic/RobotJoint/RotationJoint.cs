@@ -6,6 +6,11 @@ namespace EltaFen
 {
     public class RotationJoint : RobotJoint
     {
+        private RotationJoint(MyMath.Vec3f norm_omg_rad_s, MyMath.Vec3f rot_center_pos_m, float bottomLimit, float upLimit)
+            : base(norm_omg_rad_s, rot_center_pos_m, MyMath.Vec3f.Zero, bottomLimit, upLimit)
+        {
+        }
+
         public static RotationJoint Create(MyMath.Vec3f norm_omg_rad_s, MyMath.Vec3f rot_center_pos_m,
             float bottomLimit = float.NaN, float upLimit = float.NaN)
         {

@@ -1,5 +1,4 @@
 using System;
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;
@@ -128,7 +127,7 @@ namespace EltaFen
                 detmat.row1 = new Vec3f(dis2, 0, 0);
                 detmat.row2 = new Vec3f(0, dis2, 0);
                 detmat.row3 = new Vec3f(0, 0, dis2);
-                res.Inertia_tensor_4O_norot_m_kg_m2 = mat - ((Vec3f.MultiplyOuter(com_coordinated_m, com_coordinated_m) * detmat) * com_coordinated_m); //via steiner's thorem
+                res.Inertia_tensor_4O_norot_m_kg_m2 = mat - (detmat - Vec3f.MultiplyOuter(com_coordinated_m, com_coordinated_m)) * res.com_mass_kg; //via steiner's thorem
 
 
                 return res;

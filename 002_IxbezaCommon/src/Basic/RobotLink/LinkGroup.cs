@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;

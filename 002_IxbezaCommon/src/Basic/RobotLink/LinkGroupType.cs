@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;

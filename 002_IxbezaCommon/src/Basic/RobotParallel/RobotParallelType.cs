@@ -1,4 +1,3 @@
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;

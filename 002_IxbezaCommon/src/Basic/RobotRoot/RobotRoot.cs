@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;
 using GH_IO.Serialization;
 using Newtonsoft.Json;
 using static EltaFen.Robot6D;
-using Grasshopper.Kernel.Attributes;
 using Rhino.Display;
-using static EltaFen.MyMath.MathF;
+using static MyMath.MathF;
 
 namespace EltaFen
 {

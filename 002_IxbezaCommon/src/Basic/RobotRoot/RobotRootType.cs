@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Grasshopper.Rhino;
 using Grasshopper.Kernel;
 using Rhino.Geometry;
 using Grasshopper.Kernel.Types;

@@ -219,8 +219,8 @@ namespace EltaFen
 			v = this.Vel_m_s;
 			w = this.Omg_rad_s;
 
-			vN = new Vec3f(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z));
-			wN = new Vec3f(Math.Abs(w.x), Math.Abs(w.y), Math.Abs(w.z));
+			vN = new Vec3f(Math.Abs(v.X), Math.Abs(v.Y), Math.Abs(v.Z));
+			wN = new Vec3f(Math.Abs(w.X), Math.Abs(w.Y), Math.Abs(w.Z));
 			return (double)(vN + wN);
 
 		}

@@ -1,10 +1,6 @@
 using FUCore;
-using FUCore.Addons;
-using FUCore.Interfaces;
-using FURST;
 using MathNet.Numerics.LinearAlgebra;
 using MyCore;
-using MyCore.Interfaces;
 using MyMath;
 using Newtonsoft.Json;
 using Rhino.Geometry;
@@ -37,6 +33,31 @@ namespace EltaFen
         {
             get { return nosState; }
             set { nosState = value; }
+        }
+
+        /// <summary>
+        /// 分隔符
+        /// </summary>
+        protected const string splitter = " ";
+
+        /// <summary>
+        /// 指令的工件坐标系
+        /// </summary>
+        public WorkBase wbase { get; set; } = new WorkBase();
+
+        /// <summary>
+        /// 指令的唯一标识
+        /// </summary>
+        public string GUID { get; set; } = System.Guid.NewGuid().ToString();
+
+        protected RobotCmd()
+        {
+        }
+
+        protected RobotCmd(EAValue eaxis, int state)
+        {
+            this.ExternalAxis = eaxis;
+            this.RobotState = state;
         }
 
         private Robot6D fromRobot;

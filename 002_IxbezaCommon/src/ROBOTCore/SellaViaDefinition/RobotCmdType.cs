@@ -1,9 +1,7 @@
-using FU.Machine.Robot.Grasshopper.Properties;
 using EltaFen;
 using Grasshopper.Kernel;
 using Grasshopper.Kernel.Types;
 using Rhino;
-using Rhino.DocObjects;
 using Rhino.Geometry;
 
 namespace EltaFen

@@ -1,6 +1,4 @@
 using FUCore;
-using FUCore.Addons;
-using FURST;
 using MyCore;
 using MyMath;
 using System;
@@ -16,6 +14,7 @@ namespace EltaFen
     public abstract class RobotJoint
     {
         private readonly Twist m_TwistJoing;
+        private Vec3f m_ZeroPt;
         private readonly Single m_BottomMMDEGLimit = -180;
         private readonly Single m_UPMMDEGLimit = 180;
 
@@ -55,7 +54,7 @@ namespace EltaFen
         /// </returns>
         public Vec3f Omg_rad_s
         {
-            get { return m_TwistJoing.Omg; }
+            get { return m_TwistJoing.Omg_rad_s; }
         }
 
         /// <summary>
@@ -66,7 +65,7 @@ namespace EltaFen
         /// </returns>
         public Vec3f Vel_m_s
         {
-            get { return m_TwistJoing.Vel; }
+            get { return m_TwistJoing.Vel_m_s; }
         }
 
         /// <summary>
@@ -75,9 +74,19 @@ namespace EltaFen
         /// <value>The m_0point m.</value>
         public Vec3f Zero_pt_m
         {
-            get { return m_TwistJoing.V; }
-            protected set { }
+            get { return m_ZeroPt; }
+            protected set { m_ZeroPt = value; }
         }
+
+        /// <summary>
+        /// 关节类型：转动或移动
+        /// </summary>
+        public JointType Type { get; protected set; }
+
+        /// <summary>
+        /// 关节方向的主轴
+        /// </summary>
+        public Axis Axis { get; protected set; }
 
         public Single Bottomlimit_mm_deg
         {
@@ -106,6 +115,9 @@ namespace EltaFen
             if (norm_omg_rad_s != Vec3f.Zero & norm_vel_m_s != Vec3f.Zero)
             { throw new ArgumentException("An illegal joint setup."); }
             m_TwistJoing = new Twist(norm_omg_rad_s, norm_vel_m_s);
+            var dir = norm_omg_rad_s != Vec3f.Zero ? norm_omg_rad_s : norm_vel_m_s;
+            this.Type = norm_omg_rad_s != Vec3f.Zero ? JointType.Revolute : JointType.Prismatic;
+            this.Axis = Math.Abs(dir.X) >= Math.Abs(dir.Y) && Math.Abs(dir.X) >= Math.Abs(dir.Z) ? Axis.k_x : Math.Abs(dir.Y) >= Math.Abs(dir.Z) ? Axis.k_y : Axis.k_z;
             this.Zero_pt_m = zero_pt_m;
             if (!Single.IsNaN(bottomlimit_mm_deg)) m_BottomMMDEGLimit = bottomlimit_mm_deg;
             if (!Single.IsNaN(uplimit_mm_deg)) m_UPMMDEGLimit = uplimit_mm_deg;

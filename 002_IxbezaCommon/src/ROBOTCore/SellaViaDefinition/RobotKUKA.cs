@@ -1,11 +1,6 @@
-using FU.Machine.Robot;
 using FUCore;
-using FUCore.Addons;
 using FUCore.Enums;
 using FUCore.FUException;
-using FURST;
-using FURST.Interfaces;
-using FUTask;
 using Grasshopper.Kernel;
 using MyMath;
 using Rhino;
@@ -74,7 +69,7 @@ namespace EltaFen
             return RobotKUKAConst.GetTCPFromAngle(angleof6, finalRootPlane, this, Tftool);
         }
 
-        internal override Plane GetFlangeFromAngle(Angleof6Axis angleof6, Plane finalRootPlane)
+        internal override Plane GetFlangePlaneFromAngle(Angleof6Axis angleof6, Plane finalRootPlane)
         {
             return RobotKUKAConst.GetFlangeFromAngle(angleof6, finalRootPlane, this);
         }
@@ -133,7 +128,7 @@ namespace EltaFen
 
                 if (angle.Equals(Angleof6Axis.Zero) && cmd is RobotKUKAMoveCmd)
                 {
-                    RhinoApp.WriteLine("warning: Robot move to zero angle! " + cmd.FromRobot.RobotName + " It's risk to control robot.");
+                    RhinoApp.WriteLine("warning: Robot move to zero angle! " + cmd.FromRobot.Name + " It's risk to control robot.");
                 }
 
                 preCmd = cmd;
@@ -304,6 +299,11 @@ namespace EltaFen
         #endregion
 
         #region 构造方法
+        public RobotKUKA()
+        {
+            base.Name = "KUKA";
+        }
+
         public RobotKUKA(List<Link> G0, List<Link> G1, List<Link> G2, List<Link> G3, List<Link> G4, List<Link> G5, List<Link> G6,List<Link> CPG0, List<Link> CPG1, List<Link> CPG2, List<Link> CPG3, List<Link> CPG4, List<Link> CPG5, List<Link> CPG6, Dictionary<string, double> robotPartLength, Dictionary<string, Interval> AngleLimit, RobotKUKAIniSet iniSet)
            : base(G0, G1, G2, G3, G4, G5, G6, CPG0, CPG1, CPG2, CPG3, CPG4, CPG5, CPG6, robotPartLength, AngleLimit)
         {

@@ -169,6 +169,22 @@ namespace EltaFen
 		}
 
 
+		/// <summary>
+		/// 写入机器人队列
+		/// </summary>
+		public void SerializeComponets(GH_IO.Serialization.GH_IWriter writer)
+		{
+			throw new System.NotImplementedException("J4");
+		}
+
+		/// <summary>
+		/// 读取机器人队列
+		/// </summary>
+		public void DeserializeComponets(GH_IO.Serialization.GH_IReader reader)
+		{
+			throw new System.NotImplementedException("J4");
+		}
+
 		public override string ToString()
 		{
 			string value = "双系统队列:";

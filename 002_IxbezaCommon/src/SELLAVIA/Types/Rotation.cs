@@ -73,9 +73,9 @@ namespace EltaFen
 			if (ezyx.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				ezyx.A.ToRad(),
-				ezyx.B.ToRad(),
-				ezyx.C.ToRad());
+				ezyx.A_deg.ToRad(),
+				ezyx.B_deg.ToRad(),
+				ezyx.C_deg.ToRad());
 
 				var m_rot = V_euler_rad.ToRotZYXMat();
 
@@ -100,9 +100,9 @@ namespace EltaFen
 			if (exyz.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				exyz.X.ToRad(),
-				exyz.Y.ToRad(),
-				exyz.Z.ToRad());
+				exyz.A_deg.ToRad(),
+				exyz.B_deg.ToRad(),
+				exyz.C_deg.ToRad());
 
 				var m_rot = V_euler_rad.ToRotXYZMat();
 

@@ -52,17 +52,17 @@ namespace EltaFen
 	"{tool_data[",
 	this.Id,
 	"]:{frame{x[double]:",
-	this.TCP.Px,
+	this.TCP.Origin.X,
 	",y[double]:",
-	this.TCP.Py,
+	this.TCP.Origin.Y,
 	",z[double]:",
-	this.TCP.Pz,
+	this.TCP.Origin.Z,
 	",a[double]:",
-	this.TCP.E_ZYX.A,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).A_deg,
 	",b[double]:",
-	this.TCP.E_ZYX.B,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).B_deg,
 	",c[double]:",
-	this.TCP.E_ZYX.C,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).C_deg,
 	"},x[float]:2,y[float]:3,z[float]:4,M[float]:1,JX[float]:1,JY[float]:2,JZ[float]:3}}");
 		}
 	}

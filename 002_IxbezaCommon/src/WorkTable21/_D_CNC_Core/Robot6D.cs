@@ -1,15 +1,10 @@
-using FUCore.Misc;
-using FUCore.RhinoCommand;
-using FUCore.Entity;
-using FUMath;
 using Grasshopper.Kernel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Rhino.Display;
-using Rhino.DocObjects;
 using Rhino.Geometry;
 using System.Collections.Generic;
-using Rhino.FileIO;
+using System.Linq;
 
 namespace EltaFen
 {
@@ -302,10 +297,144 @@ namespace EltaFen
         {
         }
 
+        public Robot6D(List<Link> G0, List<Link> G1, List<Link> G2, List<Link> G3, List<Link> G4, List<Link> G5, List<Link> G6, List<Link> CPG0, List<Link> CPG1, List<Link> CPG2, List<Link> CPG3, List<Link> CPG4, List<Link> CPG5, List<Link> CPG6, Dictionary<string, double> robotPartLength, Dictionary<string, Interval> AngleLimit)
+            : this(G0, G1, G2, G3, G4, G5, G6, robotPartLength, AngleLimit)
+        {
+            CollideProxygeo0 = CPG0;
+            CollideProxygeo1 = CPG1;
+            CollideProxygeo2 = CPG2;
+            CollideProxygeo3 = CPG3;
+            CollideProxygeo4 = CPG4;
+            CollideProxygeo5 = CPG5;
+            CollideProxygeo6 = CPG6;
+        }
+
+        /// <summary>
+        /// robotPartLength: the DH properties by name (a0, alpha0, d1, ..., flange; mm, deg); AngleLimit: "A1".."A6" (deg).
+        /// </summary>
+        public Robot6D(List<Link> G0, List<Link> G1, List<Link> G2, List<Link> G3, List<Link> G4, List<Link> G5, List<Link> G6, Dictionary<string, double> robotPartLength, Dictionary<string, Interval> AngleLimit)
+        {
+            geo0 = G0;
+            geo1 = G1;
+            geo2 = G2;
+            geo3 = G3;
+            geo4 = G4;
+            geo5 = G5;
+            geo6 = G6;
+            RobotPartLength = robotPartLength;
+            this.AngleLimit = AngleLimit;
+            if (robotPartLength != null)
+            {
+                foreach (var kv in robotPartLength)
+                {
+                    var p = typeof(Robot6D).GetProperty(kv.Key);
+                    if (p == null || p.PropertyType != typeof(double))
+                    {
+                        throw new System.ArgumentException("Unknown robot part length: " + kv.Key);
+                    }
+                    p.SetValue(this, kv.Value);
+                }
+            }
+            if (AngleLimit != null && AngleLimit.Count == 6)
+            {
+                Ang6Limit = new MathCommon.Angleof6Limit(new[] { AngleLimit["A1"], AngleLimit["A2"], AngleLimit["A3"], AngleLimit["A4"], AngleLimit["A5"], AngleLimit["A6"] });
+            }
+        }
+
+        public virtual string Name { get; set; }
+        public virtual string ClassType { get; set; }
+        public virtual string ProductType { get; set; }
+        public virtual string BrandType { get; set; }
+        public virtual Dictionary<string, double> RobotPartLength { get; protected set; }
+        public virtual Dictionary<string, Interval> AngleLimit { get; protected set; }
+
+        public List<Link> G0Clone => geo0.ListDeepCopy();
+        public List<Link> G1Clone => geo1.ListDeepCopy();
+        public List<Link> G2Clone => geo2.ListDeepCopy();
+        public List<Link> G3Clone => geo3.ListDeepCopy();
+        public List<Link> G4Clone => geo4.ListDeepCopy();
+        public List<Link> G5Clone => geo5.ListDeepCopy();
+        public List<Link> G6Clone => geo6.ListDeepCopy();
+        public List<Link> CPG0Clone => CollideProxygeo0.ListDeepCopy();
+        public List<Link> CPG1Clone => CollideProxygeo1.ListDeepCopy();
+        public List<Link> CPG2Clone => CollideProxygeo2.ListDeepCopy();
+        public List<Link> CPG3Clone => CollideProxygeo3.ListDeepCopy();
+        public List<Link> CPG4Clone => CollideProxygeo4.ListDeepCopy();
+        public List<Link> CPG5Clone => CollideProxygeo5.ListDeepCopy();
+        public List<Link> CPG6Clone => CollideProxygeo6.ListDeepCopy();
+
+        /// <summary>
+        /// 机器人状态
+        /// </summary>
+        protected int nosState;
+
+        /// <summary>
+        /// TCP 坐标系（世界坐标系中，零位姿态）
+        /// </summary>
+        public virtual Plane TFw0 { get; set; } = Plane.WorldXY;
+
+        /// <summary>
+        /// 零位姿态时的法兰坐标系
+        /// </summary>
+        public virtual Plane T0Flange { get; set; } = Plane.WorldXY;
+
+        /// <summary>
+        /// 当前外部轴的值
+        /// </summary>
+        public virtual EAValue Eaxis { get; set; } = new EAValue();
+
+        /// <summary>
+        /// 机器人在世界坐标系中的变换
+        /// </summary>
+        public virtual Transform WorldM { get; set; } = Transform.Identity;
+
+        public virtual CollisionFree MyCollisionFree { get; protected set; }
+
+        /// <summary>
+        /// 把机器人更新到给定的六轴角度
+        /// </summary>
+        public virtual void UpdateRobot(MyCore.Ang ang)
+        {
+            throw new System.NotImplementedException("J11");
+        }
+
+        /// <summary>
+        /// 记录当前状态
+        /// </summary>
+        public virtual void RecordState()
+        {
+            throw new System.NotImplementedException("J11");
+        }
+
+        /// <summary>
+        /// localPercent 0 gives the previous command's TCP, 1 this one's.
+        /// </summary>
+        public virtual Plane GetTCPByLocalPercent(RobotCmd previousCmd, double localPercent, int robotState, EAValue eAxis)
+        {
+            throw new System.NotImplementedException("J6");
+        }
+
+        /// <summary>
+        /// The links of each part placed by forward kinematics.
+        /// </summary>
+        public virtual Dictionary<string, List<Link>> GetCurrentRobotGeoByFK(RobotTool toolParam, Angleof6Axis angleof6)
+        {
+            throw new System.NotImplementedException("J6");
+        }
+
         ///Create Methods
         ///
         public abstract void WriteFile(string Path, bool doFile);
 
-        public abstract void PreviewRobot(IGH_PreviewArgs args);
+        public virtual void PreviewRobot(IGH_PreviewArgs args)
+        {
+            foreach (var links in RobotWithToolMeshListForRender?.Values ?? Enumerable.Empty<List<Link>>())
+            {
+                foreach (var link in links)
+                {
+                    link.Render(args);
+                }
+            }
+        }
     }
 }

@@ -71,6 +71,13 @@ namespace MyMath
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool IsIdentity()
+        {
+            var n = this.Normalized();
+            return Math.Abs(Math.Abs(n.W) - 1) < 1e-6;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
             return $"Quat ({X.ToStr(6)}, {Y.ToStr(6)}, {Z.ToStr(6)}, {W.ToStr(6)})";

@@ -44,6 +44,71 @@ namespace MyMath
             get { return new RigidTransform(); }
         }
 
+        /// <summary>
+        /// The rotation part is orthonormal with determinant 1 and the last row is (0, 0, 0, 1).
+        /// </summary>
+        public bool IsVaild
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                if (Math.Abs(M[3, 0]) > 1e-5 || Math.Abs(M[3, 1]) > 1e-5 || Math.Abs(M[3, 2]) > 1e-5 || Math.Abs(M[3, 3] - 1) > 1e-5)
+                {
+                    return false;
+                }
+                for (int i = 0; i < 3; i++)
+                {
+                    for (int j = 0; j < 3; j++)
+                    {
+                        var d = M[0, i] * M[0, j] + M[1, i] * M[1, j] + M[2, i] * M[2, j];
+                        if (Math.Abs(d - (i == j ? 1 : 0)) > 1e-4 || float.IsNaN(d))
+                        {
+                            return false;
+                        }
+                    }
+                }
+                return new Mat3x3(new float[,] { { M[0, 0], M[0, 1], M[0, 2] }, { M[1, 0], M[1, 1], M[1, 2] }, { M[2, 0], M[2, 1], M[2, 2] } }).Det() > 0;
+            }
+        }
+
+        /// <summary>
+        /// The rotation part as a unit quaternion (W >= 0).
+        /// </summary>
+        public Quat Rotation
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get
+            {
+                double w, x, y, z;
+                var tr = M[0, 0] + M[1, 1] + M[2, 2];
+                if (tr > 0)
+                {
+                    var s = Math.Sqrt(tr + 1.0) * 2;
+                    w = 0.25 * s; x = (M[2, 1] - M[1, 2]) / s; y = (M[0, 2] - M[2, 0]) / s; z = (M[1, 0] - M[0, 1]) / s;
+                }
+                else if (M[0, 0] > M[1, 1] && M[0, 0] > M[2, 2])
+                {
+                    var s = Math.Sqrt(1.0 + M[0, 0] - M[1, 1] - M[2, 2]) * 2;
+                    w = (M[2, 1] - M[1, 2]) / s; x = 0.25 * s; y = (M[0, 1] + M[1, 0]) / s; z = (M[0, 2] + M[2, 0]) / s;
+                }
+                else if (M[1, 1] > M[2, 2])
+                {
+                    var s = Math.Sqrt(1.0 + M[1, 1] - M[0, 0] - M[2, 2]) * 2;
+                    w = (M[0, 2] - M[2, 0]) / s; x = (M[0, 1] + M[1, 0]) / s; y = 0.25 * s; z = (M[1, 2] + M[2, 1]) / s;
+                }
+                else
+                {
+                    var s = Math.Sqrt(1.0 + M[2, 2] - M[0, 0] - M[1, 1]) * 2;
+                    w = (M[1, 0] - M[0, 1]) / s; x = (M[0, 2] + M[2, 0]) / s; y = (M[1, 2] + M[2, 1]) / s; z = 0.25 * s;
+                }
+                if (w < 0)
+                {
+                    w = -w; x = -x; y = -y; z = -z;
+                }
+                return new Quat((float)x, (float)y, (float)z, (float)w).Normalized();
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RigidTransform GetInverse()
         {

@@ -30,6 +30,18 @@ namespace MyMath
             get { return new Vec3f(0, 1, 0); }
         }
 
+        public static Vec3f Zero
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return new Vec3f(0, 0, 0); }
+        }
+
+        public static Vec3f O
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return new Vec3f(0, 0, 0); }
+        }
+
         public float this[int i]
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -50,6 +62,29 @@ namespace MyMath
         {
             var len = Math.Sqrt(X * X + Y * Y + Z * Z);
             return new Vec3f((float)(X / len), (float)(Y / len), (float)(Z / len));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public float ActualLength()
+        {
+            return (float)Math.Sqrt(X * X + Y * Y + Z * Z);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static float Dot(Vec3f a, Vec3f b)
+        {
+            return a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+        }
+
+        /// <summary>
+        /// a * b^T
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Matrix3x3f MultiplyOuter(Vec3f a, Vec3f b)
+        {
+            return new Matrix3x3f(new Vec3f(a.X * b.X, a.X * b.Y, a.X * b.Z),
+                                  new Vec3f(a.Y * b.X, a.Y * b.Y, a.Y * b.Z),
+                                  new Vec3f(a.Z * b.X, a.Z * b.Y, a.Z * b.Z));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -74,6 +109,27 @@ namespace MyMath
         public static Vec3f operator -(Vec3f a)
         {
             return new Vec3f(-a.X, -a.Y, -a.Z);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Vec3f operator *(Vec3f a, float s)
+        {
+            return new Vec3f(a.X * s, a.Y * s, a.Z * s);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Vec3f operator *(float s, Vec3f a)
+        {
+            return a * s;
+        }
+
+        /// <summary>
+        /// The length of the vector.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static explicit operator double(Vec3f v)
+        {
+            return v.ActualLength();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -110,6 +166,12 @@ namespace MyMath
         public override string ToString()
         {
             return $"({X.ToStr()}, {Y.ToStr()}, {Z.ToStr()})";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string ToString_V2()
+        {
+            return $"[{X.ToStr(6)}, {Y.ToStr(6)}, {Z.ToStr(6)}]";
         }
     }
 }

@@ -31,7 +31,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Angleof6Axis GetAngle(int robotstate)
         {
-            return this.angleof6Axis;
+            return this.Angle1To6_rad;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace EltaFen
         public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
         {
             this.RobotState = 1;
-            this.angleof6Axis = preCmd.angleof6Axis;
+            this.Angle1To6_rad = preCmd.Angle1To6_rad;
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace EltaFen
         {
             get
             {
-                return GetRealTCP(wbase, realrobot);
+                return GetRealTCP(wbase, FromRobot);
             }
             set
             {
@@ -113,7 +113,7 @@ namespace EltaFen
         /// <summary>
         /// 目标位置矩阵
         /// </summary>
-        public virtual Transform TargetPlaneMatrix => base.realrobot.WorldM * base.wbase.WobjM * this.RawTCP.ToMtx();
+        public virtual Transform TargetPlaneMatrix => base.FromRobot.WorldM * base.wbase.WobjM * this.RawTCP.ToMtx();
 
 
 
@@ -177,13 +177,13 @@ namespace EltaFen
                 Content = new JSONContent
 
                 {
-                    EXAX = this.eaxis,
+                    EXAX = this.ExternalAxis,
                     PAYLOAD = new float[] { },
                     stiff = new float[] { },
                     SPEED = new JSON_Speed(this.MoveVel),
                     JOINT = new float[] { },
                     Z_INDEX = this.ZoneData,
-                    TOOL = this.realrobot.Tool.ConverterToFloat9(),
+                    TOOL = this.FromRobot.Tool.ConverterToFloat9(),
                     CMD = "Line"
                 }
             };

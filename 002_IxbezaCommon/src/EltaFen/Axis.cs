@@ -1,0 +1,9 @@
+namespace EltaFen
+{
+    public enum Axis
+    {
+        k_x,
+        k_y,
+        k_z
+    }
+}

@@ -1,0 +1,54 @@
+using System.Linq;
+using MyCore;
+
+namespace EltaFen
+{
+    /// <summary>
+    /// A move to six joint angles (rad).
+    /// </summary>
+    public class JointCommand : RobotCmd
+    {
+        public JointCommand(Angleof6Axis angle1To6_rad, EAValue eaxis, double velPercent = 100) : base(eaxis, 0)
+        {
+            Angle1To6_rad = angle1To6_rad;
+            VelPercent = velPercent;
+        }
+
+        /// <summary>
+        /// Joint speed in percent of the maximum.
+        /// </summary>
+        public double VelPercent { get; set; }
+
+        public override Angleof6Axis GetAngle(int robotstate)
+        {
+            return Angle1To6_rad;
+        }
+
+        public override RobotCmd DeepCopy()
+        {
+            var c = (JointCommand)MemberwiseClone();
+            c.Angle1To6_rad = Angle1To6_rad?.DeepCopy();
+            c.ExternalAxis = ExternalAxis?.DeepCopy();
+            return c;
+        }
+
+        public override JSON_CMD ConvetToJSONCMD(int id)
+        {
+            return new JSON_CMD_MOVE
+            {
+                Header = new JSONHeader { PACKID = id, GUID = GUID, SENDER = JSONContent.ProjSender.SellaVia3Dp },
+                Content = new JSONContent
+                {
+                    EXAX = ExternalAxis,
+                    JOINT = Angle1To6_rad.Values.Select(a => (float)(a * 180 / System.Math.PI)).ToArray(),
+                    CMD = "Joint"
+                }
+            };
+        }
+
+        public override string ToString()
+        {
+            return "JOINT " + Angle1To6_rad;
+        }
+    }
+}

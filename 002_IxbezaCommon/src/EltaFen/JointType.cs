@@ -1,0 +1,10 @@
+namespace EltaFen
+{
+    public enum JointType
+    {
+        Revolute,
+        Prismatic,
+        RevoluteX,
+        RevoluteZ
+    }
+}

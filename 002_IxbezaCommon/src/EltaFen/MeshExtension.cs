@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MyMath;
+using Rhino.Geometry;
+
+namespace EltaFen
+{
+    public static class MeshExtension
+    {
+        public static Vec3f ToVec3f(this Point3f p)
+        {
+            return new Vec3f(p.X, p.Y, p.Z);
+        }
+
+        public static Vec3f[] ToVec3f(this MeshFaceNormalList normals)
+        {
+            return normals.Select(n => new Vec3f(n.X, n.Y, n.Z)).ToArray();
+        }
+
+        public static List<Point3d> ToPoint3dList(this MeshVertexList vertices)
+        {
+            return vertices.ToPoint3dArray().ToList();
+        }
+
+        public static List<Vec3f> ToVec3fList(this List<Point3d> points)
+        {
+            return points.Select(p => new Vec3f((float)p.X, (float)p.Y, (float)p.Z)).ToList();
+        }
+
+        /// <summary>
+        /// Enclosed volume and its centroid.
+        /// </summary>
+        public static void Get_VolumeProperType_VAndCOM(this Mesh mesh, out double volume, out Point3d com)
+        {
+            throw new NotImplementedException("J3");
+        }
+
+        /// <summary>
+        /// Surface area and its centroid.
+        /// </summary>
+        public static void Get_SurfaceProperType_AndCOM(this Mesh mesh, out double area, out Point3d com)
+        {
+            throw new NotImplementedException("J3");
+        }
+
+        /// <summary>
+        /// The smallest distance between any mesh of the list and any of the others.
+        /// </summary>
+        public static double MinDistanceToMeshes(this List<Mesh> meshes, List<Mesh> others)
+        {
+            throw new NotImplementedException("J11");
+        }
+    }
+}

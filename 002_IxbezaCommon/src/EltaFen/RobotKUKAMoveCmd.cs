@@ -1,0 +1,30 @@
+using System;
+using Rhino.Geometry;
+
+namespace EltaFen
+{
+    /// <summary>
+    /// A KUKA move command.
+    /// </summary>
+    public class RobotKUKAMoveCmd : MoveCommand
+    {
+        public RobotKUKAMoveCmd(Plane targetPl, EAValue eaxis, MovementVel movementVel, double zonedata, int state, string turn)
+            : base(targetPl, eaxis, movementVel, zonedata, state, turn)
+        {
+            RawTCP = targetPl;
+        }
+
+        public override RobotCmd DeepCopy()
+        {
+            return (RobotCmd)MemberwiseClone();
+        }
+
+        /// <summary>
+        /// The KUKA form of a command.
+        /// </summary>
+        public static RobotCmd Convert(RobotCmd rc, Robot6D robot)
+        {
+            throw new NotImplementedException("J6");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace EltaFen
+{
+    public enum XYZ_axis
+    {
+        X,
+        Y,
+        Z
+    }
+}

@@ -1,0 +1,7 @@
+namespace MyCore
+{
+    public class JSON_CMD_MOVE : JSON_CMD
+    {
+        public JSONContent Content { get; set; }
+    }
+}
