@@ -11,5 +11,15 @@ namespace EltaFen
         {
             return Transform.PlaneToPlane(Plane.WorldXY, plane);
         }
+
+        /// <summary>
+        /// The world XY plane moved by the transform.
+        /// </summary>
+        public static Plane ToPlane(this Transform transform)
+        {
+            var plane = Plane.WorldXY;
+            plane.Transform(transform);
+            return plane;
+        }
     }
 }

@@ -22,7 +22,7 @@ namespace EltaFen
 
         public override List<double> GetInitialDefaultJointValue()
         {
-            return null;
+            return new List<double> { 0, -90, 90, 0, 0, 0 };
         }
 
 
@@ -37,7 +37,7 @@ namespace EltaFen
         }
         public override int GetRobotStateFromAngle(RobotCmd cmd)
         {
-            return 0;
+            return RobotKUKAConst.GetRobotStateFromAngle(cmd.Angle1To6_rad, this);
         }
 
         #region 是否可以到达

@@ -415,11 +415,139 @@ namespace EltaFen
         }
 
         /// <summary>
+        /// Root-to-frame transforms (mm) of DH frames 1..6 and, at index 6, of the flange (flange along z6):
+        /// Craig's modified DH with the six angles (rad).
+        /// </summary>
+        protected internal Transform[] GetDHTransforms(Angleof6Axis angleof6)
+        {
+            double[] a = { a0, a1, a2, a3, a4, a5 }, alpha = { alpha0, alpha1, alpha2, alpha3, alpha4, alpha5 }, d = { d1, d2, d3, d4, d5, d6 };
+            var frames = new Transform[7];
+            var t = Transform.Identity;
+            for (int i = 0; i < 6; i++)
+            {
+                var m = MyMath.MathLib.CreateDHTransformCraig((float)a[i], (float)alpha[i], (float)d[i], (float)(angleof6[i] * 180 / System.Math.PI)).M;
+                var ti = Transform.Identity;
+                for (int r = 0; r < 3; r++)
+                {
+                    for (int c = 0; c < 4; c++)
+                    {
+                        ti[r, c] = m[r, c];
+                    }
+                }
+                frames[i] = t = t * ti;
+            }
+            frames[6] = t * Transform.Translation(0, 0, flange);
+            return frames;
+        }
+
+        /// <summary>
+        /// Robot state bits of an arm with a spherical wrist: 1 = wrist centre behind axis 1,
+        /// 2 = elbow angle (axis 3 with the forearm offset) negative, 4 = axis 5 negative.
+        /// </summary>
+        protected internal int GetSphericalWristState(Angleof6Axis angleof6)
+        {
+            var w = GetDHTransforms(angleof6)[3];
+            var front = w.M03 * System.Math.Cos(angleof6[0]) + w.M13 * System.Math.Sin(angleof6[0]);
+            var elbow = NormalizeAngle(angleof6[2] + System.Math.Atan2(-System.Math.Sin(alpha3 * System.Math.PI / 180) * d4, a3));
+            return (front < 0 ? 1 : 0) | (elbow < 0 ? 2 : 0) | (NormalizeAngle(angleof6[4]) < 0 ? 4 : 0);
+        }
+
+        /// <summary>
+        /// Closed-form inverse kinematics of an arm with a spherical wrist (alpha = 0, -90, 0, -90, 90, -90):
+        /// the angles (rad) that put the flange at flangeInRoot (mm, in the robot's root frame) with the given state;
+        /// NaN angles when the pose cannot be reached.
+        /// </summary>
+        protected internal Angleof6Axis GetSphericalWristIK(Transform flangeInRoot, int robotState)
+        {
+            var m = flangeInRoot;
+            var wd = d6 + flange;
+            double px = m.M03 - wd * m.M02, py = m.M13 - wd * m.M12, pz = m.M23 - wd * m.M22;
+            bool back = (robotState & 1) != 0;
+            var t1 = System.Math.Atan2(py, px) + (back ? System.Math.PI : 0);
+            var rho = System.Math.Sqrt(px * px + py * py) * (back ? -1 : 1);
+            double u = rho - a1, v = d1 - pz;
+            double fx = a3, fy = -System.Math.Sin(alpha3 * System.Math.PI / 180) * d4;
+            var l3 = System.Math.Sqrt(fx * fx + fy * fy);
+            var c3 = (u * u + v * v - a2 * a2 - l3 * l3) / (2 * a2 * l3);
+            if (!(System.Math.Abs(c3) <= 1))
+            {
+                return new Angleof6Axis(double.NaN, double.NaN, double.NaN, double.NaN, double.NaN, double.NaN);
+            }
+            var e = System.Math.Acos(c3) * ((robotState & 2) != 0 ? -1 : 1);
+            var t3 = e - System.Math.Atan2(fy, fx);
+            var t2 = System.Math.Atan2(v, u) - System.Math.Atan2(l3 * System.Math.Sin(e), a2 + l3 * System.Math.Cos(e));
+            var r3 = GetDHTransforms(new Angleof6Axis(t1, t2, t3, 0, 0, 0))[2];
+            // N = R3^T * R * RotX(90) = Ry(t4) * Rz(t5) * Ry(t6)
+            var n = new double[3, 3];
+            for (int i = 0; i < 3; i++)
+            {
+                for (int j = 0; j < 3; j++)
+                {
+                    for (int k = 0; k < 3; k++)
+                    {
+                        n[i, j] += r3[k, i] * (j == 0 ? m[k, 0] : j == 1 ? m[k, 2] : -m[k, 1]);
+                    }
+                }
+            }
+            var t5 = System.Math.Acos(System.Math.Max(-1, System.Math.Min(1, n[1, 1]))) * ((robotState & 4) != 0 ? -1 : 1);
+            double t4, t6;
+            if (System.Math.Abs(System.Math.Sin(t5)) < 1e-9)
+            {
+                t4 = 0;
+                t6 = System.Math.Atan2(n[0, 2], n[0, 0]);
+            }
+            else
+            {
+                var s = System.Math.Sign(System.Math.Sin(t5));
+                t4 = System.Math.Atan2(s * n[2, 1], -s * n[0, 1]);
+                t6 = System.Math.Atan2(s * n[1, 2], s * n[1, 0]);
+            }
+            return new Angleof6Axis(NormalizeAngle(t1), NormalizeAngle(t2), NormalizeAngle(t3), NormalizeAngle(t4), NormalizeAngle(t5), NormalizeAngle(t6));
+        }
+
+        /// <summary>
+        /// The angle (rad) in (-pi, pi].
+        /// </summary>
+        protected internal static double NormalizeAngle(double a)
+        {
+            a = System.Math.IEEERemainder(a, 2 * System.Math.PI);
+            return a <= -System.Math.PI ? a + 2 * System.Math.PI : a;
+        }
+
+        /// <summary>
         /// The links of each part placed by forward kinematics.
         /// </summary>
         public virtual Dictionary<string, List<Link>> GetCurrentRobotGeoByFK(RobotTool toolParam, Angleof6Axis angleof6)
         {
-            throw new System.NotImplementedException("J6");
+            return GetLinksByFK(Plane.WorldXY, angleof6, geo0, geo1, geo2, geo3, geo4, geo5, geo6);
+        }
+
+        /// <summary>
+        /// Copies of the link lists "Geo0".."Geo6" (modelled with the robot at zero angles on the world XY plane):
+        /// list i is moved by the motion of DH frame i (list 0 only by the root plane).
+        /// </summary>
+        protected internal Dictionary<string, List<Link>> GetLinksByFK(Plane robotRoot, Angleof6Axis angleof6, params List<Link>[] lists)
+        {
+            var now = GetDHTransforms(angleof6);
+            var zero = GetDHTransforms(Angleof6Axis.Zero);
+            var result = new Dictionary<string, List<Link>>();
+            for (int i = 0; i < lists.Length; i++)
+            {
+                if (lists[i] == null)
+                {
+                    continue;
+                }
+                var x = robotRoot.ToMtx();
+                if (i > 0)
+                {
+                    zero[i - 1].TryGetInverse(out var inverse);
+                    x = x * now[i - 1] * inverse;
+                }
+                var links = lists[i].ListDeepCopy();
+                links.ListTransform(x);
+                result["Geo" + i] = links;
+            }
+            return result;
         }
 
         ///Create Methods
