@@ -19,9 +19,9 @@ namespace EltaFen
 		public string MAC
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default; }
+            get { return mac; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { mac = value; }
         }
 
         /// <summary>
@@ -30,14 +30,16 @@ namespace EltaFen
 		public string CPU
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default; }
+            get { return cpu; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { cpu = value; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public User_Hard_Info()
         {
+            mac = Common.GetMacAddress();
+            cpu = Common.GetCPUID();
         }
     }
 }
