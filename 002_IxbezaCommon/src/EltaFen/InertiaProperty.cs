@@ -47,14 +47,38 @@ namespace EltaFen
             }
         }
 
+        /// <summary>
+        /// m (|d|^2 E - d d^T): what the parallel-axis theorem adds to a tensor moved a distance d from the centre of mass.
+        /// </summary>
+        public static Matrix3x3f Steiner(Vec3f d_m, float mass_kg)
+        {
+            float d2 = Vec3f.Dot(d_m, d_m);
+            var e = new Matrix3x3f(new Vec3f(d2, 0, 0), new Vec3f(0, d2, 0), new Vec3f(0, 0, d2));
+            return (e - Vec3f.MultiplyOuter(d_m, d_m)) * mass_kg;
+        }
+
         public InertiaProperty AddInertia(InertiaProperty other)
         {
-            throw new NotImplementedException("J3");
+            var res = new InertiaProperty { Volume = Volume + other.Volume, SurfaceArea = SurfaceArea + other.SurfaceArea };
+            res.com_mass_kg = com_mass_kg + other.com_mass_kg;
+            if (res.com_mass_kg != 0)
+                res.com_pos_under_body_m = (com_pos_under_body_m * com_mass_kg + other.com_pos_under_body_m * other.com_mass_kg) * (1 / res.com_mass_kg);
+            Vec3f c = res.com_pos_under_body_m;
+            res.Inertia_tensor_4O_norot_m_kg_m2 = Inertia_tensor_4O_norot_m_kg_m2 + Steiner(com_pos_under_body_m - c, com_mass_kg)
+                + other.Inertia_tensor_4O_norot_m_kg_m2 + Steiner(other.com_pos_under_body_m - c, other.com_mass_kg);
+            return res;
         }
 
         public InertiaProperty ApplyTransform(Transform x_mm)
         {
-            throw new NotImplementedException("J3");
+            var r = new Matrix(3, 3);
+            for (int i = 0; i < 3; i++)
+                for (int j = 0; j < 3; j++)
+                    r[i, j] = x_mm[i, j];
+            var rt = r.Duplicate();
+            rt.Transpose();
+            Point3d c = x_mm * new Point3d(COM * MathF.M_TO_MM);
+            return new InertiaProperty { Mass = Mass, Volume = Volume, SurfaceArea = SurfaceArea, COM = new Vector3d(c) * MathF.MM_TO_M, Inertia = r * Inertia * rt };
         }
     }
 }

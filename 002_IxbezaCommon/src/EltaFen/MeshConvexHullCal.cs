@@ -8,7 +8,7 @@ namespace EltaFen
     {
         public static Mesh Convex_Hull_Mesh(List<Link> links)
         {
-            throw new NotImplementedException("J3");
+            return new QuickHull3D.Hull(links.ConvertoMeshList().GetHull_Point3d_list()).ConvertToMesh();
         }
     }
 }

@@ -33,7 +33,9 @@ namespace EltaFen
         /// </summary>
         public static void Get_VolumeProperType_VAndCOM(this Mesh mesh, out double volume, out Point3d com)
         {
-            throw new NotImplementedException("J3");
+            VolumeMassProperties p = VolumeMassProperties.Compute(mesh);
+            volume = p?.Volume ?? 0;
+            com = p?.Centroid ?? Point3d.Origin;
         }
 
         /// <summary>
@@ -41,7 +43,9 @@ namespace EltaFen
         /// </summary>
         public static void Get_SurfaceProperType_AndCOM(this Mesh mesh, out double area, out Point3d com)
         {
-            throw new NotImplementedException("J3");
+            AreaMassProperties p = AreaMassProperties.Compute(mesh);
+            area = p?.Area ?? 0;
+            com = p?.Centroid ?? Point3d.Origin;
         }
 
         /// <summary>

@@ -114,14 +114,14 @@ namespace EltaFen
 
                 Vec3f com_coordinated_m = new Vec3f((float)(inertia.Item4 * MyMath.MathF.MM_TO_M), (float)(inertia.Item5 * MyMath.MathF.MM_TO_M), (float)(inertia.Item6 * MyMath.MathF.MM_TO_M)); //mm to m
                 res.com_pos_under_body_m = com_coordinated_m;
-                res.com_mass_kg = (float)inertia.Item7;
+                res.com_mass_kg = (float)(inertia.Item7 * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M); //g/cm^3*mm^3 to kg
 
                 MyMath.Matrix3x3f mat = new MyMath.Matrix3x3f();
-                mat.row1 = new Vec3f((float)inertia.Item1, (float)inertia.Item4, (float)inertia.Item5);
-                mat.row2 = new Vec3f((float)inertia.Item4, (float)inertia.Item2, (float)inertia.Item6);
-                mat.row3 = new Vec3f((float)inertia.Item5, (float)inertia.Item6, (float)inertia.Item3);
+                mat.row1 = new Vec3f((float)inertia.Item1, (float)inertia.Rest.Item1, (float)inertia.Rest.Item2);
+                mat.row2 = new Vec3f((float)inertia.Rest.Item1, (float)inertia.Item2, (float)inertia.Rest.Item3);
+                mat.row3 = new Vec3f((float)inertia.Rest.Item2, (float)inertia.Rest.Item3, (float)inertia.Item3);
 
-                mat *= MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M; //mm^5 to m^5
+                mat *= MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M * MyMath.MathF.MM_TO_M; //g/cm^3*mm^5 to kg m^2
                 float dis2 = Vec3f.Dot(com_coordinated_m, com_coordinated_m);
                 MyMath.Matrix3x3f detmat = new MyMath.Matrix3x3f();
                 detmat.row1 = new Vec3f(dis2, 0, 0);

@@ -58,6 +58,7 @@ namespace EltaFen
             result.SurfaceArea = surfaceArea;
             result.COM = Com_refto_world.ToVector3d();
             result.Mass = mass;
+            result.Inertia_tensor_4O_norot_m_kg_m2 -= InertiaProperty.Steiner(result.com_pos_under_body_m, result.com_mass_kg); //origin to centre of mass
 
             return result;
         }
