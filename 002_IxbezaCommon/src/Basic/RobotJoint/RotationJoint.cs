@@ -14,23 +14,25 @@ namespace EltaFen
         public static RotationJoint Create(MyMath.Vec3f norm_omg_rad_s, MyMath.Vec3f rot_center_pos_m,
             float bottomLimit = float.NaN, float upLimit = float.NaN)
         {
-            return null;
+            return new RotationJoint(norm_omg_rad_s, rot_center_pos_m, bottomLimit, upLimit);
         }
 
         public override RobotJoint DeepCopy()
         {
-            return null;
+            return new RotationJoint(TwistJoint.Norm_Omg_rad_s, Zero_pt_m, Bottomlimit_mm_deg, Uplimit_mm_deg);
         }
 
         [Obsolete]
         public override RobotJoint GetTransformed(MyMath.RigidTransform rigidTF)
         {
-            return null;
+            return DeepCopy().Transform(rigidTF);
         }
 
         public override RobotJoint Transform(MyMath.RigidTransform rigidTF_m)
         {
-            return null;
+            TwistJoint = new Twist((new Mat3x3(rigidTF_m.Rotation) * TwistJoint.Norm_Omg_rad_s).Normalized(), MyMath.Vec3f.Zero);
+            Zero_pt_m = rigidTF_m * Zero_pt_m;
+            return this;
         }
 
     }

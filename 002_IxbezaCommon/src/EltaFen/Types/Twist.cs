@@ -63,7 +63,7 @@ namespace EltaFen
 			{
 				this.Norm_Omg_rad_s = new Vec3f(0, 0, 0);
 			}
-			else if (norm_omg_rad_s.ActualLength() == 1)
+			else if (Math.Abs(norm_omg_rad_s.ActualLength() - 1) < 1e-5f)
 			{
 				this.Norm_Omg_rad_s = norm_omg_rad_s;
 			}
@@ -74,7 +74,7 @@ namespace EltaFen
 			{
 				this.Norm_Vel_m_s = new Vec3f(0, 0, 0);
 			}
-			else if (norm_vel_m_s.ActualLength() == 1)
+			else if (Math.Abs(norm_vel_m_s.ActualLength() - 1) < 1e-5f)
 			{
 				this.Norm_Vel_m_s = norm_vel_m_s;
 			}
@@ -209,7 +209,7 @@ namespace EltaFen
 				if (vel.ActualLength() == 0)
 					return new Twist(omg.Normalized(), new Vec3f(0, 0, 0), omg.ActualLength());
 				else
-					return new Twist(omg.Normalized(), vel.Normalized(), omg.ActualLength());
+					return new Twist(omg.Normalized(), vel.Normalized(), omg.ActualLength()) { Norm_Vel_m_s = vel * (1 / omg.ActualLength()) };
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace EltaFen
     /// </remarks>
     public abstract class RobotJoint
     {
-        private readonly Twist m_TwistJoing;
+        private Twist m_TwistJoing;
         private Vec3f m_ZeroPt;
         private readonly Single m_BottomMMDEGLimit = -180;
         private readonly Single m_UPMMDEGLimit = 180;
@@ -44,6 +44,7 @@ namespace EltaFen
             {
                 return m_TwistJoing;
             }
+            protected set { m_TwistJoing = value; }
         }
 
         /// <summary>
