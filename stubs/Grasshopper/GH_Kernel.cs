@@ -22,7 +22,16 @@ namespace Grasshopper.Kernel
         DisplayPipeline Pipeline { get; }
     }
 
+    public interface IGH_PreviewObject
+    {
+        bool Hidden { get; set; }
+    }
+
     public abstract class GH_DocumentObject
     {
+        /// <summary>Asks the viewports to redraw this object's preview; there are none here.</summary>
+        public void ExpirePreview(bool redraw)
+        {
+        }
     }
 }
