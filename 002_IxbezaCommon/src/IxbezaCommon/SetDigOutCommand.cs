@@ -19,40 +19,48 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override RobotCmd DeepCopy()
         {
-            return default;
+            return (RobotCmd)this.MemberwiseClone();
         }
 
         public virtual string DigName
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return default; }
+            get { return digName; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { digName = value; }
         }
 
         public virtual bool DigBool
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return true; }
+            get { return digBool; }
             [MethodImpl(MethodImplOptions.NoInlining)]
-            set { }
+            set { digBool = value; }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return string.Concat("SetDigOut", splitter, DigName, splitter, DigBool);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override JSON_CMD ConvetToJSONCMD(int id)
         {
-            return default;
+            return new JSON_CMD_IO
+            {
+                Header = new JSONHeader { PACKID = id, GUID = this.GUID, SENDER = JSONContent.ProjSender.SellaVia3Dp },
+                CMD = "SetDigOut",
+                NAME = DigName,
+                VALUE = DigBool
+            };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public SetDigOutCommand(string digName, bool digBool)
         {
+            this.digName = digName;
+            this.digBool = digBool;
         }
     }
 
@@ -61,7 +69,9 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            // OUT_3 -> $OUT[3]; a name without a number is a declared SIGNAL
+            var n = System.Text.RegularExpressions.Regex.Match(DigName, "[0-9]+$");
+            return string.Concat(n.Success ? "$OUT[" + n.Value + "]" : DigName, "=", DigBool ? "TRUE" : "FALSE");
         }
     }
 
@@ -70,7 +80,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return string.Concat("SetDO ", DigName, ", ", DigBool ? 1 : 0, ";");
         }
     }
 
@@ -79,7 +89,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return string.Concat("while (not(socket_get_var(\"", DigName, "\") == ", DigBool ? 1 : 0, ")):\n  sync()\nend");
         }
     }
 }

@@ -12,24 +12,38 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override RobotCmd DeepCopy()
         {
-            return default;
+            return (RobotCmd)this.MemberwiseClone();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return "Stop";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override JSON_CMD ConvetToJSONCMD(int id)
         {
-            return default;
+            return new JSON_CMD_MOVE
+            {
+                Header = new JSONHeader { PACKID = id, GUID = this.GUID, SENDER = JSONContent.ProjSender.SellaVia3Dp },
+                Content = new JSONContent { EXAX = this.ExternalAxis, CMD = "Stop" }
+            };
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public StopCommand()
         { }
+
+        /// <summary>
+        /// The brand form of a stop command: the same command (GUID, external axes, state, work base).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected StopCommand(StopCommand stopcmd) : base(stopcmd.ExternalAxis, stopcmd.RobotState)
+        {
+            this.GUID = stopcmd.GUID;
+            this.wbase = stopcmd.wbase;
+        }
     }
     public class StopCommandKUKA : StopCommand
     {
@@ -38,13 +52,13 @@ namespace EltaFen
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StopCommandKUKA(StopCommand stopcmd)
+        public StopCommandKUKA(StopCommand stopcmd) : base(stopcmd)
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return "HALT";
         }
     }
     public class StopCommandABB : StopCommand
@@ -54,13 +68,13 @@ namespace EltaFen
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StopCommandABB(StopCommand stopcmd)
+        public StopCommandABB(StopCommand stopcmd) : base(stopcmd)
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return "Stop;";
         }
     }
     public class StopCommandUR : StopCommand
@@ -70,13 +84,13 @@ namespace EltaFen
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public StopCommandUR(StopCommand stopcmd)
+        public StopCommandUR(StopCommand stopcmd) : base(stopcmd)
         { }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return default;
+            return "halt";
         }
     }
 }
