@@ -60,5 +60,65 @@ namespace Tests
             var far = robot.IKFromTramsform(Transform.Translation(5000, 0, 400), 0);
             Assert.All(far.Values, v => Assert.True(double.IsNaN(v)));
         }
+    
+        static List<RobotCmd> Program(RobotKUKA robot)
+        {
+            var q = robot.GetTCPFromAngle(Deg(10, -60, 80, 20, 30, 40), Plane.WorldXY, Transform.Identity);
+            var a = new Plane(q.Origin + new Vector3d(0, 0, 100), q.XAxis, q.YAxis);
+            var b = new Plane(q.Origin + new Vector3d(50, 0, 100), q.XAxis, q.YAxis);
+            var vel = new MovementVel(100, 30, 0, 0);
+            return new List<RobotCmd> { new PTPCommand(a, null, vel, 0, 0, null), new LineCommand(b, null, vel, 5, 0, null), new LineCommand(q, null, vel, 0, 0, null) };
+        }
+
+        [Fact]
+        public void Final_TCP_solves_each_command_and_the_program_file_lists_them_in_order()
+        {
+            var robot = TestArm();
+            var cmds = robot.ConvertToCmdList(Program(robot));
+            Assert.IsType<PTPCommandKUKA>(cmds[0]);
+            Assert.IsType<LineCommandKUKA>(cmds[1]);
+            robot.GetFinalTCP(robot.AddStartPoseToHead(cmds, null), false);
+            foreach (MoveCommand c in cmds)
+            {
+                var target = c.TargetPlaneMatrix.ToPlane();
+                Assert.True(c.RealTCP.Origin.DistanceTo(target.Origin) < 1e-2);
+                Assert.True(robot.GetTCPFromAngle(c.Angle1To6_rad, Plane.WorldXY, Transform.Identity).Origin.DistanceTo(target.Origin) < 1e-2);
+            }
+            Assert.Equal(cmds[1].RobotState, cmds[2].RobotState);
+            var end = new[] { 10, -60, 80, 20, 30, 40 };
+            for (int i = 0; i < 6; i++) Near(end[i], cmds[2].Angle1To6_rad[i] * 180 / Math.PI);
+
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j6_" + Guid.NewGuid().ToString("N"));
+            System.IO.Directory.CreateDirectory(dir);
+            robot.RobotCommands = Program(robot);
+            robot.WriteFile(System.IO.Path.Combine(dir, "prog1"), false);
+            Assert.Empty(System.IO.Directory.GetFiles(dir));
+            robot.WriteFile(System.IO.Path.Combine(dir, "prog1"), true);
+            var lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "prog1.src")).Where(l => l.StartsWith("PTP") || l.StartsWith("LIN")).ToList();
+            Assert.Equal(new[] { "PTP {A1 0,A2 -90,A3 90,A4 0,A5 0,A6 0}", "PTP", "LIN", "LIN" }, lines.Select(l => l.StartsWith("PTP {A") ? l : l.Substring(0, 3)));
+            Assert.StartsWith("LIN {X 79.092,Y 27.838,Z 335.152", lines[3]);
+            Assert.Empty(robot.GetIndexOfNanAngle());
+        }
+
+        [Fact]
+        public void Geometry_is_placed_by_forward_kinematics_and_the_balancer_robot_copies_its_settings()
+        {
+            var box = new Mesh();
+            foreach (var v in new[] { 0, 1, 2, 3, 4, 5, 6, 7 }) box.Vertices.Add(505 + 20 * (v & 1), -10 + 20 * ((v >> 1) & 1), -110 + 20 * ((v >> 2) & 1));
+            box.Faces.AddFace(0, 2, 3, 1); box.Faces.AddFace(4, 5, 7, 6);
+            var robot = TestArm(new List<Link> { new Link(box, new Rhino.Display.DisplayMaterial(), "flange") });
+            var q = Deg(10, -80, 100, 20, 30, 40);
+            var geo = robot.GetCurrentRobotGeoForPreview(null, Plane.WorldXY, q);
+            var centre = geo["Geo6"][0].GeoMesh_mm.GetBoundingBox(true).Center;
+            var flange = robot.GetTCPFromAngle(q, Plane.WorldXY, Transform.Identity);
+            Assert.True(centre.DistanceTo(flange.Origin) < 1e-2);
+            var moved = new Plane(new Point3d(1000, 0, 0), Vector3d.YAxis, -Vector3d.XAxis);
+            Assert.True(robot.GetCurrentRobotGeoForPreview(null, moved, q)["Geo6"][0].GeoMesh_mm.GetBoundingBox(true).Center.DistanceTo(robot.GetTCPFromAngle(q, moved, Transform.Identity).Origin) < 1e-2);
+
+            var bal = new RobotKUKA_Balence { geoBalence1 = new List<Link>(), Bal1DeltaX_mm = 12, Bal2DeltaZHeight_mm = 34, Name = "KR-B" };
+            var copy = (RobotKUKA_Balence)bal.DuplicatePureRobot();
+            Assert.Equal(("KR-B", 12.0, 34.0), (copy.Name, copy.Bal1DeltaX_mm, copy.Bal2DeltaZHeight_mm));
+            Assert.Same(bal.geoBalence1, copy.geoBalence1);
+        }
     }
 }

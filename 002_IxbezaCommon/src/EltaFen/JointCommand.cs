@@ -24,6 +24,11 @@ namespace EltaFen
             return Angle1To6_rad;
         }
 
+        public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
+        {
+            RobotState = FromRobot?.GetRobotStateFromAngle(this) ?? RobotState;
+        }
+
         public override RobotCmd DeepCopy()
         {
             var c = (JointCommand)MemberwiseClone();

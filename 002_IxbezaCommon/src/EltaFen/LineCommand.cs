@@ -17,6 +17,15 @@ namespace EltaFen
             RawTCP = targetPl;
         }
 
+        /// <summary>
+        /// The angles of the target by inverse kinematics; a linear move keeps the previous robot state.
+        /// </summary>
+        public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
+        {
+            base.SetRobotStateAndAngleof6(preCmd);
+            FromRobot?.SolveMoveAngles(this, preCmd, true);
+        }
+
         public override RobotCmd DeepCopy()
         {
             return (RobotCmd)MemberwiseClone();

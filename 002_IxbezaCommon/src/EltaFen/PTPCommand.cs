@@ -17,6 +17,15 @@ namespace EltaFen
             RawTCP = targetPl;
         }
 
+        /// <summary>
+        /// The angles of the target by inverse kinematics; a PTP move takes the state nearest to the previous angles.
+        /// </summary>
+        public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
+        {
+            base.SetRobotStateAndAngleof6(preCmd);
+            FromRobot?.SolveMoveAngles(this, preCmd, false);
+        }
+
         public override RobotCmd DeepCopy()
         {
             return (RobotCmd)MemberwiseClone();

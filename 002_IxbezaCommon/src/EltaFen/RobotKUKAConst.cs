@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Rhino;
 using Rhino.Geometry;
@@ -91,9 +92,65 @@ namespace EltaFen
             return robot.GetLinksByFK(robotRoot, angleof6, robot.geo0, robot.geo1, robot.geo2, robot.geo3, robot.geo4, robot.geo5, robot.geo6);
         }
 
+        /// <summary>
+        /// Writes the robot's program as a KRL .src file at path (doFile false writes nothing).
+        /// </summary>
         public static void WriteFile(string path, RobotKUKA robot, bool doFile)
         {
-            throw new NotImplementedException("J6");
+            if (!doFile)
+            {
+                return;
+            }
+            robot.SetCommandsForFile();
+            var ini = robot.InitSet ?? new RobotKUKAIniSet();
+            var lines = new List<string> { "&ACCESS RVP", $"DEF {Path.GetFileNameWithoutExtension(path)}( )", $"$ADVANCE={ini.ADV}",
+                $"$VEL.CP={ini.IniLINVel.MyToString()}", $"$APO.CDIS={ini.CDIS.MyToString()}", $"$APO.CPTP={ini.CPTP.MyToString()}" };
+            var vel = ini.IniLINVel;
+            foreach (var cmd in robot.GetRobotCommandsForFileOutput().Select(t => t.Value))
+            {
+                if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
+                {
+                    vel = lin.MoveVel.LineVel / 1000;
+                    lines.Add($"$VEL.CP={vel.MyToString()}");
+                }
+                lines.Add(KRLLine(cmd));
+            }
+            lines.Add("END");
+            Common.WriteFile(Path.ChangeExtension(path, ".src"), string.Join(Environment.NewLine, lines) + Environment.NewLine);
+        }
+
+        /// <summary>
+        /// The KRL statement of a command.
+        /// </summary>
+        public static string KRLLine(RobotCmd cmd)
+        {
+            switch (cmd)
+            {
+                case JointCommand j:
+                    return "PTP {" + string.Join(",", j.Angle1To6_rad.Values.Select((a, i) => $"A{i + 1} {RhinoMath.ToDegrees(a).MyToString()}")) + "}";
+                case PTPCommandKUKA p:
+                    return "PTP " + Common.GetXYZABCKRLForFile(p.xYZABCForFile, p.ExternalAxis, p.RobotState, p.Turn, true) + (p.ZoneData > 0 ? " C_PTP" : "");
+                case LineCommandKUKA l:
+                    return "LIN " + Common.GetXYZABCKRLForFile(l.xYZABCForFile, l.ExternalAxis, null, null, false) + (l.ZoneData > 0 ? " C_DIS" : "");
+                case SetToolCommand t:
+                    return "$TOOL=" + FrameKRL(t.TCP.GetTFRigid());
+                case SetRootFrameCommand r:
+                    var b = r.wbase.WobjM;
+                    return "$BASE=" + FrameKRL(new MyMath.RigidTransform((float)b.M00, (float)b.M10, (float)b.M20, 0, (float)b.M01, (float)b.M11, (float)b.M21, 0,
+                        (float)b.M02, (float)b.M12, (float)b.M22, 0, (float)b.M03, (float)b.M13, (float)b.M23, 1));
+                case SetDigOutCommand _:
+                case StopCommand _:
+                case KRLCommand _:
+                    return cmd.ToString();
+                default:
+                    return ";" + cmd;
+            }
+        }
+
+        private static string FrameKRL(MyMath.RigidTransform t)
+        {
+            var e = new MyMath.Euler_ZYX_deg(t);
+            return "{" + new MyMath.Pos_XYZ_Euler_ZYX_KUKA(t.M[0, 3], t.M[1, 3], t.M[2, 3], e.A_deg, e.B_deg, e.C_deg) + "}";
         }
 
         /// <summary>

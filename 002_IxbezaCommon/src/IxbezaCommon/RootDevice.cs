@@ -8,7 +8,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override Plane GetRootPlane(EAValue e)
         {
-            return default;
+            return Common.GetFinalRootPlane(e.E1, e.E2, e.E3, Plane.WorldXY);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -21,7 +21,7 @@ namespace EltaFen
         // 需要派生类复写
         public virtual Angleof6Axis GetAngle(int robotstate)
         {
-            return null;
+            return Angle1To6_rad;
         }
 
         private int nosState;
@@ -73,7 +73,10 @@ namespace EltaFen
         /// </summary>
         /// <param name="preCmd"></param>
         public virtual void SetRobotStateAndAngleof6(RobotCmd preCmd)
-        { }
+        {
+            RobotState = preCmd.RobotState;
+            Angle1To6_rad = preCmd.Angle1To6_rad;
+        }
 
         // 需要派生类复写
         public virtual Robot6D FromRobot

@@ -122,7 +122,7 @@ namespace EltaFen
                     preCmd = cmd;
                 }
                 cmd.SetRobotStateAndAngleof6(preCmd);
-                cmd.RealTCP = GetTCPByLocalPercent(preCmd, 1, cmd.RobotState, cmd.ExternalAxis);
+                cmd.RealTCP = GetTCPByLocalPercent(cmd, 1, cmd.RobotState, cmd.ExternalAxis);
 
                 Angleof6Axis angle = cmd.GetAngle(cmd.RobotState);
 

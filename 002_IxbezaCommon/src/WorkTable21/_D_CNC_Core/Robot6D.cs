@@ -75,7 +75,7 @@ namespace EltaFen
         { }
         public virtual List<RobotCmdType> GetRobotCommandsForFileOutput()
         {
-            return null;
+            return RobotCommandsForFile?.Select(c => new RobotCmdType(c)).ToList();
         }
 
         public virtual ArmXD ConvertToArmXD()
@@ -91,7 +91,16 @@ namespace EltaFen
             return null;
         }
 
-        public virtual void SetCommandsForFile() { }
+        /// <summary>
+        /// The commands of the program file: RobotCommands in this robot's form, after the start pose, the tool and
+        /// the root frame, with a PTP before a first LIN, and each command's angles and TCP.
+        /// </summary>
+        public virtual void SetCommandsForFile()
+        {
+            var rc = AddStartPoseToHead(ConvertToCmdList(RobotCommands), Eaxis);
+            rc = AddPTPBetweenAngAndLin(AddSetRootAfterSetTool(AddSetToolAfterAngle(rc), GetCurrentRootPlane(Eaxis)));
+            RobotCommandsForFile = GetFinalTCP(rc, ExternalAxisDevice != null);
+        }
         public double SimBarNumber { get; set; } = 0;
 
         public virtual void SetTotalRealTCPPlaneList() { }
@@ -99,11 +108,11 @@ namespace EltaFen
         public virtual void CopyCollideProxies(Robot6D sourceRobot) { }
         protected virtual Dictionary<string, double> GetPartLength()
         {
-            return null;
+            return RobotPartLength;
         }
         protected virtual Dictionary<string, Interval> GetAngleLimit()
         {
-            return null;
+            return AngleLimit;
         }
         public virtual void JustPreviewTrajectory(IGH_PreviewArgs args, CoreSettingWithTrajColor coreSetting)
         { }
@@ -159,21 +168,72 @@ namespace EltaFen
         /// (2020-07-18) 初始姿態的機器人狀態。
         /// </summary>
         public virtual int StartPoseRobotState { get; protected set; }
-        public virtual List<RobotCmd> AddStartPoseToHead(List<RobotCmd> rc, EAValue eAxis) { return null; }
+        public virtual List<RobotCmd> AddStartPoseToHead(List<RobotCmd> rc, EAValue eAxis)
+        {
+            var result = new List<RobotCmd>(rc);
+            if (!(result.FirstOrDefault() is JointCommand))
+            {
+                result.Insert(0, DefaultStartAnglePose(eAxis));
+            }
+            result[0].FromRobot = this;
+            StartPoseRobotState = GetRobotStateFromAngle(result[0]);
+            return result;
+        }
         /// <summary>
         /// (2020-07-18) 因為初始姿態命令的修改，一連串原本用Angleof6來運算機器狀態的分支都壞了(目前尚未發現其他分支有問題)，故特別將他拉出來一個方法，
         /// 要設定初始姿態的機器人狀態，請呼叫這個方法。
         /// </summary>
-        public virtual void SetStartPoseRobotState() { }
-        public virtual List<RobotCmd> AddSetToolAfterAngle(List<RobotCmd> rc) { return null; }
-        public virtual List<RobotCmd> AddSetRootAfterSetTool(List<RobotCmd> rc, Plane rootplane) { return null; }
-        public virtual List<RobotCmd> AddPTPBetweenAngAndLin(List<RobotCmd> rc) { return null; }
+        public virtual void SetStartPoseRobotState()
+        {
+            StartPoseRobotState = GetRobotStateFromAngle(DefaultStartAnglePose(Eaxis));
+        }
+        public virtual List<RobotCmd> AddSetToolAfterAngle(List<RobotCmd> rc)
+        {
+            var result = new List<RobotCmd>(rc);
+            if (Tool != null && !result.Any(c => c is SetToolCommand))
+            {
+                var t = Tool.ToolTransform;
+                var frame = new MyMath.Frame(new MyMath.Vec3f((float)t.M03, (float)t.M13, (float)t.M23), new MyMath.Vec3f((float)t.M00, (float)t.M10, (float)t.M20), new MyMath.Vec3f((float)t.M01, (float)t.M11, (float)t.M21));
+                result.Insert(1, ConvertToCmd(new SetToolCommand(1, frame), this));
+            }
+            return result;
+        }
+        public virtual List<RobotCmd> AddSetRootAfterSetTool(List<RobotCmd> rc, Plane rootplane)
+        {
+            var result = new List<RobotCmd>(rc);
+            if (!result.Any(c => c is SetRootFrameCommand))
+            {
+                result.Insert(result.FindIndex(c => c is SetToolCommand) + 1 is int i && i > 0 ? i : 1, ConvertToCmd(new SetRootFrameCommand(rootplane), this));
+            }
+            return result;
+        }
+        /// <summary>
+        /// A PTP to the target of a LIN that follows an axis move: a LIN cannot start from axis angles.
+        /// </summary>
+        public virtual List<RobotCmd> AddPTPBetweenAngAndLin(List<RobotCmd> rc)
+        {
+            var result = new List<RobotCmd>();
+            RobotCmd lastMove = null;
+            foreach (var c in rc)
+            {
+                if (c is LineCommand lin && lastMove is JointCommand)
+                {
+                    result.Add(ConvertToCmd(new PTPCommand(lin.RawTCP, lin.ExternalAxis, lin.MoveVel, lin.ZoneData, lin.RobotState, lin.Turn) { wbase = lin.wbase }, this));
+                }
+                lastMove = c is JointCommand || c is MoveCommand ? c : lastMove;
+                result.Add(c);
+            }
+            return result;
+        }
         public virtual List<RobotCmd> AddPTPBetweenAngAndLin(List<RobotCmd> rc, ref MoveCommand ptpCmd) { return null; }
         /// <summary>
         /// (2020-09-10) 以6軸機械手臂為基礎進行運算，其他軸的影響還沒計入，六軸到Flange的矩陣，Flange到別的軸是在SetCurrentRobotGeoForPreview方法裡計算。
         /// </summary>
         public virtual Transform WristToFlangeTransform { get { return new Transform(); } }
-        public virtual List<RobotCmd> ConvertToCmdList(List<RobotCmd> rc) { return null; }
+        public virtual List<RobotCmd> ConvertToCmdList(List<RobotCmd> rc)
+        {
+            return rc.Select(c => ConvertToCmd(c, this)).ToList();
+        }
 
         /// <summary>
         /// (2020-08-08) This method should be accessed when each specific robot type is doing robot command conversion.
@@ -185,12 +245,62 @@ namespace EltaFen
         public virtual List<Plane> TotalRealRootPlaneList { get; set; }
         public virtual List<Plane> TotalRealTCPPlaneList { get; }
         public virtual WorkBase WorkBase { get; set; }
-        public virtual Angleof6Axis GetModifiedAngleof6(Angleof6Axis rawAngleof6, Angleof6Axis previousAngleof6) { return null; }
+        /// <summary>
+        /// The angles turned by whole turns to be nearest to the previous ones, within the angle limits.
+        /// </summary>
+        public virtual Angleof6Axis GetModifiedAngleof6(Angleof6Axis rawAngleof6, Angleof6Axis previousAngleof6)
+        {
+            var modified = rawAngleof6.DeepCopy();
+            for (int i = 0; i < 5; i++)
+            {
+                modified[i] = GetNearestAngle(rawAngleof6[i], previousAngleof6[i], i);
+            }
+            modified[5] = GetNearestAngleForA6(rawAngleof6, previousAngleof6, modified, 5);
+            return modified;
+        }
+        /// <summary>
+        /// At the wrist singularity (axis 5 at 0) only A4 + A6 counts: A4 keeps its previous value.
+        /// </summary>
         public virtual double GetNearestAngleForA6(Angleof6Axis nowRawAngleInRadius, Angleof6Axis previousAngleInRadius, Angleof6Axis modifiedAng, int angleIndex)
         {
-            return 0;
+            if (System.Math.Abs(System.Math.Sin(nowRawAngleInRadius[4])) < 1e-6)
+            {
+                modifiedAng[3] = previousAngleInRadius[3];
+                return GetNearestAngle(nowRawAngleInRadius[3] + nowRawAngleInRadius[5] - previousAngleInRadius[3], previousAngleInRadius[5], angleIndex);
+            }
+            return GetNearestAngle(nowRawAngleInRadius[angleIndex], previousAngleInRadius[angleIndex], angleIndex);
         }
-        public virtual double GetNearestAngle(double now, double pre, int angleIndex) { return 0; }
+        public virtual double GetNearestAngle(double now, double pre, int angleIndex)
+        {
+            if (double.IsNaN(now) || double.IsNaN(pre))
+            {
+                return now;
+            }
+            Interval? limit = AngleLimit != null && AngleLimit.TryGetValue("A" + (angleIndex + 1), out var l) ? l : (Interval?)null;
+            return Enumerable.Range(-2, 5).Select(k => now + k * 2 * System.Math.PI)
+                .OrderBy(a => limit == null || Common.IsAngleInLimit(a, limit.Value) ? 0 : 1).ThenBy(a => System.Math.Abs(a - pre)).First();
+        }
+
+        /// <summary>
+        /// Solves a move's angles and state: the flange pose of its target (world, with the root plane of its
+        /// external axes and the robot's tool) by inverse kinematics; keepState keeps the previous command's state,
+        /// else the state whose angles are nearest to the previous ones is taken. The angles follow the previous ones
+        /// by whole turns.
+        /// </summary>
+        protected internal void SolveMoveAngles(MoveCommand cmd, RobotCmd preCmd, bool keepState)
+        {
+            GetCurrentRootPlane(cmd.ExternalAxis).ToMtx().TryGetInverse(out var rootInverse);
+            (Tool?.ToolTransform ?? Transform.Identity).TryGetInverse(out var toolInverse);
+            var flange = rootInverse * cmd.TargetPlaneMatrix * toolInverse;
+            var previous = preCmd.Angle1To6_rad;
+            var states = keepState && previous != null ? new[] { GetRobotStateFromAngle(preCmd) } : Enumerable.Range(0, 8).ToArray();
+            var solutions = states.Select(s => new { State = s, Angles = IKFromTramsform(flange, s) })
+                .Select(x => new { x.State, Angles = previous == null ? x.Angles : GetModifiedAngleof6(x.Angles, previous) }).ToList();
+            var best = solutions.OrderBy(x => x.Angles.Values.Any(double.IsNaN) ? 1 : 0)
+                .ThenBy(x => previous == null ? 0 : x.Angles.Values.Zip(previous.Values, (a, b) => System.Math.Abs(a - b)).Max()).First();
+            cmd.RobotState = best.State;
+            cmd.Angle1To6_rad = best.Angles;
+        }
 
         public virtual RobotTool GetRobotCorrectedToolParam(RobotTool t)
         {
@@ -203,18 +313,44 @@ namespace EltaFen
             return null;
         }
 
+        /// <summary>
+        /// The root plane (world) for an external-axis value: placed by the external device, else moved by E1, E2, E3
+        /// along its own axes, then by WorldM.
+        /// </summary>
         public virtual Plane GetCurrentRootPlane(EAValue ea)
         {
-            return new Plane();
+            ea = ea ?? new EAValue();
+            var root = ExternalAxisDevice?.GetRootPlane(ea) ?? Common.GetFinalRootPlane(ea.E1, ea.E2, ea.E3, Plane.WorldXY);
+            root.Transform(WorldM);
+            return root;
         }
-        public virtual bool IsEAOutOfLimit(EAValue eaValue) { return true; }
+        /// <summary>
+        /// True when an external axis value is not a number.
+        /// </summary>
+        public virtual bool IsEAOutOfLimit(EAValue eaValue)
+        {
+            return eaValue != null && new[] { eaValue.E1, eaValue.E2, eaValue.E3, eaValue.E4 }.Any(v => double.IsNaN(v) || double.IsInfinity(v));
+        }
 
 
         public virtual List<Link> GetEAGeoForPreview() { return null; }
 
-        public virtual List<int> GetIndexOfNanAngle() { return null; }
+        /// <summary>
+        /// The program commands the robot cannot reach.
+        /// </summary>
+        public virtual List<int> GetIndexOfNanAngle()
+        {
+            return Enumerable.Range(0, RobotCommandsForFile?.Count ?? 0).Where(i => RobotCommandsForFile[i].Angle1To6_rad?.Values.Any(double.IsNaN) == true).ToList();
+        }
 
-        public virtual List<int> GetIndexOfOutOfLimitAngle() { return null; }
+        /// <summary>
+        /// The program commands whose angles are outside the angle limits.
+        /// </summary>
+        public virtual List<int> GetIndexOfOutOfLimitAngle()
+        {
+            return Enumerable.Range(0, RobotCommandsForFile?.Count ?? 0).Where(i => RobotCommandsForFile[i].Angle1To6_rad is Angleof6Axis a
+                && Enumerable.Range(0, 6).Any(j => !Common.IsAngleInLimit(a[j], AngleLimit["A" + (j + 1)]))).ToList();
+        }
 
         #region GetownData
         public virtual double a0 { get; set; }
@@ -407,11 +543,15 @@ namespace EltaFen
         }
 
         /// <summary>
-        /// localPercent 0 gives the previous command's TCP, 1 this one's.
+        /// The TCP (world) by forward kinematics when cmd (its angles solved in robotState) has run localPercent of
+        /// its motion from the robot's CurrentState: 1 is at cmd's angles; the root plane is that of eAxis.
         /// </summary>
-        public virtual Plane GetTCPByLocalPercent(RobotCmd previousCmd, double localPercent, int robotState, EAValue eAxis)
+        public virtual Plane GetTCPByLocalPercent(RobotCmd cmd, double localPercent, int robotState, EAValue eAxis)
         {
-            throw new System.NotImplementedException("J6");
+            var to = cmd.GetAngle(robotState);
+            var from = CurrentState?.Angle1to6 ?? to;
+            var angles = new Angleof6Axis(from.Values.Zip(to.Values, (a, b) => a + (b - a) * localPercent).ToList());
+            return GetTCPFromAngle(angles, GetCurrentRootPlane(eAxis), Tool?.ToolTransform ?? Transform.Identity);
         }
 
         /// <summary>
