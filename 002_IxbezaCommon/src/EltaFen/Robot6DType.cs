@@ -15,11 +15,13 @@ namespace EltaFen
     [MethodImpl(MethodImplOptions.NoInlining)]
     public Robot6DType(Robot6D c)
     {
+      m_value = c;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public Robot6DType(Robot6DType ct)
     {
+      m_value = ct.Value;
     }
 
     public override Robot6D Value
@@ -27,11 +29,12 @@ namespace EltaFen
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return m_value;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
+        m_value = value;
       }
     }
 
@@ -49,7 +52,7 @@ namespace EltaFen
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return "Robot6D";
       }
     }
 
@@ -58,20 +61,20 @@ namespace EltaFen
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return null;
+        return "六轴机器人";
       }
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override IGH_Goo Duplicate()
     {
-      return null;
+      return new Robot6DType(this);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString()
     {
-      return null;
+      return m_value == null ? "null" : "<[" + m_value.ToString() + "]>";
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -89,19 +92,24 @@ namespace EltaFen
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override object ScriptVariable()
     {
-      return null;
+      return m_value;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override bool CastTo<Q>(ref Q target)
     {
-      return true;
+      return base.CastTo(ref target);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override bool CastFrom(object source)
     {
-      return true;
+      if (source is Robot6D robot)
+      {
+        m_value = robot;
+        return true;
+      }
+      return base.CastFrom(source);
     }
   }
 }

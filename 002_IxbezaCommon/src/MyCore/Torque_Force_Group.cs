@@ -15,5 +15,10 @@ namespace MyCore
 
         public List<double> Torques_N_m { get; set; }
         public List<double> Forces_N { get; set; }
+
+        public override string ToString()
+        {
+            return $"Torques_N_m: [{string.Join(", ", Torques_N_m)}] Forces_N: [{string.Join(", ", Forces_N)}]";
+        }
     }
 }

@@ -20,12 +20,12 @@ namespace EltaFen
 
         public RobotCmdType(RobotCmd c)
         {
-           
+            m_value = c;
         }
 
         public RobotCmdType(RobotCmdType ct)
         {
-         
+            m_value = ct.Value;
         }
 
         #endregion Constructors
@@ -36,11 +36,11 @@ namespace EltaFen
         {
             get
             {
-                return null;
+                return m_value;
             }
             set
             {
-          
+                m_value = value;
             }
         }
 
@@ -62,12 +62,12 @@ namespace EltaFen
 
         public override IGH_Goo Duplicate()
         {
-            return null;
+            return new RobotCmdType(m_value?.DeepCopy());
         }
 
         public override string ToString()
         {
-            return null;
+            return m_value == null ? "null" : m_value.ToString();
         }
 
         public override bool Write(GH_IO.Serialization.GH_IWriter writer)
@@ -82,19 +82,24 @@ namespace EltaFen
 
         public override object ScriptVariable()
         {
-            return null;
+            return m_value;
         }
 
         #endregion Proxy methods
 
         public override bool CastTo<Q>(ref Q target)
         {
-            return true;
+            return base.CastTo(ref target);
         }
 
         public override bool CastFrom(object source)
         {
-            return true;
+            if (source is RobotCmd cmd)
+            {
+                m_value = cmd;
+                return true;
+            }
+            return base.CastFrom(source);
         }
     }
 }

@@ -1,5 +1,8 @@
 using Grasshopper.Kernel.Types;
+using MyCore;
 using MyMath;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -174,7 +177,16 @@ namespace EltaFen
 		/// </summary>
 		public void SerializeComponets(GH_IO.Serialization.GH_IWriter writer)
 		{
-			throw new System.NotImplementedException("J4");
+			writer.SetString("RobotParallel", JsonConvert.SerializeObject(robotList.Select(r => new
+			{
+				Type = r.ArmRobot.GetType().FullName,
+				r.ArmRobot.Name,
+				Joints = r.ArmRobot.Joints.Select(j => new[] { j.TwistJoint.Norm_Omg_rad_s.X, j.TwistJoint.Norm_Omg_rad_s.Y, j.TwistJoint.Norm_Omg_rad_s.Z,
+					j.Zero_pt_m.X, j.Zero_pt_m.Y, j.Zero_pt_m.Z, j.Bottomlimit_mm_deg, j.Uplimit_mm_deg }),
+				Links = r.ArmRobot.Links.Select(g => new { g.Name, Res = ResMeshPack.PackMeshtoRes(g.Links) }),
+				RootOffset = r.RootOffset == null ? null : new { r.RootOffset.Joints.ID, r.RootOffset.Joints.Values },
+				TCPOffset = r.TCPOffset == null ? null : new { r.TCPOffset.Joints.ID, r.TCPOffset.Joints.Values }
+			})));
 		}
 
 		/// <summary>
@@ -182,7 +194,19 @@ namespace EltaFen
 		/// </summary>
 		public void DeserializeComponets(GH_IO.Serialization.GH_IReader reader)
 		{
-			throw new System.NotImplementedException("J4");
+			robotList = new List<ArmWrapper>();
+			foreach (var r in JArray.Parse(reader.GetString("RobotParallel")))
+			{
+				var joints = r["Joints"].ToObject<float[][]>().Select(j => (RobotJoint)RotationJoint.Create(new Vec3f(j[0], j[1], j[2]), new Vec3f(j[3], j[4], j[5]), j[6], j[7])).ToList();
+				var links = r["Links"].Select(g => new LinkGroup(g["Res"].ToObject<byte[]>(), null) { Name = (string)g["Name"] }).ToList();
+				var arm = (ArmXD)System.Activator.CreateInstance(typeof(ArmXD).Assembly.GetType((string)r["Type"]), (string)r["Name"], joints, links);
+				robotList.Add(new ArmWrapper(arm, ToPose(r["RootOffset"]), ToPose(r["TCPOffset"])));
+			}
+		}
+
+		private static JointPose ToPose(JToken pose)
+		{
+			return pose.Type == JTokenType.Null ? null : new JointPose(new JointValueGroup((int)pose["ID"], pose["Values"].ToObject<JointValue[]>()));
 		}
 
 		public override string ToString()
