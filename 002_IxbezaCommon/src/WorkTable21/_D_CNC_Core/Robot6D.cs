@@ -282,6 +282,37 @@ namespace EltaFen
         }
 
         /// <summary>
+        /// A command in this robot's form: LIN, PTP, tool, root frame, output and stop commands are rebuilt by the
+        /// brand's factories, others are copied; the result belongs to this robot.
+        /// </summary>
+        protected internal RobotCmd ConvertCommand(RobotCmd rc, System.Func<MoveCommand> line, System.Func<MoveCommand> ptp, System.Func<SetToolCommand, RobotCmd> tool,
+            System.Func<RobotCmd> root, System.Func<SetDigOutCommand, RobotCmd> digOut, System.Func<StopCommand, RobotCmd> stop)
+        {
+            var k = rc is LineCommand || rc is PTPCommand ? CopyMove(rc is LineCommand ? line() : ptp(), (MoveCommand)rc)
+                : rc is SetToolCommand t ? tool(t)
+                : rc is SetRootFrameCommand ? root()
+                : rc is SetDigOutCommand d ? digOut(d)
+                : rc is StopCommand s ? stop(s)
+                : rc.DeepCopy();
+            k.FromRobot = this;
+            return k;
+        }
+
+        private static MoveCommand CopyMove(MoveCommand k, MoveCommand m)
+        {
+            k.RawTCP = m.RawTCP;
+            k.MoveVel = m.MoveVel;
+            k.ZoneData = m.ZoneData;
+            k.Turn = m.Turn;
+            k.RobotState = m.RobotState;
+            k.ExternalAxis = m.ExternalAxis;
+            k.Angle1To6_rad = m.Angle1To6_rad;
+            k.wbase = m.wbase;
+            k.GUID = m.GUID;
+            return k;
+        }
+
+        /// <summary>
         /// Solves a move's angles and state: the flange pose of its target (world, with the root plane of its
         /// external axes and the robot's tool) by inverse kinematics; keepState keeps the previous command's state,
         /// else the state whose angles are nearest to the previous ones is taken. The angles follow the previous ones
