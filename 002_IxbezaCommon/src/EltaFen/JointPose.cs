@@ -1,4 +1,4 @@
-using System;
+using System.Linq;
 using MyCore;
 
 namespace EltaFen
@@ -17,7 +17,7 @@ namespace EltaFen
 
         public Ang ToAngleConstruction()
         {
-            throw new NotImplementedException("J9");
+            return new Ang(Joints.Values.Select(v => v.Jvalue).ToArray());
         }
     }
 }

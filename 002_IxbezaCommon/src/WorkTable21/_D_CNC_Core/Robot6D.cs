@@ -49,12 +49,12 @@ namespace EltaFen
         #region Axis base properties
 
         public Transform M_mm { get; set; }
-        public RobotJoint S1 { get; set; }
-        public RobotJoint S2 { get; set; }
-        public RobotJoint S3 { get; set; }
-        public RobotJoint S4 { get; set; }
-        public RobotJoint S5 { get; set; }
-        public RobotJoint S6 { get; set; }
+        public RobotJoint S1 { get => s[0] ?? GetDHJoint(0); set => s[0] = value; }
+        public RobotJoint S2 { get => s[1] ?? GetDHJoint(1); set => s[1] = value; }
+        public RobotJoint S3 { get => s[2] ?? GetDHJoint(2); set => s[2] = value; }
+        public RobotJoint S4 { get => s[3] ?? GetDHJoint(3); set => s[3] = value; }
+        public RobotJoint S5 { get => s[4] ?? GetDHJoint(4); set => s[4] = value; }
+        public RobotJoint S6 { get => s[5] ?? GetDHJoint(5); set => s[5] = value; }
         public Matrix RelativeTF_RootFrameToMassCenterFrame1_m { get; set; }
         public Matrix RelativeTF_MassCenterFrame1ToMassCenterFrame2_m { get; set; }
         public Matrix RelativeTF_MassCenterFrame2ToMassCenterFrame3_m { get; set; }
@@ -71,8 +71,32 @@ namespace EltaFen
         #endregion
         #region Mesh Related
         #endregion
+        private readonly RobotJoint[] s = new RobotJoint[6];
+
+        /// <summary>
+        /// Joint i (0..5) unless set: about z of DH frame i + 1 at the zero pose, limits from AngleLimit.
+        /// </summary>
+        private RobotJoint GetDHJoint(int i)
+        {
+            var f = GetDHTransforms(Angleof6Axis.Zero)[i];
+            var lim = AngleLimit != null && AngleLimit.TryGetValue("A" + (i + 1), out var l) ? l : new Interval(double.NaN, double.NaN);
+            return RotationJoint.Create(new MyMath.Vec3f((float)f.M02, (float)f.M12, (float)f.M22), new MyMath.Vec3f((float)f.M03, (float)f.M13, (float)f.M23) * MyMath.MathF.MM_TO_M, (float)lim.Min, (float)lim.Max);
+        }
+
+        /// <summary>
+        /// Product of exponentials at ang6R: xx the root, m1..m6 the motions of Geo1..Geo6 from the zero pose, tsb the flange (mm).
+        /// </summary>
         public virtual void SetCurrentRobotGeoForPreview(Rhino.Geometry.Plane robotRoot, MyCore.Ang6ARad ang6R, ref Transform xx, ref Transform m1, ref Transform m2, ref Transform m3, ref Transform m4, ref Transform m5, ref Transform m6, ref Transform tsb)
-        { }
+        {
+            xx = robotRoot.ToMtx();
+            m1 = xx * S1.GetJointTransform(ang6R[0] * 180 / System.Math.PI);
+            m2 = m1 * S2.GetJointTransform(ang6R[1] * 180 / System.Math.PI);
+            m3 = m2 * S3.GetJointTransform(ang6R[2] * 180 / System.Math.PI);
+            m4 = m3 * S4.GetJointTransform(ang6R[3] * 180 / System.Math.PI);
+            m5 = m4 * S5.GetJointTransform(ang6R[4] * 180 / System.Math.PI);
+            m6 = m5 * S6.GetJointTransform(ang6R[5] * 180 / System.Math.PI);
+            tsb = m6 * GetDHTransforms(Angleof6Axis.Zero)[6];
+        }
         public virtual List<RobotCmdType> GetRobotCommandsForFileOutput()
         {
             return null;
@@ -80,7 +104,7 @@ namespace EltaFen
 
         public virtual ArmXD ConvertToArmXD()
         {
-            return null;
+            return Common.ConvertPureSerialRobot6DToArmXD(this);
         }
 
         /// <summary>
