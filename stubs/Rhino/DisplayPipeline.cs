@@ -14,5 +14,10 @@ namespace Rhino.Display
         {
             Drawn.Add(new KeyValuePair<string, object[]>(nameof(DrawMeshShaded), new object[] { mesh, material }));
         }
+
+        public void DrawLines(IEnumerable<Line> lines, System.Drawing.Color color)
+        {
+            Drawn.Add(new KeyValuePair<string, object[]>(nameof(DrawLines), new object[] { lines, color }));
+        }
     }
 }

@@ -19,6 +19,20 @@ namespace EltaFen
         /// </summary>
         public double VelPercent { get; set; }
 
+        /// <summary>
+        /// Joint speed (deg/s) at 100 percent.
+        /// </summary>
+        public double MaxVel_deg_s { get; set; } = 180;
+
+        /// <summary>
+        /// The time (s) of the joints' move from the previous command's angles: the largest turn at VelPercent of
+        /// MaxVel_deg_s.
+        /// </summary>
+        public override double GetNeededTimeInSeconds(RobotCmd previousCmd)
+        {
+            return GetTime(Common.GetMaxmiumDeltaAngleInRadianFromAngleof6(previousCmd.Angle1To6_rad, Angle1To6_rad) * 180 / System.Math.PI, MaxVel_deg_s * VelPercent / 100);
+        }
+
         public override Angleof6Axis GetAngle(int robotstate)
         {
             return Angle1To6_rad;

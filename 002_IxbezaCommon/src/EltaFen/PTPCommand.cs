@@ -26,6 +26,16 @@ namespace EltaFen
             FromRobot?.SolveMoveAngles(this, preCmd, false);
         }
 
+        /// <summary>
+        /// The time (s) of the joints' move from the previous command's angles: the largest turn at OriVel_deg_s,
+        /// and the external axes.
+        /// </summary>
+        public override double GetNeededTimeInSeconds(RobotCmd previousCmd)
+        {
+            var turn = Common.GetMaxmiumDeltaAngleInRadianFromAngleof6(previousCmd.Angle1To6_rad, Angle1To6_rad) * 180 / System.Math.PI;
+            return System.Math.Max(base.GetNeededTimeInSeconds(previousCmd), GetTime(turn, MoveVel.OriVel_deg_s));
+        }
+
         public override RobotCmd DeepCopy()
         {
             return (RobotCmd)MemberwiseClone();

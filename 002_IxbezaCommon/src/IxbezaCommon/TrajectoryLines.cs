@@ -11,15 +11,16 @@ namespace EltaFen
 		public List<Line> TrajLines
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			get { return default; }
+			get { return trajLines; }
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			set { }
+			set { trajLines = value; }
 		}
 		public int MostNearSegmentFinishedIndex;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public TrajectoryLines()
 		{
+			trajLines = new List<Line>();
 		}
 	}
 }

@@ -5,6 +5,7 @@ using MyMath;
 using Newtonsoft.Json;
 using Rhino.Geometry;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace EltaFen
 {
@@ -95,7 +96,7 @@ namespace EltaFen
         /// <returns></returns>
         public virtual Point3d GetTCPPosition(RobotCmd previousCmd, double localPercent, Robot6D robot)
         {
-            return Point3d.Unset;
+            return GetSimulateStateRobotCmd(previousCmd, localPercent, robot, 0).RealTCP.Origin;
         }
 
         /// <summary>
@@ -107,7 +108,8 @@ namespace EltaFen
         /// <returns></returns>
         public virtual Point3d GetTCPOriginRobotCmd(RobotCmd previousCmd, double localPercent, Robot6D robot)
         {
-            return Point3d.Unset;
+            var state = GetSimulateStateRobotCmd(previousCmd, localPercent, robot, 0);
+            return robot.GetFlangePlaneFromAngle(state.Angle1to6, state.RealRootPlane).Origin;
         }
 
         /// <summary>
@@ -120,30 +122,43 @@ namespace EltaFen
         /// <returns></returns>
         public virtual RobotSimState GetSimulateStateRobotCmd(RobotCmd previousCmd,double localPercent, Robot6D robot,double time)
         {
-
-            return null;
+            var eAxis = GetEAxisValueByLocalPercent(previousCmd, localPercent);
+            return new RobotSimState(GetAngleof6AxisFromPreviousCmd(previousCmd, localPercent), GetTCPByLocalPercent(previousCmd, localPercent, eAxis),
+                eAxis, robot.GetCurrentRootPlane(eAxis), this is LineCommand, time);
         }
 
  // 需要派生类复写
         // 返回6个角度
         public virtual Angleof6Axis GetAngleof6AxisFromPreviousCmd(RobotCmd previousCmd, double localpercent)
         {
-            return null;
+            return GetAngle1to6ByLocalPercent(previousCmd, localpercent);
         }
 
+        /// <summary>
+        /// The angles interpolated joint by joint from the previous command's to this one's.
+        /// </summary>
         protected virtual Angleof6Axis GetAngle1to6ByLocalPercent(RobotCmd previousCmd, double localPercent)
         {
-            return null;
+            var to = GetAngle(RobotState);
+            var from = previousCmd.Angle1To6_rad ?? to;
+            return new Angleof6Axis(from.Values.Zip(to.Values, (a, b) => a + (b - a) * localPercent).ToList());
         }
 
+        /// <summary>
+        /// The external axis values interpolated from the previous command's to this one's (none counts as zero).
+        /// </summary>
         protected virtual EAValue GetEAxisValueByLocalPercent(RobotCmd previousCmd, double localPercent)
         {
-            return null;
+            EAValue a = previousCmd.ExternalAxis ?? new EAValue(), b = ExternalAxis ?? new EAValue();
+            return new EAValue(a.E1 + (b.E1 - a.E1) * localPercent, a.E2 + (b.E2 - a.E2) * localPercent, a.E3 + (b.E3 - a.E3) * localPercent, a.E4 + (b.E4 - a.E4) * localPercent);
         }
 
+        /// <summary>
+        /// The TCP (world) by forward kinematics of the interpolated angles on the root plane of eAxis.
+        /// </summary>
         protected virtual Plane GetTCPByLocalPercent(RobotCmd previousCmd, double localPercent, EAValue eAxis)
         {
-            return Plane.Unset;
+            return FromRobot.GetTCPFromAngle(GetAngle1to6ByLocalPercent(previousCmd, localPercent), FromRobot.GetCurrentRootPlane(eAxis), FromRobot.Tool?.ToolTransform ?? Transform.Identity);
         }
 
 
@@ -169,7 +184,16 @@ namespace EltaFen
         /// <returns></returns>
         public virtual double GetNeededTimeInSeconds(RobotCmd previousCmd)
         {
+            // a command that does not move takes no time
             return 0;
+        }
+
+        /// <summary>
+        /// The time (s) to move amount at vel (per second); no time when vel is not set.
+        /// </summary>
+        protected static double GetTime(double amount, double vel)
+        {
+            return vel > 0 ? amount / vel : 0;
         }
 
         /// <summary>

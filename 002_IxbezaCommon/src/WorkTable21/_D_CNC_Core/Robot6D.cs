@@ -114,15 +114,65 @@ namespace EltaFen
         {
             return AngleLimit;
         }
+        /// <summary>
+        /// Draws the trajectory lines made last, in the setting's colour, when it shows the trajectory.
+        /// </summary>
         public virtual void JustPreviewTrajectory(IGH_PreviewArgs args, CoreSettingWithTrajColor coreSetting)
-        { }
+        {
+            if (coreSetting.IsShowTrajectory && Traj != null)
+            {
+                args.Pipeline.DrawLines(Traj.TrajLines, coreSetting.TrajColor);
+            }
+        }
         public virtual void JustPreviewTrajectory(IGH_PreviewArgs args, bool isshowtraj)
-        { }
-        public virtual void MakeTrajectory(CoreSettingWithTrajColor coreSetting) { }
-        public virtual void PreviewTrajectory(IGH_PreviewArgs args, bool isshwotraj) { }
+        {
+            JustPreviewTrajectory(args, new CoreSettingWithTrajColor { IsShowTrajectory = isshowtraj });
+        }
+        /// <summary>
+        /// The TCP path of the program (Traj): straight segments through points taken along each command's motion.
+        /// </summary>
+        public virtual void MakeTrajectory(CoreSettingWithTrajColor coreSetting)
+        {
+            var cmds = RobotCommandsForFile;
+            trajPts = new List<Point3d>();
+            if (coreSetting.IsShowTrajectory && cmds.Count > 0)
+            {
+                trajPts.Add(cmds[0].RealTCP.Origin);
+                for (int i = 1; i < cmds.Count; i++)
+                {
+                    if (cmds[i].TimeNeeded > 0)
+                    {
+                        trajPts.AddRange(Enumerable.Range(1, 10).Select(k => cmds[i].GetTCPPosition(cmds[i - 1], k / 10.0, this)));
+                    }
+                }
+            }
+            Traj = new TrajectoryLines { TrajLines = trajPts.Zip(trajPts.Skip(1), (a, b) => new Line(a, b)).ToList() };
+        }
+        public virtual void PreviewTrajectory(IGH_PreviewArgs args, bool isshwotraj)
+        {
+            var setting = new CoreSettingWithTrajColor { IsShowTrajectory = isshwotraj };
+            MakeTrajectory(setting);
+            JustPreviewTrajectory(args, setting);
+        }
         protected virtual int GetFirstPTPCmdIndex() { return 0; }
         public virtual void SetRobotAngState() { }
-        public virtual void CalculateAll() { }
+        /// <summary>
+        /// The program's commands with their angles (SetCommandsForFile), the time each needs and finishes at, and
+        /// the total time; the commands the robot cannot reach are kept in IndexErrorRobotCommand.
+        /// </summary>
+        public virtual void CalculateAll()
+        {
+            SetCommandsForFile();
+            double time = 0;
+            for (int i = 0; i < RobotCommandsForFile.Count; i++)
+            {
+                var cmd = RobotCommandsForFile[i];
+                cmd.TimeNeeded = GetTimeNeeded(RobotCommandsForFile[i > 0 ? i - 1 : 0], cmd);
+                cmd.FinishedTimeInSeconds = time += cmd.TimeNeeded;
+            }
+            SetTotalTime(time);
+            IndexErrorRobotCommand = new SortedSet<int>(GetIndexOfNanAngle());
+        }
 
         #endregion private
 
@@ -134,13 +184,47 @@ namespace EltaFen
 
         #region Sim
 
-        public virtual Dictionary<int, TimeAngle> GetDictionaryForAngle() { return null; }
+        /// <summary>
+        /// Each program command's angles at the time it finishes, by its index.
+        /// </summary>
+        public virtual Dictionary<int, TimeAngle> GetDictionaryForAngle()
+        {
+            return Enumerable.Range(0, RobotCommandsForFile.Count).ToDictionary(i => i, i => new TimeAngle(RobotCommandsForFile[i].FinishedTimeInSeconds, RobotCommandsForFile[i].Angle1To6_rad));
+        }
         #endregion
-        public virtual RobotSimState GetSimState(double simZero2One) { return null; }
+        /// <summary>
+        /// The robot's state at simZero2One of the total time (after CalculateAll): that of the command running then,
+        /// at the part of its motion done.
+        /// </summary>
+        public virtual RobotSimState GetSimState(double simZero2One)
+        {
+            lock (syncRoot)
+            {
+                var time = simZero2One * TotalTime;
+                IndexMinForSim = RobotCommandsForFile.BSearchMin(time);
+                var cmd = RobotCommandsForFile[IndexMinForSim];
+                localPercent = cmd.TimeNeeded > 0 ? 1 - (cmd.FinishedTimeInSeconds - time) / cmd.TimeNeeded : 1;
+                var state = cmd.GetSimulateStateRobotCmd(RobotCommandsForFile[System.Math.Max(0, IndexMinForSim - 1)], localPercent, this, time);
+                state.UnreachableIndexList = IndexErrorRobotCommand?.ToList();
+                return state;
+            }
+        }
 
-        public virtual List<TimeAngle> GetListForAngle(List<RobotSimState> Rsss) { return null; }
-        public virtual List<RobotSimState> GetSimStatesForGraph() { return null; }
-        public virtual List<TimeEA> GetListForEA(List<RobotSimState> Rsss) { return null; }
+        public virtual List<TimeAngle> GetListForAngle(List<RobotSimState> Rsss)
+        {
+            return Rsss.Select(s => new TimeAngle(s.CurrentTime, s.Angle1to6)).ToList();
+        }
+        /// <summary>
+        /// The states at SimBarNumber even steps of the total time, from its start to its end.
+        /// </summary>
+        public virtual List<RobotSimState> GetSimStatesForGraph()
+        {
+            return Enumerable.Range(0, (int)SimBarNumber + 1).Select(i => GetSimState(SimBarNumber > 0 ? i / SimBarNumber : 0)).ToList();
+        }
+        public virtual List<TimeEA> GetListForEA(List<RobotSimState> Rsss)
+        {
+            return Rsss.Select(s => new TimeEA(s.CurrentTime, s.EAxisValue)).ToList();
+        }
 
         #region real total time related
 
@@ -151,7 +235,7 @@ namespace EltaFen
             return new Plane();
         }
 
-        public virtual double GetTimeNeeded(RobotCmd previous, RobotCmd robotCmd) { return 0; }
+        public virtual double GetTimeNeeded(RobotCmd previous, RobotCmd robotCmd) { return robotCmd.GetNeededTimeInSeconds(previous); }
         public virtual double TotalTime { get; private set; } = 0;
         public void SetTotalTime(double time)
         {
@@ -320,9 +404,7 @@ namespace EltaFen
         /// </summary>
         protected internal void SolveMoveAngles(MoveCommand cmd, RobotCmd preCmd, bool keepState)
         {
-            GetCurrentRootPlane(cmd.ExternalAxis).ToMtx().TryGetInverse(out var rootInverse);
-            (Tool?.ToolTransform ?? Transform.Identity).TryGetInverse(out var toolInverse);
-            var flange = rootInverse * cmd.TargetPlaneMatrix * toolInverse;
+            var flange = GetFlangeInRoot(cmd.TargetPlaneMatrix, cmd.ExternalAxis);
             var previous = preCmd.Angle1To6_rad;
             var states = keepState && previous != null ? new[] { GetRobotStateFromAngle(preCmd) } : Enumerable.Range(0, 8).ToArray();
             var solutions = states.Select(s => new { State = s, Angles = IKFromTramsform(flange, s) })
@@ -331,6 +413,16 @@ namespace EltaFen
                 .ThenBy(x => previous == null ? 0 : x.Angles.Values.Zip(previous.Values, (a, b) => System.Math.Abs(a - b)).Max()).First();
             cmd.RobotState = best.State;
             cmd.Angle1To6_rad = best.Angles;
+        }
+
+        /// <summary>
+        /// The flange pose in the root frame of the external-axis value ea that puts the TCP (with the tool) at tcp (world).
+        /// </summary>
+        protected internal Transform GetFlangeInRoot(Transform tcp, EAValue ea)
+        {
+            GetCurrentRootPlane(ea).ToMtx().TryGetInverse(out var rootInverse);
+            (Tool?.ToolTransform ?? Transform.Identity).TryGetInverse(out var toolInverse);
+            return rootInverse * tcp * toolInverse;
         }
 
         public virtual RobotTool GetRobotCorrectedToolParam(RobotTool t)

@@ -125,6 +125,16 @@ namespace EltaFen
 
 
         /// <summary>
+        /// The time (s) the external axes need: E1..E3 at EALineVel (mm/s), E4 at EAOriVel (deg/s).
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override double GetNeededTimeInSeconds(RobotCmd previousCmd)
+        {
+            EAValue a = previousCmd.ExternalAxis ?? new EAValue(), b = ExternalAxis ?? new EAValue();
+            return System.Math.Max(GetTime(new Point3d(a.E1, a.E2, a.E3).DistanceTo(new Point3d(b.E1, b.E2, b.E3)), MoveVel.EALineVel), GetTime(System.Math.Abs(b.E4 - a.E4), MoveVel.EAOriVel));
+        }
+
+        /// <summary>
         /// zonedata
         /// </summary>
         public virtual double ZoneData
