@@ -258,6 +258,12 @@ namespace Rhino.Geometry
             return BoundingBox.Empty;
         }
 
+        /// <summary>Always false here: no solid to test against.</summary>
+        public bool IsPointInside(Point3d point, double tolerance, bool strictlyIn)
+        {
+            return false;
+        }
+
         public static Curve[] CreateContourCurves(Brep brepToContour, Plane sectionPlane)
         {
             return new Curve[0];

@@ -111,6 +111,45 @@ namespace Rhino.Geometry
             return pieces.Values.ToArray();
         }
 
+        /// <summary>The point on the mesh closest to testPoint.</summary>
+        public Point3d ClosestPoint(Point3d testPoint)
+        {
+            return Triangles().Select(t => ClosestPoint(testPoint, t)).DefaultIfEmpty(Point3d.Unset).OrderBy(p => p.DistanceToSquared(testPoint)).First();
+        }
+
+        /// <summary>True when point is inside this closed mesh (ray parity), or within tolerance of it unless strictlyIn.</summary>
+        public bool IsPointInside(Point3d point, double tolerance, bool strictlyIn)
+        {
+            if (point.DistanceTo(ClosestPoint(point)) <= tolerance)
+            {
+                return !strictlyIn;
+            }
+            var box = GetBoundingBox(false);
+            var far = point + new Vector3d(0.5371, 0.6113, 0.5813) * (box.Diagonal.Length + point.DistanceTo(box.Center));
+            return Intersect.Intersection.MeshLine(this, new Line(point, far)).Length % 2 == 1;
+        }
+
+        /// <summary>The faces as triangles (a quad as two).</summary>
+        internal IEnumerable<Point3d[]> Triangles()
+        {
+            foreach (var f in Faces)
+            {
+                yield return new Point3d[] { Vertices[f.A], Vertices[f.B], Vertices[f.C] };
+                if (f.IsQuad) yield return new Point3d[] { Vertices[f.A], Vertices[f.C], Vertices[f.D] };
+            }
+        }
+
+        private static Point3d ClosestPoint(Point3d p, Point3d[] t)
+        {
+            var n = Vector3d.CrossProduct(t[1] - t[0], t[2] - t[0]);
+            if (!n.IsZero)
+            {
+                var x = p - n * (((p - t[0]) * n) / (n * n));
+                if (Enumerable.Range(0, 3).All(i => Vector3d.CrossProduct(t[(i + 1) % 3] - t[i], x - t[i]) * n >= 0)) return x;
+            }
+            return Enumerable.Range(0, 3).Select(i => new Line(t[i], t[(i + 1) % 3]).ClosestPoint(p, true)).OrderBy(q => q.DistanceToSquared(p)).First();
+        }
+
         /// <summary>Enclosed volume of a closed mesh (divergence theorem).</summary>
         public double Volume()
         {

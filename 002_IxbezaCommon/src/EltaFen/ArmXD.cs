@@ -66,9 +66,13 @@ namespace EltaFen
             return arm;
         }
 
+        /// <summary>
+        /// A path begins at start: the arm is moved there and that state recorded.
+        /// </summary>
         public virtual void InitializePath(JointValueGroup start)
         {
-            throw new NotImplementedException("J11");
+            UpdateRobot(start);
+            RecordState();
         }
 
         public virtual void UpdateRobot(JointValueGroup jvg)
@@ -93,8 +97,7 @@ namespace EltaFen
         private void SetCollisionMeshes()
         {
             MyCollisionFree = MyCollisionFree ?? new CollisionFree();
-            MyCollisionFree.ArmAllMesh.Clear();
-            MyCollisionFree.ArmAllMesh.AddRange(Links.SelectMany(g => g.Links).Select(l => l.GeoMesh_mm));
+            MyCollisionFree.Update(Links.SelectMany(g => g.Links).Select(l => l.GeoMesh_mm));
         }
 
         public override string ToString()

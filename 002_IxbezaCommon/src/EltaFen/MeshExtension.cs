@@ -49,11 +49,24 @@ namespace EltaFen
         }
 
         /// <summary>
-        /// The smallest distance between any mesh of the list and any of the others.
+        /// The smallest distance between any mesh of the list and any of the others: 0 where two collide
+        /// (Common.IsCollide), else the least from a vertex of one to the other.
         /// </summary>
         public static double MinDistanceToMeshes(this List<Mesh> meshes, List<Mesh> others)
         {
-            throw new NotImplementedException("J11");
+            double min = double.MaxValue;
+            foreach (var a in meshes)
+            {
+                foreach (var b in others)
+                {
+                    if (Common.IsCollide(a, b))
+                    {
+                        return 0;
+                    }
+                    min = Math.Min(min, a.Vertices.Select(v => b.ClosestPoint(v).DistanceTo(v)).Concat(b.Vertices.Select(v => a.ClosestPoint(v).DistanceTo(v))).Min());
+                }
+            }
+            return min;
         }
     }
 }

@@ -22,14 +22,20 @@ namespace MyCore
             set { Values[i] = value; }
         }
 
+        /// <summary>
+        /// Euclidean distance of the six angles (the same either way) in units of Ang6AD.MaxAngleLeg.
+        /// </summary>
         public static double DistanceBetweenSymAng6(Ang a, Ang b)
         {
-            throw new NotImplementedException("J11");
+            return Math.Sqrt(a.Values.Zip(b.Values, (x, y) => (x - y) * (x - y)).Sum()) / Ang6AD.MaxAngleLeg;
         }
 
+        /// <summary>
+        /// segNum + 1 sets evenly from start to end, both included; angles are taken as they are (no wrap).
+        /// </summary>
         public static List<Ang> LERP_Nofix_SegNumMust(Ang start, Ang end, int segNum)
         {
-            throw new NotImplementedException("J11");
+            return Enumerable.Range(0, segNum + 1).Select(i => new Ang(start.Values.Zip(end.Values, (a, b) => a + (b - a) * i / segNum).ToArray())).ToList();
         }
 
         public override string ToString()

@@ -1,5 +1,3 @@
-using System;
-
 namespace MyCore
 {
     /// <summary>
@@ -11,9 +9,12 @@ namespace MyCore
         {
         }
 
+        /// <summary>
+        /// The longest move of one axis (a full turn, deg): the unit of Ang.DistanceBetweenSymAng6.
+        /// </summary>
         public static double MaxAngleLeg
         {
-            get { throw new NotImplementedException("J11"); }
+            get { return 360; }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace MyCore
 {
@@ -15,14 +16,23 @@ namespace MyCore
         public JointValueGroup Start { get; }
         public JointValueGroup End { get; private set; }
 
+        /// <summary>
+        /// Segments of the path: GetJointValueGroup gives groups 0..SegNum.
+        /// </summary>
+        public const int SegNum = 10;
+
         public void UpdatePath(JointValueGroup end)
         {
-            throw new NotImplementedException("J11");
+            End = end;
         }
 
+        /// <summary>
+        /// Group index of the SegNum + 1 evenly from Start to End (End past SegNum).
+        /// </summary>
         public JointValueGroup GetJointValueGroup(int index)
         {
-            throw new NotImplementedException("J11");
+            double t = Math.Min(index, SegNum) / (double)SegNum;
+            return new JointValueGroup(index, Start.Values.Zip(End.Values, (a, b) => new JointValue(a.Jvalue + (b.Jvalue - a.Jvalue) * t, a.JointType, a.JointMaxAngle, a.JointMinAngle)).ToArray());
         }
     }
 }

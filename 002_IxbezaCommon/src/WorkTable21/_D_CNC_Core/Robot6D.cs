@@ -586,7 +586,10 @@ namespace EltaFen
         /// </summary>
         public virtual void UpdateRobot(MyCore.Ang ang)
         {
-            throw new System.NotImplementedException("J11");
+            var links = GetCurrentRobotGeoByFK(Tool, new Angleof6Axis(ang.Values.Select(a => a * System.Math.PI / 180).ToList()));
+            MyCollisionFree = MyCollisionFree ?? new CollisionFree();
+            MyCollisionFree.Update(links.Values.SelectMany(l => l).Select(l => l.GeoMesh_mm));
+            CurrentAng = ang;
         }
 
         /// <summary>
@@ -594,8 +597,14 @@ namespace EltaFen
         /// </summary>
         public virtual void RecordState()
         {
-            throw new System.NotImplementedException("J11");
+            RecordedAng = CurrentAng;
         }
+
+        /// <summary>
+        /// The six angles (deg) UpdateRobot last moved the robot to, and those RecordState remembered.
+        /// </summary>
+        public MyCore.Ang CurrentAng { get; private set; }
+        public MyCore.Ang RecordedAng { get; private set; }
 
         /// <summary>
         /// The TCP (world) by forward kinematics when cmd (its angles solved in robotState) has run localPercent of
