@@ -8,7 +8,7 @@ using Rhino.Geometry;
 namespace EltaFen
 {
     /// <summary>
-    /// The KUKA arm's kinematics, geometry and program output.
+    /// The KUKA arm's kinematics, geometry and program output (the forward kinematics and geometry serve the ABB arm too).
     /// </summary>
     public static class RobotKUKAConst
     {
@@ -17,28 +17,28 @@ namespace EltaFen
         /// </summary>
         public const double EpsilonDegree = 1e-3;
 
-        public static Point3d GetTCPPositionFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, RobotKUKA robot, Transform TFtool)
+        public static Point3d GetTCPPositionFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, Robot6D robot, Transform TFtool)
         {
             return GetTCPFromAngle(angleof6, finalRootPlane, robot, TFtool).Origin;
         }
 
-        public static Plane GetTCPFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, RobotKUKA robot, Transform TFtool)
+        public static Plane GetTCPFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, Robot6D robot, Transform TFtool)
         {
             return (finalRootPlane.ToMtx() * robot.GetDHTransforms(angleof6)[6] * TFtool).ToPlane();
         }
 
-        public static Plane GetFlangeFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, RobotKUKA robot)
+        public static Plane GetFlangeFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, Robot6D robot)
         {
             return (finalRootPlane.ToMtx() * robot.GetDHTransforms(angleof6)[6]).ToPlane();
         }
 
-        public static Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane, RobotKUKA robot, Transform TFtool)
+        public static Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane, Robot6D robot, Transform TFtool)
         {
             var planes = GetTCPFromAngles(angleof6, finalRootPlane, robot);
             return planes.Concat(new[] { GetTCPFromAngle(angleof6, finalRootPlane, robot, TFtool) }).ToArray();
         }
 
-        public static Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane, RobotKUKA robot)
+        public static Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane, Robot6D robot)
         {
             var root = finalRootPlane.ToMtx();
             return robot.GetDHTransforms(angleof6).Select(t => (root * t).ToPlane()).ToArray();
@@ -71,23 +71,23 @@ namespace EltaFen
             return new JointCommand(angles, previousEAxisValue ?? new EAValue(), robot.InitSet?.IniPTPVel ?? 100) { FromRobot = robot };
         }
 
-        public static List<Link> GetCurrentRobotToolGeoForPreview(RobotKUKA robot, Plane robotRoot, Angleof6Axis angleof6)
+        public static List<Link> GetCurrentRobotToolGeoForPreview(Robot6D robot, Plane robotRoot, Angleof6Axis angleof6)
         {
             return robot.GetLinksByFK(robotRoot, angleof6, null, null, null, null, null, null, robot.geo6)["Geo6"];
         }
 
-        public static Transform GetToolTransformRawToTCP(RobotKUKA robot, Plane robotRoot, Angleof6Axis angleof6)
+        public static Transform GetToolTransformRawToTCP(Robot6D robot, Plane robotRoot, Angleof6Axis angleof6)
         {
             robot.GetDHTransforms(Angleof6Axis.Zero)[6].TryGetInverse(out var zero);
             return robotRoot.ToMtx() * robot.GetDHTransforms(angleof6)[6] * zero;
         }
 
-        public static Dictionary<string, List<Link>> GetCurrentRobotGeoForCollideTest(RobotKUKA robot, RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
+        public static Dictionary<string, List<Link>> GetCurrentRobotGeoForCollideTest(Robot6D robot, RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
         {
             return robot.GetLinksByFK(robotRoot, angleof6, robot.CollideProxygeo0, robot.CollideProxygeo1, robot.CollideProxygeo2, robot.CollideProxygeo3, robot.CollideProxygeo4, robot.CollideProxygeo5, robot.CollideProxygeo6);
         }
 
-        public static Dictionary<string, List<Link>> GetCurrentRobotGeoForPreview(RobotKUKA robot, RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
+        public static Dictionary<string, List<Link>> GetCurrentRobotGeoForPreview(Robot6D robot, RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
         {
             return robot.GetLinksByFK(robotRoot, angleof6, robot.geo0, robot.geo1, robot.geo2, robot.geo3, robot.geo4, robot.geo5, robot.geo6);
         }
