@@ -39,7 +39,6 @@ namespace Grasshopper.Kernel.Data
 
         public IList<GH_Path> Paths => branches.Keys.ToList();
         public IList<List<T>> Branches => branches.Values.ToList();
-        public int PathCount => branches.Count;
         public int DataCount => branches.Values.Sum(b => b.Count);
 
         public List<T> this[GH_Path path] => branches[path];
@@ -48,11 +47,6 @@ namespace Grasshopper.Kernel.Data
         {
             if (!branches.TryGetValue(path, out var b)) branches[path] = b = new List<T>();
             b.Add(data);
-        }
-
-        public void AppendRange(IEnumerable<T> data, GH_Path path)
-        {
-            foreach (var d in data) Append(d, path);
         }
 
         public List<T> FlattenData() => branches.Values.SelectMany(b => b).ToList();
@@ -72,7 +66,6 @@ namespace Grasshopper
 
         public List<T> Branch(GH_Path path) => branches.TryGetValue(path, out var b) ? b : null;
         public List<T> Branch(int index) => branches.Values.ElementAt(index);
-        public bool PathExists(GH_Path path) => branches.ContainsKey(path);
 
         public List<T> EnsurePath(GH_Path path)
         {

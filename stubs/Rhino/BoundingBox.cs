@@ -75,13 +75,6 @@ namespace Rhino.Geometry
             return c;
         }
 
-        public void Inflate(double amount)
-        {
-            var d = new Vector3d(amount, amount, amount);
-            Min -= d;
-            Max += d;
-        }
-
         public bool Transform(Transform xform)
         {
             var corners = GetCorners();

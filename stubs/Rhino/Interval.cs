@@ -18,9 +18,7 @@ namespace Rhino.Geometry
         public double Min => Math.Min(T0, T1);
         public double Max => Math.Max(T0, T1);
         public double Length => T1 - T0;
-        public double Mid => 0.5 * (T0 + T1);
         public bool IsValid => RhinoMath.IsValidDouble(T0) && RhinoMath.IsValidDouble(T1);
-        public static Interval Unset => new Interval(RhinoMath.UnsetValue, RhinoMath.UnsetValue);
 
         public double ParameterAt(double normalizedParameter)
         {

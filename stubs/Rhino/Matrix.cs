@@ -37,17 +37,6 @@ namespace Rhino.Geometry
             return r;
         }
 
-        public void Zero()
-        {
-            Array.Clear(m, 0, m.Length);
-        }
-
-        public void SetDiagonal(double d)
-        {
-            Zero();
-            for (int i = 0; i < Math.Min(RowCount, ColumnCount); i++) m[i, i] = d;
-        }
-
         public void Scale(double s)
         {
             for (int i = 0; i < RowCount; i++)
@@ -66,43 +55,6 @@ namespace Rhino.Geometry
                     var t = m[i, j]; m[i, j] = m[j, i]; m[j, i] = t;
                 }
             }
-            return true;
-        }
-
-        /// <summary>Inverts a square matrix in place by Gauss-Jordan elimination; false when singular.</summary>
-        public bool Invert(double zeroTolerance)
-        {
-            if (!IsSquare) return false;
-            int n = RowCount;
-            var a = new double[n, 2 * n];
-            for (int i = 0; i < n; i++)
-            {
-                for (int j = 0; j < n; j++) a[i, j] = m[i, j];
-                a[i, n + i] = 1;
-            }
-            for (int col = 0; col < n; col++)
-            {
-                int pivot = col;
-                for (int r = col + 1; r < n; r++)
-                    if (Math.Abs(a[r, col]) > Math.Abs(a[pivot, col])) pivot = r;
-                if (Math.Abs(a[pivot, col]) <= zeroTolerance) return false;
-                for (int j = 0; j < 2 * n; j++)
-                {
-                    var t = a[col, j]; a[col, j] = a[pivot, j]; a[pivot, j] = t;
-                }
-                var p = a[col, col];
-                for (int j = 0; j < 2 * n; j++) a[col, j] /= p;
-                for (int r = 0; r < n; r++)
-                {
-                    if (r == col) continue;
-                    var f = a[r, col];
-                    if (f == 0) continue;
-                    for (int j = 0; j < 2 * n; j++) a[r, j] -= f * a[col, j];
-                }
-            }
-            for (int i = 0; i < n; i++)
-                for (int j = 0; j < n; j++)
-                    m[i, j] = a[i, n + j];
             return true;
         }
 

@@ -197,11 +197,6 @@ namespace Rhino.Geometry
             return vertices.Select(v => (Point3d)v).ToArray();
         }
 
-        public Point3f[] ToPoint3fArray()
-        {
-            return vertices.ToArray();
-        }
-
         public IEnumerator<Point3f> GetEnumerator() => vertices.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

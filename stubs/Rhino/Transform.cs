@@ -32,15 +32,6 @@ namespace Rhino.Geometry
 
         public static Transform Identity => new Transform(1.0);
         public static Transform ZeroTransformation => new Transform(0.0);
-        public static Transform Unset
-        {
-            get
-            {
-                var t = new Transform();
-                for (int i = 0; i < 16; i++) t[i / 4, i % 4] = RhinoMath.UnsetValue;
-                return t;
-            }
-        }
 
         public double this[int row, int column]
         {

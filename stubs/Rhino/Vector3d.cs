@@ -100,8 +100,6 @@ namespace Rhino.Geometry
             return Math.Acos(Math.Max(-1.0, Math.Min(1.0, d)));
         }
 
-        public static double Multiply(Vector3d a, Vector3d b) => a * b;
-
         public static Vector3d operator +(Vector3d a, Vector3d b) => new Vector3d(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3d operator -(Vector3d a, Vector3d b) => new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static Vector3d operator -(Vector3d a) => new Vector3d(-a.X, -a.Y, -a.Z);
