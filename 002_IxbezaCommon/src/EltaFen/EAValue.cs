@@ -25,10 +25,8 @@ namespace EltaFen
         public double E4 { get; set; }
 
         /// <summary>
-        /// The motion the external axes give the robot root.
+        /// Undoes the motion E1, E2, E3 give the robot root.
         /// </summary>
-        public Transform Eamatrix => Transform.Translation(E1, E2, E3);
-
         public Transform Eamatrix_inv => Transform.Translation(-E1, -E2, -E3);
 
         public EAValue DeepCopy()

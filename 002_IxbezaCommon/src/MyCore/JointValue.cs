@@ -17,7 +17,6 @@ namespace MyCore
         public int JointType { get; }
         public double JointMaxAngle { get; }
         public double JointMinAngle { get; }
-        public bool IsInLimit => Jvalue >= JointMinAngle && Jvalue <= JointMaxAngle;
 
         public override string ToString()
         {
