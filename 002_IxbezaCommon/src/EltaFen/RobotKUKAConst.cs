@@ -111,7 +111,7 @@ namespace EltaFen
                 if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
                 {
                     vel = lin.MoveVel.LineVel / 1000;
-                    lines.Add($"$VEL.CP={vel.MyToString()}");
+                    lines.Add(Common.ChangeVelocity(lin.MoveVel.LineVel));
                 }
                 lines.Add(KRLLine(cmd));
             }
