@@ -93,11 +93,13 @@ namespace Tests
             var robot = Program(out _, out _, out _, c => new RobotCmd[] {
                 new LineCommand(new Plane(c.Origin, c.YAxis, -c.XAxis), null, Vel, 0, 0, null),
                 new LineCommand(new Plane(c.Origin, c.YAxis, -c.XAxis), new EAValue(100, 0, 0, 40), new MovementVel(100, 30, 50, 10), 0, 0, null),
-                new LineCommand(new Plane(c.Origin + new Vector3d(5000, 0, 0), c.XAxis, c.YAxis), null, Vel, 0, 0, null) });
+                new LineCommand(new Plane(c.Origin + new Vector3d(5000, 0, 0), c.XAxis, c.YAxis), null, Vel, 0, 0, null),
+                new PTPCommand(new Plane(c.Origin + new Vector3d(5000, 0, 0), c.XAxis, c.YAxis), null, Vel, 0, 0, null) });
             var t = robot.GetDictionaryForAngle().Values.Select(x => x.Time).ToList();
             Assert.Equal(3, t[5] - t[4], 4); // 90 deg at 30 deg/s
             Assert.Equal(4, t[6] - t[5], 4); // E4 40 deg at 10 deg/s (E1 100 mm at 50 mm/s: 2 s)
-            Assert.Equal(new[] { 7 }, robot.GetSimState(0.5).UnreachableIndexList);
+            Assert.Equal(new[] { 7, 8 }, robot.GetSimState(0.5).UnreachableIndexList);
+            Assert.False(double.IsNaN(robot.TotalTime)); // an unreachable move takes no time
             var prev = new JointCommand(Angleof6Axis.Zero, null);
             Assert.Equal(1, new JointCommand(J6_KukaRobot.Deg(0, 0, 90, 0, -30, 0), null, 50).GetNeededTimeInSeconds(prev), 9);
         }

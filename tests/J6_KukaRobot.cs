@@ -91,10 +91,14 @@ namespace Tests
             var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j6_" + Guid.NewGuid().ToString("N"));
             System.IO.Directory.CreateDirectory(dir);
             robot.RobotCommands = Program(robot);
+            var wbase = new WorkBase(new Plane(new Point3d(100, 0, 0), Vector3d.XAxis, Vector3d.YAxis));
+            robot.RobotCommands.ForEach(c => c.wbase = wbase);
             robot.WriteFile(System.IO.Path.Combine(dir, "prog1"), false);
             Assert.Empty(System.IO.Directory.GetFiles(dir));
             robot.WriteFile(System.IO.Path.Combine(dir, "prog1"), true);
-            var lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "prog1.src")).Where(l => l.StartsWith("PTP") || l.StartsWith("LIN")).ToList();
+            var file = System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "prog1.src"));
+            Assert.Contains("$BASE={X 100,Y 0,Z 0,A 0,B 0,C 0}", file);
+            var lines = file.Where(l => l.StartsWith("PTP") || l.StartsWith("LIN")).ToList();
             Assert.Equal(new[] { "PTP {A1 0,A2 -90,A3 90,A4 0,A5 0,A6 0}", "PTP", "LIN", "LIN" }, lines.Select(l => l.StartsWith("PTP {A") ? l : l.Substring(0, 3)));
             Assert.StartsWith("LIN {X 79.092,Y 27.838,Z 335.152", lines[3]);
             Assert.Empty(robot.GetIndexOfNanAngle());

@@ -106,12 +106,18 @@ namespace EltaFen
             var lines = new List<string> { "&ACCESS RVP", $"DEF {Path.GetFileNameWithoutExtension(path)}( )", $"$ADVANCE={ini.ADV}",
                 $"$VEL.CP={ini.IniLINVel.MyToString()}", $"$APO.CDIS={ini.CDIS.MyToString()}", $"$APO.CPTP={ini.CPTP.MyToString()}" };
             var vel = ini.IniLINVel;
+            var cdis = ini.CDIS;
             foreach (var cmd in robot.GetRobotCommandsForFileOutput().Select(t => t.Value))
             {
                 if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
                 {
                     vel = lin.MoveVel.LineVel / 1000;
                     lines.Add(Common.ChangeVelocity(lin.MoveVel.LineVel));
+                }
+                if (cmd is LineCommandKUKA z && z.ZoneData > 0 && z.ZoneData != cdis)
+                {
+                    cdis = z.ZoneData;
+                    lines.Add($"$APO.CDIS={cdis.MyToString()}");
                 }
                 lines.Add(KRLLine(cmd));
             }
@@ -128,10 +134,10 @@ namespace EltaFen
             {
                 case JointCommand j:
                     return "PTP {" + string.Join(",", j.Angle1To6_rad.Values.Select((a, i) => $"A{i + 1} {RhinoMath.ToDegrees(a).MyToString()}")) + "}";
-                case PTPCommandKUKA p:
-                    return "PTP " + Common.GetXYZABCKRLForFile(p.xYZABCForFile, p.ExternalAxis, p.RobotState, p.Turn, true) + (p.ZoneData > 0 ? " C_PTP" : "");
                 case LineCommandKUKA l:
                     return "LIN " + Common.GetXYZABCKRLForFile(l.xYZABCForFile, l.ExternalAxis, null, null, false) + (l.ZoneData > 0 ? " C_DIS" : "");
+                case MoveCommand p:
+                    return "PTP " + Common.GetXYZABCKRLForFile(new MyMath.Pos_XYZ_Euler_ZYX_KUKA(p.TargetPlaneMatrixForFile), p.ExternalAxis, p.RobotState, p.Turn, true) + (p.ZoneData > 0 ? " C_PTP" : "");
                 case SetToolCommand t:
                     return "$TOOL=" + FrameKRL(t.TCP.GetTFRigid());
                 case SetRootFrameCommand r:

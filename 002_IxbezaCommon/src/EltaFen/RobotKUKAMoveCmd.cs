@@ -19,6 +19,20 @@ namespace EltaFen
         }
 
         /// <summary>
+        /// A point-to-point move: the angles of the target in the state nearest to the previous angles.
+        /// </summary>
+        public override void SetRobotStateAndAngleof6(RobotCmd preCmd)
+        {
+            base.SetRobotStateAndAngleof6(preCmd);
+            FromRobot?.SolveMoveAngles(this, preCmd, false);
+        }
+
+        public override string ToString()
+        {
+            return $"PTP {{POS: {new MyMath.Pos_XYZ_Euler_ZYX_KUKA(TargetPlaneMatrix)}, TURN:{Turn}}}";
+        }
+
+        /// <summary>
         /// The KUKA form of a command.
         /// </summary>
         public static RobotCmd Convert(RobotCmd rc, Robot6D robot)

@@ -193,7 +193,7 @@ namespace EltaFen
         /// </summary>
         protected static double GetTime(double amount, double vel)
         {
-            return vel > 0 ? amount / vel : 0;
+            return vel > 0 && !double.IsNaN(amount) ? amount / vel : 0;
         }
 
         /// <summary>

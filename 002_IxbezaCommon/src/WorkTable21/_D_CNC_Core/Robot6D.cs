@@ -311,7 +311,8 @@ namespace EltaFen
             var result = new List<RobotCmd>(rc);
             if (!result.Any(c => c is SetRootFrameCommand))
             {
-                result.Insert(result.FindIndex(c => c is SetToolCommand) + 1 is int i && i > 0 ? i : 1, ConvertToCmd(new SetRootFrameCommand(rootplane), this));
+                var root = new SetRootFrameCommand(rootplane) { wbase = result.OfType<MoveCommand>().FirstOrDefault()?.wbase ?? new WorkBase() };
+                result.Insert(System.Math.Max(1, result.FindIndex(c => c is SetToolCommand) + 1), ConvertToCmd(root, this));
             }
             return result;
         }
@@ -371,7 +372,7 @@ namespace EltaFen
         /// </summary>
         public virtual double GetNearestAngleForA6(Angleof6Axis nowRawAngleInRadius, Angleof6Axis previousAngleInRadius, Angleof6Axis modifiedAng, int angleIndex)
         {
-            if (System.Math.Abs(System.Math.Sin(nowRawAngleInRadius[4])) < 1e-6)
+            if (System.Math.Abs(System.Math.Sin(nowRawAngleInRadius[4])) < 1e-6 && a4 == 0 && a5 == 0 && d5 == 0)
             {
                 modifiedAng[3] = previousAngleInRadius[3];
                 return GetNearestAngle(nowRawAngleInRadius[3] + nowRawAngleInRadius[5] - previousAngleInRadius[3], previousAngleInRadius[5], angleIndex);
@@ -403,6 +404,7 @@ namespace EltaFen
                 : rc is StopCommand s ? stop(s)
                 : rc.DeepCopy();
             k.FromRobot = this;
+            k.wbase = rc.wbase;
             return k;
         }
 
@@ -415,7 +417,6 @@ namespace EltaFen
             k.RobotState = m.RobotState;
             k.ExternalAxis = m.ExternalAxis;
             k.Angle1To6_rad = m.Angle1To6_rad;
-            k.wbase = m.wbase;
             k.GUID = m.GUID;
             return k;
         }
@@ -610,12 +611,7 @@ namespace EltaFen
             {
                 foreach (var kv in robotPartLength)
                 {
-                    var p = typeof(Robot6D).GetProperty(kv.Key);
-                    if (p == null || p.PropertyType != typeof(double))
-                    {
-                        throw new System.ArgumentException("Unknown robot part length: " + kv.Key);
-                    }
-                    p.SetValue(this, kv.Value);
+                    typeof(Robot6D).GetProperty(kv.Key)?.SetValue(this, kv.Value);
                 }
             }
             if (AngleLimit != null && AngleLimit.Count == 6)
@@ -765,7 +761,11 @@ namespace EltaFen
             double fx = a3, fy = -System.Math.Sin(alpha3 * System.Math.PI / 180) * d4;
             var l3 = System.Math.Sqrt(fx * fx + fy * fy);
             var c3 = (u * u + v * v - a2 * a2 - l3 * l3) / (2 * a2 * l3);
-            if (!(System.Math.Abs(c3) <= 1))
+            if (System.Math.Abs(c3) <= 1 + 1e-6)
+            {
+                c3 = System.Math.Max(-1, System.Math.Min(1, c3));
+            }
+            else
             {
                 return new Angleof6Axis(double.NaN, double.NaN, double.NaN, double.NaN, double.NaN, double.NaN);
             }
@@ -815,7 +815,7 @@ namespace EltaFen
         /// </summary>
         public virtual Dictionary<string, List<Link>> GetCurrentRobotGeoByFK(RobotTool toolParam, Angleof6Axis angleof6)
         {
-            return GetLinksByFK(Plane.WorldXY, angleof6, geo0, geo1, geo2, geo3, geo4, geo5, geo6);
+            return GetLinksByFK(GetCurrentRootPlane(Eaxis), angleof6, geo0, geo1, geo2, geo3, geo4, geo5, geo6);
         }
 
         /// <summary>
