@@ -67,6 +67,19 @@ public class J4_GooTypes
     }
 
     [Fact]
+    public void RobotParallel_round_trip_keeps_the_home_pose_and_the_moved_links()
+    {
+        var kuka = Tests.J6_KukaRobot.TestArm(new List<Link> { BoxLink("Flange") });
+        var arm = Common.ConvertPureSerialRobot6DToArmXD(kuka);
+        var jvg = new JointValueGroup(0, new[] { 10, -60, 80, 20, 30, 40 }.Select(a => new JointValue(a, 1, 180, -180)).ToArray());
+        arm.UpdateRobot(jvg);
+        var back = RoundTrip(new RobotParallelType(new ArmWrapper(arm, null, null)), new RobotParallelType()).Value.HeadRobot;
+        Assert.True(back.GetFlangeTransform(jvg).ToPlane().Origin.DistanceTo(arm.GetFlangeTransform(jvg).ToPlane().Origin) < 1e-6);
+        var centre = back.Links[6].Links[0].GeoMesh_mm.GetBoundingBox(true).Center;
+        Assert.True(centre.DistanceTo(arm.Links[6].Links[0].GeoMesh_mm.GetBoundingBox(true).Center) < 1e-3);
+    }
+
+    [Fact]
     public void CastFrom_TakesItsOwnSourcesOnly()
     {
         var link = new LinkType();

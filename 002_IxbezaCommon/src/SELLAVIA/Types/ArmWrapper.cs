@@ -181,9 +181,12 @@ namespace EltaFen
 			{
 				Type = r.ArmRobot.GetType().FullName,
 				r.ArmRobot.Name,
+				Home = Enumerable.Range(0, 16).Select(i => r.ArmRobot.M_mm[i / 4, i % 4]),
+				r.ArmRobot.ToolUsage,
+				State = r.ArmRobot.CurrentState?.Values,
 				Joints = r.ArmRobot.Joints.Select(j => new[] { j.TwistJoint.Norm_Omg_rad_s.X, j.TwistJoint.Norm_Omg_rad_s.Y, j.TwistJoint.Norm_Omg_rad_s.Z,
 					j.Zero_pt_m.X, j.Zero_pt_m.Y, j.Zero_pt_m.Z, j.Bottomlimit_mm_deg, j.Uplimit_mm_deg }),
-				Links = r.ArmRobot.Links.Select(g => new { g.Name, Res = ResMeshPack.PackMeshtoRes(g.Links) }),
+				Links = ZeroPose(r.ArmRobot).Links.Select(g => new { g.Name, Res = ResMeshPack.PackMeshtoRes(g.Links) }),
 				RootOffset = r.RootOffset == null ? null : new { r.RootOffset.Joints.ID, r.RootOffset.Joints.Values },
 				TCPOffset = r.TCPOffset == null ? null : new { r.TCPOffset.Joints.ID, r.TCPOffset.Joints.Values }
 			})));
@@ -198,10 +201,31 @@ namespace EltaFen
 			foreach (var r in JArray.Parse(reader.GetString("RobotParallel")))
 			{
 				var joints = r["Joints"].ToObject<float[][]>().Select(j => (RobotJoint)RotationJoint.Create(new Vec3f(j[0], j[1], j[2]), new Vec3f(j[3], j[4], j[5]), j[6], j[7])).ToList();
-				var links = r["Links"].Select(g => new LinkGroup(g["Res"].ToObject<byte[]>(), null) { Name = (string)g["Name"] }).ToList();
+				var links = r["Links"].Select(g => new LinkGroup(ResMeshPack.ResToLinkGroup(g["Res"].ToObject<byte[]>()), (string)g["Name"])).ToList();
 				var arm = (ArmXD)System.Activator.CreateInstance(typeof(ArmXD).Assembly.GetType((string)r["Type"]), (string)r["Name"], joints, links);
+				var home = r["Home"].ToObject<double[]>();
+				arm.M_mm = new Rhino.Geometry.Transform { M00 = home[0], M01 = home[1], M02 = home[2], M03 = home[3], M10 = home[4], M11 = home[5], M12 = home[6], M13 = home[7],
+					M20 = home[8], M21 = home[9], M22 = home[10], M23 = home[11], M30 = home[12], M31 = home[13], M32 = home[14], M33 = home[15] };
+				arm.ToolUsage = r["ToolUsage"].ToObject<ToolUsage>();
+				if (r["State"].Type != JTokenType.Null)
+				{
+					arm.UpdateRobot(new JointValueGroup(0, r["State"].ToObject<JointValue[]>()));
+				}
 				robotList.Add(new ArmWrapper(arm, ToPose(r["RootOffset"]), ToPose(r["TCPOffset"])));
 			}
+		}
+
+		/// <summary>
+		/// A copy of the arm with its links back at the zero pose, as an arm is built.
+		/// </summary>
+		private static ArmXD ZeroPose(ArmXD arm)
+		{
+			arm = arm.DeepClone();
+			if (arm.CurrentState != null)
+			{
+				arm.UpdateRobot(new JointValueGroup(0, arm.CurrentState.Values.Select(v => new JointValue(0, v.JointType, v.JointMaxAngle, v.JointMinAngle)).ToArray()));
+			}
+			return arm;
 		}
 
 		private static JointPose ToPose(JToken pose)
