@@ -31,6 +31,7 @@ namespace Tests
         [InlineData(10, 0, 20)]
         [InlineData(-120, 60, -170)]
         [InlineData(30, 90, 0)]
+        [InlineData(0, 0, 90)]
         public void Euler_angles_round_trip_through_their_matrix(float a, float b, float c)
         {
             var zyx = new Euler_ZYX_deg(new Euler_ZYX_deg(a, b, c).RigidTF);

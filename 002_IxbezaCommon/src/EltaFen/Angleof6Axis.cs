@@ -33,11 +33,6 @@ namespace EltaFen
 
         public static Angleof6Axis Zero => new Angleof6Axis(0, 0, 0, 0, 0, 0);
 
-        public List<double> ToList()
-        {
-            return Values.ToList();
-        }
-
         public Angleof6Axis DeepCopy()
         {
             return new Angleof6Axis(Values);

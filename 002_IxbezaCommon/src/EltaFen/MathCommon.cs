@@ -16,8 +16,6 @@ namespace EltaFen
             }
 
             public List<Interval> Limits { get; }
-
-            public Interval this[int i] => Limits[i];
         }
     }
 }

@@ -4,17 +4,17 @@ using System.Runtime.CompilerServices;
 namespace MyMath
 {
     /// <summary>
-    /// 3x3 rotation matrix, M indexed [row, col].
+    /// A 3x3 rotation matrix: the rotation part of R.
     /// </summary>
     [Serializable]
     public struct Mat3f
     {
-        public double[,] M;
+        public RigidTransform R;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public Mat3f(double[,] m)
+        public Mat3f(RigidTransform r)
         {
-            this.M = m;
+            this.R = r;
         }
 
         /// <summary>
@@ -23,49 +23,8 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Mat3f(Rhino.Geometry.Transform tf)
         {
-            this.M = new double[3, 3];
-            for (int i = 0; i < 3; i++)
-            {
-                for (int j = 0; j < 3; j++)
-                {
-                    this.M[i, j] = tf[i, j];
-                }
-            }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Mat3f RotX(double a)
-        {
-            double c = Math.Cos(a), s = Math.Sin(a);
-            return new Mat3f(new double[,] { { 1, 0, 0 }, { 0, c, -s }, { 0, s, c } });
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Mat3f RotY(double a)
-        {
-            double c = Math.Cos(a), s = Math.Sin(a);
-            return new Mat3f(new double[,] { { c, 0, s }, { 0, 1, 0 }, { -s, 0, c } });
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Mat3f RotZ(double a)
-        {
-            double c = Math.Cos(a), s = Math.Sin(a);
-            return new Mat3f(new double[,] { { c, -s, 0 }, { s, c, 0 }, { 0, 0, 1 } });
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Mat3f operator *(Mat3f a, Mat3f b)
-        {
-            var r = new double[3, 3];
-            for (int i = 0; i < 3; i++)
-            {
-                for (int j = 0; j < 3; j++)
-                {
-                    r[i, j] = a.M[i, 0] * b.M[0, j] + a.M[i, 1] * b.M[1, j] + a.M[i, 2] * b.M[2, j];
-                }
-            }
-            return new Mat3f(r);
+            this.R = new RigidTransform((float)tf.M00, (float)tf.M10, (float)tf.M20, 0, (float)tf.M01, (float)tf.M11, (float)tf.M21, 0,
+                                        (float)tf.M02, (float)tf.M12, (float)tf.M22, 0, 0, 0, 0, 1);
         }
 
         /// <summary>
@@ -74,15 +33,11 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Quat ToQuat()
         {
-            var tf = new RigidTransform((float)M[0, 0], (float)M[1, 0], (float)M[2, 0], 0,
-                                        (float)M[0, 1], (float)M[1, 1], (float)M[2, 1], 0,
-                                        (float)M[0, 2], (float)M[1, 2], (float)M[2, 2], 0,
-                                        0, 0, 0, 1);
-            if (!tf.IsVaild)
+            if (!R.IsVaild)
             {
                 throw new ArgumentException("Mat3f: not an orthonormal matrix of determinant 1.");
             }
-            return tf.Rotation;
+            return R.Rotation;
         }
 
         /// <summary>
@@ -91,12 +46,8 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Vec3d ToEulerXYZ()
         {
-            var b = Math.Asin(Math.Max(-1.0, Math.Min(1.0, M[0, 2])));
-            if (Math.Abs(Math.Cos(b)) < 1e-9)
-            {
-                return new Vec3d(Math.Atan2(M[0, 2] * M[1, 0], M[1, 1]), b, 0);
-            }
-            return new Vec3d(Math.Atan2(-M[1, 2], M[2, 2]), b, Math.Atan2(-M[0, 1], M[0, 0]));
+            var e = new Euler_XYZ_deg(R);
+            return new Vec3d(e.A_deg.DegToRad(), e.B_deg.DegToRad(), e.C_deg.DegToRad());
         }
 
         /// <summary>
@@ -105,12 +56,8 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Vec3d ToEulerZYX()
         {
-            var b = Math.Asin(Math.Max(-1.0, Math.Min(1.0, -M[2, 0])));
-            if (Math.Abs(Math.Cos(b)) < 1e-9)
-            {
-                return new Vec3d(Math.Atan2(-M[0, 1], M[1, 1]), b, 0);
-            }
-            return new Vec3d(Math.Atan2(M[1, 0], M[0, 0]), b, Math.Atan2(M[2, 1], M[2, 2]));
+            var e = new Euler_ZYX_deg(R);
+            return new Vec3d(e.A_deg.DegToRad(), e.B_deg.DegToRad(), e.C_deg.DegToRad());
         }
     }
 }

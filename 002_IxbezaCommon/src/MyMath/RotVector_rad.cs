@@ -31,22 +31,12 @@ namespace MyMath
         }
 
         /// <summary>
-        /// Rodrigues' formula.
+        /// The rotation by |v| (rad) about v.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Mat3f ToRotMat()
         {
-            var theta = Math.Sqrt(X * X + Y * Y + Z * Z);
-            if (theta < 1e-12)
-            {
-                return new Mat3f(new double[,] { { 1, 0, 0 }, { 0, 1, 0 }, { 0, 0, 1 } });
-            }
-            double x = X / theta, y = Y / theta, z = Z / theta;
-            double c = Math.Cos(theta), s = Math.Sin(theta), t = 1 - c;
-            return new Mat3f(new double[,] {
-                { t * x * x + c, t * x * y - s * z, t * x * z + s * y },
-                { t * x * y + s * z, t * y * y + c, t * y * z - s * x },
-                { t * x * z - s * y, t * y * z + s * x, t * z * z + c } });
+            return new Mat3f(Rhino.Geometry.Transform.Rotation(Math.Sqrt(X * X + Y * Y + Z * Z), new Rhino.Geometry.Vector3d(X, Y, Z), Rhino.Geometry.Point3d.Origin));
         }
     }
 }

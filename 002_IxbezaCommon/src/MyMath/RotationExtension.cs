@@ -6,18 +6,6 @@ namespace MyMath
     public static class RotationExtension
     {
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double ToRad(this float deg)
-        {
-            return deg * Math.PI / 180.0;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public static double ToRad(this double deg)
-        {
-            return deg * Math.PI / 180.0;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool IsFinite(double x)
         {
             return !double.IsNaN(x) && !double.IsInfinity(x);
@@ -52,16 +40,7 @@ namespace MyMath
             {
                 return null;
             }
-            var m = new Mat3x3(q);
-            var r = new double[3, 3];
-            for (int i = 0; i < 3; i++)
-            {
-                for (int j = 0; j < 3; j++)
-                {
-                    r[i, j] = m[i, j];
-                }
-            }
-            return new Mat3f(r);
+            return new Mat3f(new RigidTransform(new Mat3x3(q)));
         }
     }
 }

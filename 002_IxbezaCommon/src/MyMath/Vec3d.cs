@@ -27,7 +27,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Mat3f ToRotZYXMat()
         {
-            return Mat3f.RotZ(X) * Mat3f.RotY(Y) * Mat3f.RotX(Z);
+            return new Mat3f(new Euler_ZYX_deg(X.RadToDeg(), Y.RadToDeg(), Z.RadToDeg()).RigidTF);
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Mat3f ToRotXYZMat()
         {
-            return Mat3f.RotX(X) * Mat3f.RotY(Y) * Mat3f.RotZ(Z);
+            return new Mat3f(new Euler_XYZ_deg(X.RadToDeg(), Y.RadToDeg(), Z.RadToDeg()).RigidTF);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

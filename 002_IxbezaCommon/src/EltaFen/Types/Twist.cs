@@ -119,7 +119,7 @@ namespace EltaFen
 						throw new Exception("无效的轴类型" + rj.Axis);
 				}
 				this.Norm_Omg_rad_s = this.Norm_Omg_rad_s * speed;
-				this.Norm_Vel_m_s = Vec3f.O;
+				this.Norm_Vel_m_s = Vec3f.Zero;
 			}
 			else if (rj.Type == JointType.Prismatic)
 			{
@@ -139,7 +139,7 @@ namespace EltaFen
 						throw new Exception("无效的轴类型" + rj.Axis);
 				}
 				this.Norm_Vel_m_s = this.Norm_Vel_m_s * speed;
-				this.Norm_Omg_rad_s = Vec3f.O;
+				this.Norm_Omg_rad_s = Vec3f.Zero;
 			}
 			else if (rj.Type == JointType.RevoluteX)
 			{
@@ -159,7 +159,7 @@ namespace EltaFen
 						throw new Exception("无效的轴类型" + rj.Axis);
 				}
 				this.Norm_Omg_rad_s = this.Norm_Omg_rad_s * speed;
-				this.Norm_Vel_m_s = Vec3f.O;
+				this.Norm_Vel_m_s = Vec3f.Zero;
 			}
 			else if (rj.Type == JointType.RevoluteZ)
 			{
@@ -179,7 +179,7 @@ namespace EltaFen
 						throw new Exception("无效的轴类型" + rj.Axis);
 				}
 				this.Norm_Omg_rad_s = this.Norm_Omg_rad_s * speed;
-				this.Norm_Vel_m_s = Vec3f.O;
+				this.Norm_Vel_m_s = Vec3f.Zero;
 			}
 			else
 				throw new Exception("无效的轴类型" + rj.Axis);

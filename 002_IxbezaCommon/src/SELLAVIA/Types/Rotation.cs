@@ -46,9 +46,9 @@ namespace EltaFen
 			if (kuka_euler.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				kuka_euler.A.ToRad(),
-				kuka_euler.B.ToRad(),
-				kuka_euler.C.ToRad());
+				kuka_euler.A.DegToRad(),
+				kuka_euler.B.DegToRad(),
+				kuka_euler.C.DegToRad());
 
 				var m_rot = V_euler_rad.ToRotZYXMat();
 
@@ -73,9 +73,9 @@ namespace EltaFen
 			if (ezyx.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				ezyx.A_deg.ToRad(),
-				ezyx.B_deg.ToRad(),
-				ezyx.C_deg.ToRad());
+				ezyx.A_deg.DegToRad(),
+				ezyx.B_deg.DegToRad(),
+				ezyx.C_deg.DegToRad());
 
 				var m_rot = V_euler_rad.ToRotZYXMat();
 
@@ -100,9 +100,9 @@ namespace EltaFen
 			if (exyz.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				exyz.A_deg.ToRad(),
-				exyz.B_deg.ToRad(),
-				exyz.C_deg.ToRad());
+				exyz.A_deg.DegToRad(),
+				exyz.B_deg.DegToRad(),
+				exyz.C_deg.DegToRad());
 
 				var m_rot = V_euler_rad.ToRotXYZMat();
 
@@ -150,9 +150,9 @@ namespace EltaFen
 			if (step_euler.NeedCheck())
 			{
 				var V_euler_rad = new Vec3d(
-				step_euler.A.ToRad(),
-				step_euler.B.ToRad(),
-				step_euler.C.ToRad());
+				step_euler.A.DegToRad(),
+				step_euler.B.DegToRad(),
+				step_euler.C.DegToRad());
 
 				var m_rot = V_euler_rad.ToRotXYZMat();
 

@@ -62,7 +62,7 @@ namespace MyMath
             this.A_deg = (float)a_rad.RadToDeg();
             this.B_deg = (float)b_rad.RadToDeg();
             this.C_deg = (float)c_rad.RadToDeg();
-            if ((Math.Abs(B_deg - 90f) < float.Epsilon) || (Math.Abs(C_deg - 90f) < float.Epsilon))
+            if (Math.Abs(B_deg - 90f) < float.Epsilon)
             {
                 this.C_deg = 0;
             }

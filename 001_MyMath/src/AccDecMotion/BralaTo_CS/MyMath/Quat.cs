@@ -74,7 +74,7 @@ namespace MyMath
         public bool IsIdentity()
         {
             var n = this.Normalized();
-            return Math.Abs(Math.Abs(n.W) - 1) < 1e-6;
+            return n.X * n.X + n.Y * n.Y + n.Z * n.Z < 1e-12;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

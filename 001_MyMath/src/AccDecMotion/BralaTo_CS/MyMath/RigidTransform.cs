@@ -38,6 +38,15 @@ namespace MyMath
             };
         }
 
+        /// <summary>
+        /// The rotation r with no translation.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public RigidTransform(Mat3x3 r)
+            : this(r[0, 0], r[1, 0], r[2, 0], 0, r[0, 1], r[1, 1], r[2, 1], 0, r[0, 2], r[1, 2], r[2, 2], 0, 0, 0, 0, 1)
+        {
+        }
+
         public static RigidTransform Identity
         {
             [MethodImpl(MethodImplOptions.NoInlining)]

@@ -36,12 +36,6 @@ namespace MyMath
             get { return new Vec3f(0, 0, 0); }
         }
 
-        public static Vec3f O
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return new Vec3f(0, 0, 0); }
-        }
-
         public float this[int i]
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
