@@ -68,7 +68,9 @@ namespace Tests
             var q = robot.GetTCPFromAngle(end, Plane.WorldXY, robot.Tool.ToolTransform);
             var vel = new MovementVel(100, 30, 0, 0);
             robot.RobotCommands = new List<RobotCmd> { new JointCommand(end, null), new PTPCommand(new Plane(q.Origin + new Vector3d(0, 0, 20), q.XAxis, q.YAxis), null, vel, 0, 0, null),
-                new LineCommand(new Plane(q.Origin + new Vector3d(10, 0, 20), q.XAxis, q.YAxis), null, vel, 5, 0, null), new LineCommand(q, null, vel, 0, 0, null),
+                new LineCommand(new Plane(q.Origin + new Vector3d(10, 0, 20), q.XAxis, q.YAxis), null, vel, 5, 0, null),
+                // the target q given in a work base at x = 100 is printed in the robot base
+                new LineCommand(new Plane(q.Origin - new Vector3d(100, 0, 0), q.XAxis, q.YAxis), null, vel, 0, 0, null) { wbase = new WorkBase(new Plane(new Point3d(100, 0, 0), Vector3d.XAxis, Vector3d.YAxis)) },
                 new SetDigOutCommand("do1", true), new StopCommand() };
             var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "j8_" + Guid.NewGuid())).FullName;
             robot.WriteFile(Path.Combine(dir, "prog1"), false);
@@ -78,8 +80,8 @@ namespace Tests
             Assert.Equal("MODULE prog1", lines[0]);
             Assert.Contains("PERS tooldata tool1 := [TRUE,[[0,0,100],[1,0,0,0]],[1,[0,0,1],[1,0,0,0],0,0,0]];", lines);
             var main = lines.SkipWhile(l => l != "PROC main()").ToList();
-            Assert.Equal(new[] { "PROC main()", "MoveAbsJ [[-10,-60,80,-20,-30,100],[9E9,9E9,9E9,9E9,9E9,9E9]], v100, fine, tool0;", "MoveJ p1, v100, fine, tool1;",
-                "MoveL p2, v100, z5, tool1;", "MoveL p3, v100, fine, tool1;", "SetDO do1, 1;", "Stop;", "ENDPROC", "ENDMODULE" }, main);
+            Assert.Equal(new[] { "PROC main()", "MoveAbsJ [[-10,-60,80,-20,-30,100],[9E9,9E9,9E9,9E9,9E9,9E9]], v100, fine, tool0;", "MoveJ p1, [100,30,5000,1000], fine, tool1;",
+                "MoveL p2, [100,30,5000,1000], [FALSE,5,7.5,7.5,0.75,7.5,0.75], tool1;", "MoveL p3, [100,30,5000,1000], fine, tool1;", "SetDO do1, 1;", "Stop;", "ENDPROC", "ENDMODULE" }, main);
             var p3 = lines.Single(l => l.StartsWith("CONST robtarget p3 := "));
             Assert.EndsWith("],[-1,-1,1,1],[9E9,9E9,9E9,9E9,9E9,9E9]];", p3);
             var n = Regex.Matches(p3.Substring(21), @"-?[0-9.]+(E-?[0-9]+)?").Cast<Match>().Select(m => double.Parse(m.Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();

@@ -105,22 +105,7 @@ namespace EltaFen
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override Matrix AutoTCPTransform(bool isPro)
     {
-      var tool = GetAutoTCP();
-      if (isPro)
-      {
-        RhinoApp.WriteLine("-T_R:" + Environment.NewLine + tool);
-      }
-      return new Matrix(tool);
-    }
-
-    /// <summary>
-    /// The TCP in the flange frame, both taken at the zero pose (TFw0, T0Flange).
-    /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
-    private Transform GetAutoTCP()
-    {
-      T0Flange.ToMtx().TryGetInverse(out var flangeInverse);
-      return flangeInverse * TFw0.ToMtx();
+      return new Matrix(ZeroPoseTCPInFlange(isPro));
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -148,14 +133,7 @@ namespace EltaFen
     {
       t = t ?? new RobotTool(nameof(RobotTool), 0, 0, 0, 0, 0, 0);
       nosState = t.RobotState;
-      var tool = GetAutoTCP();
-      tool.GetYawPitchRoll(out double yaw, out double pitch, out double roll);
-      t.TCPPosX = tool.M03;
-      t.TCPPosY = tool.M13;
-      t.TCPPosZ = tool.M23;
-      t.RotX = RhinoMath.ToDegrees(roll);
-      t.RotY = RhinoMath.ToDegrees(pitch);
-      t.RotZ = RhinoMath.ToDegrees(yaw);
+      ZeroPoseTCPInFlange(false, t);
       return t;
     }
 
@@ -262,10 +240,14 @@ namespace EltaFen
             data.Add($"PERS tooldata {tool} := [TRUE,{new MyMath.ABBPose { X = t.TCP.Origin.X, Y = t.TCP.Origin.Y, Z = t.TCP.Origin.Z, q1 = q.W, q2 = q.X, q3 = q.Y, q4 = q.Z }},[1,[0,0,1],[1,0,0,0],0,0,0]];");
             break;
           case MoveCommand m:
-            var pose = new MyMath.ABBPose(m.TargetPlaneMatrixForFile).ToString();
+            var pose = new MyMath.ABBPose(m.wbase.WobjM * m.TargetPlaneMatrixForFile).ToString();
             var cf = new[] { 0, 3, 5 }.Select(i => Math.Floor(RhinoMath.ToDegrees(m.Angle1To6_rad[i]) / 90)).Append(StateConvertToStringForFile(m.RobotState));
             data.Add($"CONST robtarget p{++n} := {pose.Substring(0, pose.Length - 1)},[{string.Join(",", cf)}],{noEax}];");
-            main.Add($"{(m is LineCommand ? "MoveL" : "MoveJ")} p{n}, v{m.MoveVel.LineVel.MyToString(0)}, {(m.ZoneData > 0 ? "z" + m.ZoneData.MyToString(0) : "fine")}, {tool};");
+            // literal speeddata [v_tcp, v_ori, v_leax, v_reax] (a value not above 0 takes that of v100) and zonedata
+            var v = m.MoveVel;
+            var speed = new[] { v.LineVel, v.OriVel_deg_s, v.EALineVel, v.EAOriVel }.Zip(new[] { 100.0, 500, 5000, 1000 }, (x, d) => x > 0 ? x : d);
+            var z = new[] { 1, 1.5, 1.5, 0.15, 1.5, 0.15 }.Select(k => (k * m.ZoneData).MyToString());
+            main.Add($"{(m is LineCommand ? "MoveL" : "MoveJ")} p{n}, [{string.Join(",", speed.Select(x => x.MyToString()))}], {(m.ZoneData > 0 ? $"[FALSE,{string.Join(",", z)}]" : "fine")}, {tool};");
             break;
           case SetDigOutCommand _:
           case StopCommand _:

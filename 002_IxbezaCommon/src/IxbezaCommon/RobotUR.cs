@@ -28,17 +28,13 @@ namespace EltaFen
         }
 
         /// <summary>
-        /// Angle tolerance (deg).
-        /// </summary>
-        private const double EpsilonDegree = 1e-3;
-
-        /// <summary>
         /// 是否是奇异角度
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool IsSingular(Angleof6Axis angleof6)
         {
-            return Math.Abs(Math.Sin(angleof6[4])) < Math.Sin(RhinoMath.ToRadians(EpsilonDegree)) || IsExtendArm(angleof6, EpsilonDegree) || IsWristOverRoot(angleof6, EpsilonDegree);
+            var e = RobotKUKAConst.EpsilonDegree;
+            return Math.Abs(Math.Sin(angleof6[4])) < Math.Sin(RhinoMath.ToRadians(e)) || IsExtendArm(angleof6, e) || IsWristOverRoot(angleof6, e);
         }
 
         /// <summary>
@@ -77,7 +73,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal override Plane GetFlangePlaneFromAngle(Angleof6Axis angleof6, Plane finalRootPlane)
         {
-            return GetTCPFromAngle(angleof6, finalRootPlane, Transform.Identity);
+            return RobotKUKAConst.GetFlangeFromAngle(angleof6, finalRootPlane, this);
         }
 
         /// <summary>
@@ -86,22 +82,21 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Plane GetTCPFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, Transform TFtool)
         {
-            return (finalRootPlane.ToMtx() * GetDHTransforms(angleof6)[6] * TFtool).ToPlane();
+            return RobotKUKAConst.GetTCPFromAngle(angleof6, finalRootPlane, this, TFtool);
         }
 
         //UR的逆向IK解有2组
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane, Transform Tftool)
         {
-            return GetTCPFromAngles(angleof6, finalRootPlane).Concat(new[] { GetTCPFromAngle(angleof6, finalRootPlane, Tftool) }).ToArray();
+            return RobotKUKAConst.GetTCPFromAngles(angleof6, finalRootPlane, this, Tftool);
         }
 
         //UR的逆向IK解有2组，考虑到0度角和-180度角不同，000和180-180-180是2个机构角度，
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Plane[] GetTCPFromAngles(Angleof6Axis angleof6, Plane finalRootPlane)
         {
-            var root = finalRootPlane.ToMtx();
-            return GetDHTransforms(angleof6).Select(t => (root * t).ToPlane()).ToArray();
+            return RobotKUKAConst.GetTCPFromAngles(angleof6, finalRootPlane, this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -163,26 +158,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Matrix AutoTCPTransform(bool isPro)
         {
-            var tool = ZeroPoseTCPInFlange;
-            if (isPro)
-            {
-                RhinoApp.WriteLine("-T_R:");
-                RhinoApp.WriteLine(tool.ToString());
-            }
-            return new Matrix(tool);
-        }
-
-        /// <summary>
-        /// The TCP in the flange frame, both at zero angles.
-        /// </summary>
-        private Transform ZeroPoseTCPInFlange
-        {
-            [MethodImpl(MethodImplOptions.NoInlining)]
-            get
-            {
-                T0Flange.ToMtx().TryGetInverse(out var flangeInverse);
-                return flangeInverse * TFw0.ToMtx();
-            }
+            return new Matrix(ZeroPoseTCPInFlange(isPro));
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -233,14 +209,7 @@ namespace EltaFen
         {
             t = t ?? new RobotTool(nameof(RobotTool), 0, 0, 0, 0, 0, 0);
             nosState = t.RobotState;
-            var tool = ZeroPoseTCPInFlange;
-            t.TCPPosX = tool.M03;
-            t.TCPPosY = tool.M13;
-            t.TCPPosZ = tool.M23;
-            tool.GetYawPitchRoll(out double yaw, out double pitch, out double roll);
-            t.RotX = RhinoMath.ToDegrees(roll);
-            t.RotY = RhinoMath.ToDegrees(pitch);
-            t.RotZ = RhinoMath.ToDegrees(yaw);
+            ZeroPoseTCPInFlange(false, t);
             return t;
         }
 
@@ -336,14 +305,13 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Transform GetToolTransformRawToTCP(Plane robotRoot, Angleof6Axis angleof6)
         {
-            GetDHTransforms(Angleof6Axis.Zero)[6].TryGetInverse(out var zero);
-            return robotRoot.ToMtx() * GetDHTransforms(angleof6)[6] * zero;
+            return RobotKUKAConst.GetToolTransformRawToTCP(this, robotRoot, angleof6);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override List<Link> GetCurrentRobotToolGeoForPreview(Plane robotRoot, Angleof6Axis angleof6)
         {
-            return GetLinksByFK(robotRoot, angleof6, null, null, null, null, null, null, geo6)["Geo6"];
+            return RobotKUKAConst.GetCurrentRobotToolGeoForPreview(this, robotRoot, angleof6);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -356,7 +324,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Dictionary<string, List<Link>> GetCurrentRobotGeoForPreview(RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
         {
-            return GetLinksByFK(robotRoot, angleof6, geo0, geo1, geo2, geo3, geo4, geo5, geo6);
+            return RobotKUKAConst.GetCurrentRobotGeoForPreview(this, toolParam, robotRoot, angleof6);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -383,10 +351,10 @@ namespace EltaFen
             {
                 case JointCommand j:
                     return "movej([" + string.Join(",", j.Angle1To6_rad.Values.Select(a => a.MyToString(6))) + "])";
-                case PTPCommandUR p:
-                    return $"movej({p.PForFile}{Blend(p)})";
-                case LineCommandUR l:
-                    return $"movel({l.PForFile}{(l.MoveVel?.LineVel > 0 ? ", v=" + (l.MoveVel.LineVel / 1000).MyToString(6) : "")}{Blend(l)})";
+                case MoveCommand m:
+                    // the pose in the robot base: the work base's frame times the target in it
+                    var v = m is LineCommand && m.MoveVel?.LineVel > 0 ? ", v=" + (m.MoveVel.LineVel / 1000).MyToString(6) : "";
+                    return $"{(m is LineCommand ? "movel" : "movej")}({new URPose(m.wbase.WobjM * m.TargetPlaneMatrixForFile)}{v}{(m.ZoneData > 0 ? ", r=" + (m.ZoneData / 1000).MyToString(6) : "")})";
                 case SetToolCommand t:
                     var o = t.TCP.Origin;
                     var tcp = new Plane(new Point3d(o.X, o.Y, o.Z), new Vector3d(t.TCP.XAxis.X, t.TCP.XAxis.Y, t.TCP.XAxis.Z), new Vector3d(t.TCP.YAxis.X, t.TCP.YAxis.Y, t.TCP.YAxis.Z));
@@ -397,12 +365,6 @@ namespace EltaFen
                 default:
                     return "# " + cmd.GetType().Name;
             }
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private static string Blend(MoveCommand m)
-        {
-            return m.ZoneData > 0 ? ", r=" + (m.ZoneData / 1000).MyToString(6) : "";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -425,7 +387,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override Point3d GetTCPPositionFromAngle(Angleof6Axis angleof6, Plane finalRootPlane, Transform TFtool)
         {
-            return GetTCPFromAngle(angleof6, finalRootPlane, TFtool).Origin;
+            return RobotKUKAConst.GetTCPPositionFromAngle(angleof6, finalRootPlane, this, TFtool);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

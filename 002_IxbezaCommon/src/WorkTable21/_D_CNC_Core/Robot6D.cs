@@ -662,6 +662,31 @@ namespace EltaFen
         public virtual Plane T0Flange { get; set; } = Plane.WorldXY;
 
         /// <summary>
+        /// The TCP in the flange frame, both at the zero pose (T0Flange^-1 * TFw0): printed when isPro, written into t
+        /// (position mm, RotX, RotY, RotZ deg) when given.
+        /// </summary>
+        protected internal Transform ZeroPoseTCPInFlange(bool isPro, RobotTool t = null)
+        {
+            T0Flange.ToMtx().TryGetInverse(out var flangeInverse);
+            var tool = flangeInverse * TFw0.ToMtx();
+            if (isPro)
+            {
+                Rhino.RhinoApp.WriteLine("-T_R:" + System.Environment.NewLine + tool);
+            }
+            if (t != null)
+            {
+                tool.GetYawPitchRoll(out double yaw, out double pitch, out double roll);
+                t.TCPPosX = tool.M03;
+                t.TCPPosY = tool.M13;
+                t.TCPPosZ = tool.M23;
+                t.RotX = Rhino.RhinoMath.ToDegrees(roll);
+                t.RotY = Rhino.RhinoMath.ToDegrees(pitch);
+                t.RotZ = Rhino.RhinoMath.ToDegrees(yaw);
+            }
+            return tool;
+        }
+
+        /// <summary>
         /// 当前外部轴的值
         /// </summary>
         public virtual EAValue Eaxis { get; set; } = new EAValue();
