@@ -268,6 +268,7 @@ namespace EltaFen
             var m6 = M * FlangeInverse;
             double px = m6.M03 - d6 * m6.M02, py = m6.M13 - d6 * m6.M12;
             var q = (d2 + d3 + d4) / Math.Sqrt(px * px + py * py);
+            q = Math.Abs(q) <= 1 + 1e-6 ? Math.Max(-1, Math.Min(1, q)) : q; // float FK can pass 1 by a hair
             if (!(Math.Abs(q) <= 1))
             {
                 return unreachable;
@@ -285,6 +286,7 @@ namespace EltaFen
             // frame 4 in frame 2 at axis 2 zero: turned by t2 + t3 + t4, origin at Rz(t2)(a2, 0) + Rz(t2 + t3)(a3, 0)
             var m = t20 * m6 * t64;
             var c3 = (m.M03 * m.M03 + m.M13 * m.M13 - a2 * a2 - a3 * a3) / (2 * a2 * a3);
+            c3 = Math.Abs(c3) <= 1 + 1e-6 ? Math.Max(-1, Math.Min(1, c3)) : c3;
             if (!(Math.Abs(c3) <= 1))
             {
                 return unreachable;
