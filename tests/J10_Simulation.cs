@@ -54,7 +54,7 @@ namespace Tests
 
             // halfway along the first LIN (by time) the TCP is the midpoint of A-B, reached by the angles
             var mid = robot.GetSimState((ptp + 1.5) / robot.TotalTime);
-            Near((a.Origin + b.Origin) / 2, mid.RealTCP.Origin);
+            Near((a.Origin + b.Origin) * 0.5, mid.RealTCP.Origin);
             Near(mid.RealTCP.Origin, FK(robot, mid.Angle1to6));
             Assert.True(mid.IsTargetCmdLineCmd && Math.Abs(mid.CurrentTime - ptp - 1.5) < 1e-9);
             Assert.Equal(ptp + 3, robot.GetDictionaryForAngle()[3].Time, 4);

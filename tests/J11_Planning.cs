@@ -17,7 +17,7 @@ namespace Tests
             var f = new[] { 0, 2, 3, 1, 4, 5, 7, 6, 0, 1, 5, 4, 2, 6, 7, 3, 0, 4, 6, 2, 1, 3, 7, 5 };
             for (int i = 0; i < 24; i += 4) m.Faces.AddFace(f[i], f[i + 1], f[i + 2], f[i + 3]);
             m.Transform(Transform.Translation(x - size / 2, y - size / 2, z - size / 2));
-            m.Rotate(rotZ * Math.PI / 180, Vector3d.ZAxis, new Point3d(x, y, z));
+            m.Transform(Transform.Rotation(rotZ * Math.PI / 180, Vector3d.ZAxis, new Point3d(x, y, z)));
             return m;
         }
 

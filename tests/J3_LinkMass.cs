@@ -80,7 +80,7 @@ public class J3_LinkMass
         Assert.Equal(8, hull.Vertices.Count);
         Assert.All(hull.Vertices, v => Assert.Contains(corners, c => c.DistanceTo(v) < 1e-4));
         Assert.True(hull.IsClosed);
-        Assert.Equal(120 * 10 * 30, hull.Volume(), 1);
+        Assert.Equal(120 * 10 * 30, VolumeMassProperties.Compute(hull).Volume, 1);
     }
 
     [Theory]

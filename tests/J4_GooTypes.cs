@@ -121,7 +121,7 @@ public class J4_GooTypes
         var preview = root.GeoListForPreview.Single();
         var box = preview.GeoMesh_mm.GetBoundingBox(true);
         Assert.Equal((null, 1000.0, 8, 6), Info(preview));
-        Assert.True(box.Min.EpsilonEquals(new Point3d(450, -50, -50), 1e-9) && box.Max.EpsilonEquals(new Point3d(550, 50, 50), 1e-9));
+        Assert.True(box.Min.DistanceTo(new Point3d(450, -50, -50)) < 1e-9 && box.Max.DistanceTo(new Point3d(550, 50, 50)) < 1e-9);
 
         var args = new Host();
         root.PreviewRobotRoot(args);

@@ -104,7 +104,7 @@ namespace Tests
             Assert.Equal(TestArm(e).GetCurrentRobotGeoForPreview(null, root, q).Count + 2, geo.Count);
             var axis2 = Transform.PlaneToPlane(bal.GetTCPFromAngles(Angleof6Axis.Zero, root)[1], bal.GetTCPFromAngles(q, root)[1]);
             var expected = root.PointAt(100, 0, 320);
-            expected.Transform(axis2);
+            expected = axis2 * expected;
             Assert.True(geo["GeoBalence2"][0].GeoMesh_mm.GetBoundingBox(true).Center.DistanceTo(expected) < 1e-2);
         }
     }

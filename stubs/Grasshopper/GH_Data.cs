@@ -38,8 +38,6 @@ namespace Grasshopper.Kernel.Data
         private readonly SortedDictionary<GH_Path, List<T>> branches = new SortedDictionary<GH_Path, List<T>>();
 
         public IList<GH_Path> Paths => branches.Keys.ToList();
-        public IList<List<T>> Branches => branches.Values.ToList();
-        public int DataCount => branches.Values.Sum(b => b.Count);
 
         public List<T> this[GH_Path path] => branches[path];
 
@@ -60,9 +58,7 @@ namespace Grasshopper
         private readonly SortedDictionary<GH_Path, List<T>> branches = new SortedDictionary<GH_Path, List<T>>();
 
         public IList<GH_Path> Paths => branches.Keys.ToList();
-        public List<List<T>> Branches => branches.Values.ToList();
         public int BranchCount => branches.Count;
-        public int DataCount => branches.Values.Sum(b => b.Count);
 
         public List<T> Branch(GH_Path path) => branches.TryGetValue(path, out var b) ? b : null;
         public List<T> Branch(int index) => branches.Values.ElementAt(index);

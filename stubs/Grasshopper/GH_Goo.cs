@@ -19,7 +19,6 @@ namespace Grasshopper.Kernel.Types
 
     public interface IGH_GeometricGoo : IGH_Goo
     {
-        BoundingBox Boundingbox { get; }
     }
 
     public abstract class GH_Goo<T> : IGH_Goo
@@ -93,7 +92,6 @@ namespace Grasshopper.Kernel.Types
         public override bool IsValid => m_value.IsValid;
         public override string TypeName => "Point";
         public override string TypeDescription => "A 3D point";
-        public BoundingBox Boundingbox => new BoundingBox(m_value, m_value);
         public override IGH_Goo Duplicate() => new GH_Point(m_value);
         public override string ToString() => m_value.ToString();
     }
@@ -111,7 +109,6 @@ namespace Grasshopper.Kernel.Types
         public override bool IsValid => m_value != null;
         public override string TypeName => "Curve";
         public override string TypeDescription => "A curve";
-        public BoundingBox Boundingbox => m_value == null ? BoundingBox.Empty : m_value.GetBoundingBox(true);
         public override IGH_Goo Duplicate() => new GH_Curve(m_value == null ? null : (Curve)m_value.Duplicate());
         public override string ToString() => m_value == null ? "Null curve" : "Curve";
     }

@@ -49,22 +49,6 @@ namespace Rhino.Geometry
             Union(other.Max);
         }
 
-        public static BoundingBox Union(BoundingBox a, BoundingBox b)
-        {
-            a.Union(b);
-            return a;
-        }
-
-        public bool Contains(Point3d point)
-        {
-            return IsValid && point.X >= Min.X && point.X <= Max.X && point.Y >= Min.Y && point.Y <= Max.Y && point.Z >= Min.Z && point.Z <= Max.Z;
-        }
-
-        public bool Contains(BoundingBox box)
-        {
-            return Contains(box.Min) && Contains(box.Max);
-        }
-
         public Point3d[] GetCorners()
         {
             var c = new Point3d[8];
@@ -73,17 +57,6 @@ namespace Rhino.Geometry
                 c[i] = new Point3d((i & 1) == 0 ? Min.X : Max.X, (i & 2) == 0 ? Min.Y : Max.Y, (i & 4) == 0 ? Min.Z : Max.Z);
             }
             return c;
-        }
-
-        public bool Transform(Transform xform)
-        {
-            var corners = GetCorners();
-            this = Empty;
-            foreach (var c in corners)
-            {
-                Union(xform * c);
-            }
-            return IsValid;
         }
     }
 }

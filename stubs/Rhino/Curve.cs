@@ -85,11 +85,7 @@ namespace Rhino.Geometry
             {
                 for (int j = 1; j < otherCurve.Shape.Count; j++)
                 {
-                    Line u = new Line(Shape[i - 1], Shape[i]), v = new Line(otherCurve.Shape[j - 1], otherCurve.Shape[j]);
-                    Vector3d d1 = u.Direction, d2 = v.Direction, r = u.From - v.From;
-                    double den = (d1 * d1) * (d2 * d2) - (d1 * d2) * (d1 * d2);
-                    double s = den > 1e-12 ? Math.Max(0, Math.Min(1, ((d1 * d2) * (d2 * r) - (d1 * r) * (d2 * d2)) / den)) : 0;
-                    Point3d q = v.ClosestPoint(u.PointAt(s), true), p = u.ClosestPoint(q, true);
+                    new Line(Shape[i - 1], Shape[i]).ClosestPoints(new Line(otherCurve.Shape[j - 1], otherCurve.Shape[j]), out Point3d p, out Point3d q);
                     if (p.DistanceTo(q) < best)
                     {
                         best = p.DistanceTo(q);

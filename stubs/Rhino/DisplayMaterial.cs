@@ -15,13 +15,6 @@ namespace Rhino.Display
             Diffuse = diffuse;
         }
 
-        public DisplayMaterial(Color diffuse, double transparency)
-        {
-            Diffuse = diffuse;
-            Transparency = transparency;
-        }
-
         public Color Diffuse { get; set; }
-        public double Transparency { get; set; }
     }
 }

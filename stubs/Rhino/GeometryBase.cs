@@ -19,11 +19,6 @@ namespace Rhino.Geometry
             return Transform(Geometry.Transform.Translation(x, y, z));
         }
 
-        public bool Rotate(double angleRadians, Vector3d rotationAxis, Point3d rotationCenter)
-        {
-            return Transform(Geometry.Transform.Rotation(angleRadians, rotationAxis, rotationCenter));
-        }
-
         public bool Scale(double scaleFactor)
         {
             return Transform(Geometry.Transform.Scale(Point3d.Origin, scaleFactor));

@@ -17,8 +17,6 @@ namespace Rhino.Geometry
         public double T1 { get; set; }
         public double Min => Math.Min(T0, T1);
         public double Max => Math.Max(T0, T1);
-        public double Length => T1 - T0;
-        public bool IsValid => RhinoMath.IsValidDouble(T0) && RhinoMath.IsValidDouble(T1);
 
         public double ParameterAt(double normalizedParameter)
         {

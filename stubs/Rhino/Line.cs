@@ -14,7 +14,6 @@ namespace Rhino.Geometry
 
         public Point3d From { get; set; }
         public Point3d To { get; set; }
-        public double Length => From.DistanceTo(To);
         public Vector3d Direction => To - From;
 
         public Point3d PointAt(double t)
@@ -39,17 +38,18 @@ namespace Rhino.Geometry
         /// <summary>The shortest distance between the two finite segments.</summary>
         public double MinimumDistanceTo(Line line)
         {
-            Vector3d d1 = Direction, d2 = line.Direction, r = From - line.From;
-            double a = d1 * d1, b = d1 * d2, c = d1 * r, e = d2 * d2, f = d2 * r, den = a * e - b * b;
-            double s = den > 1e-12 * a * e ? Math.Max(0, Math.Min(1, (b * f - c * e) / den)) : 0;
-            double t = e > 0 ? Math.Max(0, Math.Min(1, (b * s + f) / e)) : 0;
-            s = a > 0 ? Math.Max(0, Math.Min(1, (b * t - c) / a)) : 0;
-            return PointAt(s).DistanceTo(line.PointAt(t));
+            ClosestPoints(line, out Point3d p, out Point3d q);
+            return p.DistanceTo(q);
         }
 
-        public double DistanceTo(Point3d testPoint, bool limitToFiniteSegment)
+        /// <summary>The closest points of the two finite segments: p on this one, q on line.</summary>
+        internal void ClosestPoints(Line line, out Point3d p, out Point3d q)
         {
-            return testPoint.DistanceTo(ClosestPoint(testPoint, limitToFiniteSegment));
+            Vector3d d1 = Direction, d2 = line.Direction, r = From - line.From;
+            double a = d1 * d1, b = d1 * d2, e = d2 * d2, den = a * e - b * b;
+            double s = den > 1e-12 * a * e ? Math.Max(0, Math.Min(1, (b * (d2 * r) - (d1 * r) * e) / den)) : 0;
+            q = line.ClosestPoint(PointAt(s), true);
+            p = ClosestPoint(q, true);
         }
     }
 }

@@ -37,13 +37,6 @@ namespace Rhino.Geometry
             return r;
         }
 
-        public void Scale(double s)
-        {
-            for (int i = 0; i < RowCount; i++)
-                for (int j = 0; j < ColumnCount; j++)
-                    m[i, j] *= s;
-        }
-
         /// <summary>Transposes in place (a square matrix) or returns false.</summary>
         public bool Transpose()
         {

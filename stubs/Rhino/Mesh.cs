@@ -20,8 +20,6 @@ namespace Rhino.Geometry
         /// <summary>Face normals; this stand-in computes them from the current vertices when read.</summary>
         public MeshFaceNormalList FaceNormals => new MeshFaceNormalList(this);
 
-        public bool IsValid => Vertices.Count > 0 && Faces.Count > 0;
-
         /// <summary>True when every edge is shared by exactly two faces.</summary>
         public bool IsClosed
         {
@@ -148,13 +146,6 @@ namespace Rhino.Geometry
                 if (Enumerable.Range(0, 3).All(i => Vector3d.CrossProduct(t[(i + 1) % 3] - t[i], x - t[i]) * n >= 0)) return x;
             }
             return Enumerable.Range(0, 3).Select(i => new Line(t[i], t[(i + 1) % 3]).ClosestPoint(p, true)).OrderBy(q => q.DistanceToSquared(p)).First();
-        }
-
-        /// <summary>Enclosed volume of a closed mesh (divergence theorem).</summary>
-        public double Volume()
-        {
-            var vmp = VolumeMassProperties.Compute(this);
-            return vmp == null ? 0 : vmp.Volume;
         }
     }
 

@@ -30,22 +30,12 @@ namespace Rhino.Geometry
             YAxis = Vector3d.CrossProduct(normal, x);
         }
 
-        public Plane(Plane other) : this()
-        {
-            Origin = other.Origin;
-            XAxis = other.XAxis;
-            YAxis = other.YAxis;
-            ZAxis = other.ZAxis;
-        }
-
         public Point3d Origin { get; set; }
         public Vector3d XAxis { get; set; }
         public Vector3d YAxis { get; set; }
         public Vector3d ZAxis { get; set; }
-        public Vector3d Normal => ZAxis;
 
         public static Plane WorldXY => new Plane(Point3d.Origin, Vector3d.XAxis, Vector3d.YAxis);
-        public static Plane Unset => new Plane { Origin = Point3d.Unset, XAxis = Vector3d.Unset, YAxis = Vector3d.Unset, ZAxis = Vector3d.Unset };
 
         public bool IsValid => Origin.IsValid && XAxis.IsValid && YAxis.IsValid && ZAxis.IsValid
             && Math.Abs(XAxis.Length - 1) < 1e-6 && Math.Abs(YAxis.Length - 1) < 1e-6;
@@ -81,12 +71,6 @@ namespace Rhino.Geometry
         {
             ClosestParameter(testPoint, out double s, out double t);
             return PointAt(s, t);
-        }
-
-        /// <summary>Signed distance from the plane along its normal.</summary>
-        public double DistanceTo(Point3d testPoint)
-        {
-            return (testPoint - Origin) * ZAxis;
         }
 
         public static bool operator ==(Plane a, Plane b) => a.Equals(b);

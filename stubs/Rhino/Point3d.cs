@@ -18,10 +18,6 @@ namespace Rhino.Geometry
         {
         }
 
-        public Point3d(Point3f point) : this(point.X, point.Y, point.Z)
-        {
-        }
-
         public Point3d(Point3d point) : this(point.X, point.Y, point.Z)
         {
         }
@@ -56,24 +52,12 @@ namespace Rhino.Geometry
             return (this - other).SquareLength;
         }
 
-        public void Transform(Transform xform)
-        {
-            this = xform * this;
-        }
-
-        public bool EpsilonEquals(Point3d other, double epsilon)
-        {
-            return Math.Abs(X - other.X) <= epsilon && Math.Abs(Y - other.Y) <= epsilon && Math.Abs(Z - other.Z) <= epsilon;
-        }
-
         public static Point3d operator +(Point3d p, Vector3d v) => new Point3d(p.X + v.X, p.Y + v.Y, p.Z + v.Z);
         public static Point3d operator +(Point3d p, Point3d q) => new Point3d(p.X + q.X, p.Y + q.Y, p.Z + q.Z);
         public static Point3d operator -(Point3d p, Vector3d v) => new Point3d(p.X - v.X, p.Y - v.Y, p.Z - v.Z);
         public static Vector3d operator -(Point3d p, Point3d q) => new Vector3d(p.X - q.X, p.Y - q.Y, p.Z - q.Z);
-        public static Point3d operator -(Point3d p) => new Point3d(-p.X, -p.Y, -p.Z);
         public static Point3d operator *(Point3d p, double t) => new Point3d(p.X * t, p.Y * t, p.Z * t);
         public static Point3d operator *(double t, Point3d p) => p * t;
-        public static Point3d operator /(Point3d p, double t) => new Point3d(p.X / t, p.Y / t, p.Z / t);
         public static bool operator ==(Point3d a, Point3d b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
         public static bool operator !=(Point3d a, Point3d b) => !(a == b);
         public static explicit operator Vector3d(Point3d p) => new Vector3d(p.X, p.Y, p.Z);

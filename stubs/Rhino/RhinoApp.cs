@@ -14,10 +14,5 @@ namespace Rhino
         {
             Console.WriteLine(message);
         }
-
-        public static void WriteLine(string format, params object[] args)
-        {
-            Console.WriteLine(format, args);
-        }
     }
 }

@@ -245,15 +245,6 @@ namespace Rhino.Geometry
             return true;
         }
 
-        public Transform Transpose()
-        {
-            var t = new Transform();
-            for (int i = 0; i < 4; i++)
-                for (int j = 0; j < 4; j++)
-                    t[i, j] = this[j, i];
-            return t;
-        }
-
         public static Transform operator *(Transform a, Transform b)
         {
             var r = new Transform();

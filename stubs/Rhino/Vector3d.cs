@@ -18,10 +18,6 @@ namespace Rhino.Geometry
         {
         }
 
-        public Vector3d(Vector3f vector) : this(vector.X, vector.Y, vector.Z)
-        {
-        }
-
         public double X { get; set; }
         public double Y { get; set; }
         public double Z { get; set; }
@@ -72,19 +68,6 @@ namespace Rhino.Geometry
             return true;
         }
 
-        public bool Reverse()
-        {
-            X = -X;
-            Y = -Y;
-            Z = -Z;
-            return true;
-        }
-
-        public void Transform(Transform xform)
-        {
-            this = xform * this;
-        }
-
         public static Vector3d CrossProduct(Vector3d a, Vector3d b)
         {
             return new Vector3d(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
@@ -106,7 +89,6 @@ namespace Rhino.Geometry
         public static double operator *(Vector3d a, Vector3d b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
         public static Vector3d operator *(Vector3d a, double t) => new Vector3d(a.X * t, a.Y * t, a.Z * t);
         public static Vector3d operator *(double t, Vector3d a) => a * t;
-        public static Vector3d operator /(Vector3d a, double t) => new Vector3d(a.X / t, a.Y / t, a.Z / t);
         public static bool operator ==(Vector3d a, Vector3d b) => a.X == b.X && a.Y == b.Y && a.Z == b.Z;
         public static bool operator !=(Vector3d a, Vector3d b) => !(a == b);
 
