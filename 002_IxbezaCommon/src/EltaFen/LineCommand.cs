@@ -64,11 +64,6 @@ namespace EltaFen
                 (float)p.YAxis.X, (float)p.YAxis.Y, (float)p.YAxis.Z, 0, (float)p.ZAxis.X, (float)p.ZAxis.Y, (float)p.ZAxis.Z, 0, 0, 0, 0, 1));
         }
 
-        public override RobotCmd DeepCopy()
-        {
-            return (RobotCmd)MemberwiseClone();
-        }
-
         public override string ToString()
         {
             return "LIN " + PoseToString();

@@ -36,11 +36,6 @@ namespace EltaFen
             return System.Math.Max(base.GetNeededTimeInSeconds(previousCmd), GetTime(turn, MoveVel.OriVel_deg_s));
         }
 
-        public override RobotCmd DeepCopy()
-        {
-            return (RobotCmd)MemberwiseClone();
-        }
-
         public override string ToString()
         {
             return "PTP " + PoseToString();

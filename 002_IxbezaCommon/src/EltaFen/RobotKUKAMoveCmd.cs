@@ -13,11 +13,6 @@ namespace EltaFen
             RawTCP = targetPl;
         }
 
-        public override RobotCmd DeepCopy()
-        {
-            return (RobotCmd)MemberwiseClone();
-        }
-
         /// <summary>
         /// A point-to-point move: the angles of the target in the state nearest to the previous angles.
         /// </summary>

@@ -66,6 +66,14 @@ namespace EltaFen
         }
 
         /// <summary>
+        /// 复制运动命令
+        /// </summary>
+        public override RobotCmd DeepCopy()
+        {
+            return (RobotCmd)MemberwiseClone();
+        }
+
+        /// <summary>
         /// 获取六轴机器人回正
         /// </summary>
         public virtual string Turn { get => turn; set => turn = value; }
