@@ -66,10 +66,12 @@ namespace Tests
             Assert.Equal(new[] { 0, 2 }, Common.GetRout_JVG_v3(arm, new List<Mesh>(), jvgs, 2).Select(j => jvgs.IndexOf(j)));
         }
 
-        // b: box of size 10 at the origin turned rotA about z; a 1 mm gap: the small box's corner 1 mm off b's slanted face
+        // b: box of size 10 at the origin turned rotA about z; a 1 mm gap: the small box's corner 1 mm off b's slanted face,
+        // or a's bottom edge crossing b's turned top edge 1 mm above it
         [Theory]
         [InlineData(5, 5, 5, 10, 0, true, 0)]
         [InlineData(0, 0, 11, 10, 0, false, 1)]
+        [InlineData(0, 0, 11, 10, 45, false, 1)]
         [InlineData(6.24264, 6.24264, 0, 4, 45, false, 1)]
         [InlineData(5.24264, 5.24264, 0, 4, 45, true, 0)]
         [InlineData(1, 1, 1, 4, 0, true, 0)]

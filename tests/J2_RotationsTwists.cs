@@ -135,6 +135,7 @@ namespace Tests
             var turned = joint.GetTransformed(Rot(0, 90));
             Same(new Vec3f(1, 0, 2), turned.Zero_pt_m);
             Same(new Vec3f(0, -1, 0), turned.Omg_rad_s);
+            Assert.Equal("[RotationJoint][Axis:k_y (0, -1, 0)][Point_m:(1, 0, 2)][Limit_deg:-180, 180]", turned.ToString());
             Same(new Vec3f(1, 2, 0), joint.Zero_pt_m);
             Assert.Throws<ArgumentException>(() => RotationJoint.Create(Vec3f.Zero, new Vec3f(1, 0, 0)));
         }

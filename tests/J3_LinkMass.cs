@@ -66,8 +66,9 @@ public class J3_LinkMass
     {
         var g = new LinkGroup(new List<Link> { BoxLink("a"), BoxLink("b", 100) }, "g");
         double m = 0.0468, s = m * 0.05 * 0.05;
-        Check(g.Total_Inertia_m_kg, 2 * m, new[] { 0.160, 0.055, 0.015 },
-            new[,] { { 2 * 3.9e-6, 0, 0 }, { 0, 2 * (5.07e-6 + s), 0 }, { 0, 0, 2 * (1.95e-6 + s) } });
+        var total = new[,] { { 2 * 3.9e-6, 0, 0 }, { 0, 2 * (5.07e-6 + s), 0 }, { 0, 0, 2 * (1.95e-6 + s) } };
+        Check(g.Total_Inertia_m_kg, 2 * m, new[] { 0.160, 0.055, 0.015 }, total);
+        Check(new LinkGroup(BoxLink("a"), BoxLink("b", 100)).Total_Inertia_m_kg, 2 * m, new[] { 0.160, 0.055, 0.015 }, total);
 
         var copy = g.DeepCopy();
         g.Transform_mm(Transform.Translation(0, 0, 500), true);

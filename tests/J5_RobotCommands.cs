@@ -78,6 +78,20 @@ namespace Tests
         }
 
         [Fact]
+        public void A_root_frame_command_prints_its_plane_per_brand_and_speeds_compare_by_value()
+        {
+            var plane = new Plane(new Point3d(700, -300, 20), Vector3d.YAxis, Vector3d.ZAxis);
+            const string xyz = "ROOT_FRAME.X:=700,\nROOT_FRAME.Y:=-300,\nROOT_FRAME.Z:=20,\n";
+            Assert.Contains(xyz + "ROOT_FRAME.A:=90,\nROOT_FRAME.B:=0,\nROOT_FRAME.C:=90,", new SetRootFrameCommandKUKA(plane).ToString());
+            Assert.Contains(xyz + "ROOT_FRAME.A:=90,\nROOT_FRAME.B:=0,\nROOT_FRAME.C:=90,", new SetRootFrameCommandUR(plane).ToString());
+            Assert.Contains(xyz + "ROOT_FRAME.an_x:=90,\nROOT_FRAME.an_y:=90,\nROOT_FRAME.an_z:=0,", new SetRootFrameCommandABB(plane).ToString());
+            var robot = NewRobot();
+            Assert.Equal("$BASE={X 700,Y -300,Z 20,A 90,B 0,C 90}", RobotKUKAConst.KRLLine(robot.ConvertToCmd(new SetRootFrameCommand(plane), robot)));
+            Assert.True(new MovementVel(250, 30, 0, 0).Equals(new MovementVel(250, 30, 0, 0)));
+            Assert.False(new MovementVel(250, 30, 0, 0).Equals(new MovementVel(250, 30, 0, 1)));
+        }
+
+        [Fact]
         public void Digital_output_and_stop_print_per_brand_and_copy()
         {
             var stop = new StopCommand { ExternalAxis = new EAValue(5) };

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EltaFen;
 using Rhino.Geometry;
 using Xunit;
@@ -104,6 +105,48 @@ namespace Tests
             Assert.Empty(robot.GetIndexOfNanAngle());
         }
 
+        // a KRL frame {X .., Y .., Z .., A .., B .., C ..} as a transform
+        static Transform KRLFrame(string line)
+        {
+            var v = Regex.Matches(line, @"[XYZABC] (-?[0-9.]+(E-?[0-9]+)?)").Cast<Match>().Select(m => double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+            var r = new MyMath.Euler_ZYX_deg((float)v[3], (float)v[4], (float)v[5]).RigidTF.M;
+            var t = Transform.Translation(v[0], v[1], v[2]);
+            for (int i = 0; i < 9; i++) t[i / 3, i % 3] = r[i / 3, i % 3];
+            return t;
+        }
+
+        [Fact]
+        public void Each_move_in_the_file_lands_on_its_solved_TCP_through_the_base_in_force_and_the_header_holds_the_ini_set()
+        {
+            var robot = TestArm();
+            robot.InitSet = new RobotKUKAIniSet(30, 0.4, 2, 2.5, 80, 7, 60, 50, 12, 150);
+            robot.RobotCommands = Program(robot);
+            robot.RobotCommands[0].wbase = new WorkBase(new Plane(new Point3d(100, 0, 0), Vector3d.XAxis, Vector3d.YAxis));
+            robot.RobotCommands[1].wbase = robot.RobotCommands[2].wbase = new UserCoordSys(new Plane(new Point3d(0, 50, 0), Vector3d.XAxis, Vector3d.YAxis), new Plane(new Point3d(30, -40, 10), Vector3d.YAxis, -Vector3d.XAxis));
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "j6_" + Guid.NewGuid().ToString("N"));
+            robot.WriteFile(path, true);
+            var file = System.IO.File.ReadAllLines(path + ".src");
+            Assert.Subset(new HashSet<string>(file), new HashSet<string> { "$ADVANCE=2", "$VEL.CP=0.4", "$VEL.ORI1=150", "$VEL.ORI2=150", "$APO.CDIS=7",
+                "$APO.CPTP=60", "$APO.CVEL=50", "$APO.CORI=12", "$VEL_AXIS[1]=30", "$VEL_AXIS[6]=30", "$ACC_AXIS[1]=80", "$ACC_AXIS[6]=80", "$ACC.CP=2.5" });
+            var moves = robot.GetRobotCommandsForFileOutput().Select(t => t.Value).OfType<MoveCommand>().ToList();
+            Transform frame = Transform.Identity;
+            int k = 0;
+            foreach (var line in file.Where(l => l.StartsWith("$BASE") || l.StartsWith("PTP {X") || l.StartsWith("LIN")))
+            {
+                if (line.StartsWith("$BASE"))
+                {
+                    frame = KRLFrame(line);
+                    continue;
+                }
+                Plane printed = (frame * KRLFrame(line)).ToPlane(), solved = robot.GetTCPFromAngle(moves[k++].Angle1To6_rad, Plane.WorldXY, Transform.Identity);
+                Assert.True(printed.Origin.DistanceTo(solved.Origin) < 1e-2 && (printed.XAxis - solved.XAxis).Length < 1e-4 && (printed.ZAxis - solved.ZAxis).Length < 1e-4, line);
+            }
+            Assert.Equal(new[] { 3, 2 }, new[] { moves.Count, file.Count(l => l.StartsWith("$BASE")) });
+            robot.InitSet = new RobotKUKAIniSet();
+            robot.WriteFile(path, true);
+            Assert.DoesNotContain(System.IO.File.ReadAllLines(path + ".src"), l => l.StartsWith("$ACC"));
+        }
+
         [Fact]
         public void Geometry_is_placed_by_forward_kinematics_and_the_balancer_robot_copies_its_settings()
         {
@@ -118,6 +161,7 @@ namespace Tests
             Assert.True(centre.DistanceTo(flange.Origin) < 1e-2);
             var moved = new Plane(new Point3d(1000, 0, 0), Vector3d.YAxis, -Vector3d.XAxis);
             Assert.True(robot.GetCurrentRobotGeoForPreview(null, moved, q)["Geo6"][0].GeoMesh_mm.GetBoundingBox(true).Center.DistanceTo(robot.GetTCPFromAngle(q, moved, Transform.Identity).Origin) < 1e-2);
+            Assert.True(robot.DuplicatePureRobot().GetTCPFromAngle(q, moved, Transform.Identity).Origin.DistanceTo(robot.GetTCPFromAngle(q, moved, Transform.Identity).Origin) < 1e-6);
 
             var bal = new RobotKUKA_Balence { geoBalence1 = new List<Link>(), Bal1DeltaX_mm = 12, Bal2DeltaZHeight_mm = 34, Name = "KR-B" };
             var copy = (RobotKUKA_Balence)bal.DuplicatePureRobot();

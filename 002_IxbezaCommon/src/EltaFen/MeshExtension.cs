@@ -50,7 +50,7 @@ namespace EltaFen
 
         /// <summary>
         /// The smallest distance between any mesh of the list and any of the others: 0 where two collide
-        /// (Common.IsCollide), else the least from a vertex of one to the other.
+        /// (Common.IsCollide), else the least from a vertex of one to the other or from an edge of one to an edge of the other.
         /// </summary>
         public static double MinDistanceToMeshes(this List<Mesh> meshes, List<Mesh> others)
         {
@@ -64,9 +64,25 @@ namespace EltaFen
                         return 0;
                     }
                     min = Math.Min(min, a.Vertices.Select(v => b.ClosestPoint(v).DistanceTo(v)).Concat(b.Vertices.Select(v => a.ClosestPoint(v).DistanceTo(v))).Min());
+                    min = Math.Min(min, Edges(a).SelectMany(e => Edges(b).Select(e.MinimumDistanceTo)).DefaultIfEmpty(min).Min());
                 }
             }
             return min;
+        }
+
+        /// <summary>
+        /// The edges of a mesh's faces.
+        /// </summary>
+        private static IEnumerable<Line> Edges(Mesh mesh)
+        {
+            foreach (var f in mesh.Faces)
+            {
+                var c = f.IsQuad ? new[] { f.A, f.B, f.C, f.D } : new[] { f.A, f.B, f.C };
+                for (int i = 0; i < c.Length; i++)
+                {
+                    yield return new Line(mesh.Vertices[c[i]], mesh.Vertices[c[(i + 1) % c.Length]]);
+                }
+            }
         }
     }
 }

@@ -240,7 +240,7 @@ namespace EltaFen
             data.Add($"PERS tooldata {tool} := [TRUE,{new MyMath.ABBPose { X = t.TCP.Origin.X, Y = t.TCP.Origin.Y, Z = t.TCP.Origin.Z, q1 = q.W, q2 = q.X, q3 = q.Y, q4 = q.Z }},[1,[0,0,1],[1,0,0,0],0,0,0]];");
             break;
           case MoveCommand m:
-            var pose = new MyMath.ABBPose(m.wbase.WobjM * m.TargetPlaneMatrixForFile).ToString();
+            var pose = new MyMath.ABBPose(m.wbase.FrameM * m.TargetPlaneMatrixForFile).ToString();
             var cf = new[] { 0, 3, 5 }.Select(i => Math.Floor(RhinoMath.ToDegrees(m.Angle1To6_rad[i]) / 90)).Append(StateConvertToStringForFile(m.RobotState));
             data.Add($"CONST robtarget p{++n} := {pose.Substring(0, pose.Length - 1)},[{string.Join(",", cf)}],{noEax}];");
             // literal speeddata [v_tcp, v_ori, v_leax, v_reax] (a value not above 0 takes that of v100) and zonedata

@@ -104,11 +104,29 @@ namespace EltaFen
             robot.SetCommandsForFile();
             var ini = robot.InitSet ?? new RobotKUKAIniSet();
             var lines = new List<string> { "&ACCESS RVP", $"DEF {Path.GetFileNameWithoutExtension(path)}( )", $"$ADVANCE={ini.ADV}",
-                $"$VEL.CP={ini.IniLINVel.MyToString()}", $"$APO.CDIS={ini.CDIS.MyToString()}", $"$APO.CPTP={ini.CPTP.MyToString()}" };
+                $"$VEL.CP={ini.IniLINVel.MyToString()}", $"$VEL.ORI1={ini.MaxOriVel.MyToString()}", $"$VEL.ORI2={ini.MaxOriVel.MyToString()}",
+                $"$APO.CDIS={ini.CDIS.MyToString()}", $"$APO.CPTP={ini.CPTP.MyToString()}", $"$APO.CVEL={ini.CVEL.MyToString()}", $"$APO.CORI={ini.CORI.MyToString()}" };
+            lines.AddRange(Enumerable.Range(1, 6).Select(i => $"$VEL_AXIS[{i}]={ini.IniPTPVel.MyToString()}"));
+            if (ini.ACCPTP != 0)
+            {
+                lines.AddRange(Enumerable.Range(1, 6).Select(i => $"$ACC_AXIS[{i}]={ini.ACCPTP.MyToString()}"));
+            }
+            if (ini.ACCCP != 0)
+            {
+                lines.Add($"$ACC.CP={ini.ACCCP.MyToString()}");
+            }
             var vel = ini.IniLINVel;
             var cdis = ini.CDIS;
+            string frame = null;
             foreach (var cmd in robot.GetRobotCommandsForFileOutput().Select(t => t.Value))
             {
+                // each move's pose is printed in its own work base: $BASE again where that base changes
+                frame = cmd is SetRootFrameCommand r ? BaseKRL(r.wbase) : frame;
+                if (cmd is MoveCommand m && BaseKRL(m.wbase) != frame)
+                {
+                    frame = BaseKRL(m.wbase);
+                    lines.Add(frame);
+                }
                 if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
                 {
                     vel = lin.MoveVel.LineVel / 1000;
@@ -141,9 +159,7 @@ namespace EltaFen
                 case SetToolCommand t:
                     return "$TOOL=" + FrameKRL(t.TCP.GetTFRigid());
                 case SetRootFrameCommand r:
-                    var b = r.wbase.WobjM;
-                    return "$BASE=" + FrameKRL(new MyMath.RigidTransform((float)b.M00, (float)b.M10, (float)b.M20, 0, (float)b.M01, (float)b.M11, (float)b.M21, 0,
-                        (float)b.M02, (float)b.M12, (float)b.M22, 0, (float)b.M03, (float)b.M13, (float)b.M23, 1));
+                    return BaseKRL(r.wbase);
                 case SetDigOutCommand _:
                 case StopCommand _:
                 case KRLCommand _:
@@ -151,6 +167,14 @@ namespace EltaFen
                 default:
                     return ";" + cmd;
             }
+        }
+
+        /// <summary>
+        /// The $BASE of a work base: its work object, and in a user frame that frame too (the frame its poses are printed in).
+        /// </summary>
+        private static string BaseKRL(WorkBase w)
+        {
+            return "$BASE={" + new MyMath.Pos_XYZ_Euler_ZYX_KUKA(w.FrameM) + "}";
         }
 
         private static string FrameKRL(MyMath.RigidTransform t)

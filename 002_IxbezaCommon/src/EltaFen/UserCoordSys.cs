@@ -14,6 +14,8 @@ namespace EltaFen
 
         public Transform Mtx_inWobj { get; }
 
+        public override Transform FrameM => WobjM * Mtx_inWobj;
+
         public Transform Mtx_inWobj_inv
         {
             get

@@ -18,5 +18,10 @@ namespace EltaFen
         }
 
         public Transform WobjM { get; set; }
+
+        /// <summary>
+        /// The frame (world) that the poses of its moves are printed in.
+        /// </summary>
+        public virtual Transform FrameM => WobjM;
     }
 }

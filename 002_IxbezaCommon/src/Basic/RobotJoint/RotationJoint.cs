@@ -32,7 +32,13 @@ namespace EltaFen
         {
             TwistJoint = new Twist((new Mat3x3(rigidTF_m.Rotation) * TwistJoint.Norm_Omg_rad_s).Normalized(), MyMath.Vec3f.Zero);
             Zero_pt_m = rigidTF_m * Zero_pt_m;
+            Axis = MainAxis(TwistJoint.Norm_Omg_rad_s);
             return this;
+        }
+
+        public override string ToString()
+        {
+            return $"[RotationJoint][Axis:{Axis} {Omg_rad_s}][Point_m:{Zero_pt_m}][Limit_deg:{Bottomlimit_mm_deg}, {Uplimit_mm_deg}]";
         }
 
     }

@@ -13,7 +13,7 @@ namespace EltaFen
     {
         private Mesh _ZeroPoseConvexHullMesh_mm;
         private List<Link> _robotMeshes;
-        private InertiaProperty _total_inertia_m_kg;
+        private InertiaProperty _total_inertia_m_kg = new InertiaProperty();
         private string _department;
 
         public Mesh ZeroPoseConvexHullMesh_mm

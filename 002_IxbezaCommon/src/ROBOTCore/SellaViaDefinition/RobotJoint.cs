@@ -118,10 +118,18 @@ namespace EltaFen
             m_TwistJoing = new Twist(norm_omg_rad_s, norm_vel_m_s);
             var dir = norm_omg_rad_s != Vec3f.Zero ? norm_omg_rad_s : norm_vel_m_s;
             this.Type = norm_omg_rad_s != Vec3f.Zero ? JointType.Revolute : JointType.Prismatic;
-            this.Axis = Math.Abs(dir.X) >= Math.Abs(dir.Y) && Math.Abs(dir.X) >= Math.Abs(dir.Z) ? Axis.k_x : Math.Abs(dir.Y) >= Math.Abs(dir.Z) ? Axis.k_y : Axis.k_z;
+            this.Axis = MainAxis(dir);
             this.Zero_pt_m = zero_pt_m;
             if (!Single.IsNaN(bottomlimit_mm_deg)) m_BottomMMDEGLimit = bottomlimit_mm_deg;
             if (!Single.IsNaN(uplimit_mm_deg)) m_UPMMDEGLimit = uplimit_mm_deg;
+        }
+
+        /// <summary>
+        /// The main axis nearest to a direction.
+        /// </summary>
+        protected static Axis MainAxis(Vec3f dir)
+        {
+            return Math.Abs(dir.X) >= Math.Abs(dir.Y) && Math.Abs(dir.X) >= Math.Abs(dir.Z) ? Axis.k_x : Math.Abs(dir.Y) >= Math.Abs(dir.Z) ? Axis.k_y : Axis.k_z;
         }
 
         public override string ToString()

@@ -11,14 +11,16 @@ namespace EltaFen
 
 		public override string ToString()
 		{
+			var m = wbase.WobjM;
+			var e = new MyMath.Mat3f(m).ToEulerXYZ().ToDeg();
 			return string.Concat("SetRootFrame\n",
 	"(\n",
-	"ROOT_FRAME.X:=5111.124,\n",
-	"ROOT_FRAME.Y:=2011.654,\n",
-	"ROOT_FRAME.Z:=83.641,\n",
-	"ROOT_FRAME.an_x:=120.26,\n",
-	"ROOT_FRAME.an_y:=10.251,\n",
-	"ROOT_FRAME.an_z:=176.14,\n",
+	$"ROOT_FRAME.X:={m.M03.MyToString()},\n",
+	$"ROOT_FRAME.Y:={m.M13.MyToString()},\n",
+	$"ROOT_FRAME.Z:={m.M23.MyToString()},\n",
+	$"ROOT_FRAME.an_x:={e.X.MyToString()},\n",
+	$"ROOT_FRAME.an_y:={e.Y.MyToString()},\n",
+	$"ROOT_FRAME.an_z:={e.Z.MyToString()},\n",
 	")\n");
 		}
 

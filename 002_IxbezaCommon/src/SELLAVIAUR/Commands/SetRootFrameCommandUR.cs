@@ -10,14 +10,15 @@ namespace EltaFen
 
 		public override string ToString()
 		{
+			var p = new Pos_XYZ_Euler_ZYX_KUKA(wbase.WobjM);
 			return string.Concat("SetRootFrame\n",
 	"(\n",
-	"ROOT_FRAME.X:=5111.124,\n",
-	"ROOT_FRAME.Y:=2011.654,\n",
-	"ROOT_FRAME.Z:=83.641,\n",
-	"ROOT_FRAME.A:=120.26,\n",
-	"ROOT_FRAME.B:=10.251,\n",
-	"ROOT_FRAME.C:=176.14,\n",
+	$"ROOT_FRAME.X:={p.X.MyToString()},\n",
+	$"ROOT_FRAME.Y:={p.Y.MyToString()},\n",
+	$"ROOT_FRAME.Z:={p.Z.MyToString()},\n",
+	$"ROOT_FRAME.A:={p.A.MyToString()},\n",
+	$"ROOT_FRAME.B:={p.B.MyToString()},\n",
+	$"ROOT_FRAME.C:={p.C.MyToString()},\n",
 	")\n");
 		}
 
