@@ -121,12 +121,12 @@ namespace EltaFen
             foreach (var cmd in robot.GetRobotCommandsForFileOutput().Select(t => t.Value))
             {
                 // each move's pose is printed in its own work base: $BASE again where that base changes
-                frame = cmd is SetRootFrameCommand r ? BaseKRL(r.wbase) : frame;
-                if (cmd is MoveCommand m && BaseKRL(m.wbase) != frame)
+                var based = cmd is SetRootFrameCommand || cmd is MoveCommand ? BaseKRL(cmd.wbase) : frame;
+                if (cmd is MoveCommand && based != frame)
                 {
-                    frame = BaseKRL(m.wbase);
-                    lines.Add(frame);
+                    lines.Add(based);
                 }
+                frame = based;
                 if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
                 {
                     vel = lin.MoveVel.LineVel / 1000;

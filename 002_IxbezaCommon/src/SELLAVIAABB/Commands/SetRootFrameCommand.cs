@@ -24,6 +24,23 @@ namespace EltaFen
 		{
 			return "SetRootFrame";
 		}
+
+		/// <summary>
+		/// The brand's text of the frame: its X, Y, Z (mm) and three angles (deg) under the brand's names.
+		/// </summary>
+		protected string FrameText(string a, string b, string c, Vec3d angles_deg)
+		{
+			var m = wbase.WobjM;
+			return string.Concat("SetRootFrame\n",
+	"(\n",
+	$"ROOT_FRAME.X:={m.M03.MyToString()},\n",
+	$"ROOT_FRAME.Y:={m.M13.MyToString()},\n",
+	$"ROOT_FRAME.Z:={m.M23.MyToString()},\n",
+	$"ROOT_FRAME.{a}:={angles_deg.X.MyToString()},\n",
+	$"ROOT_FRAME.{b}:={angles_deg.Y.MyToString()},\n",
+	$"ROOT_FRAME.{c}:={angles_deg.Z.MyToString()},\n",
+	")\n");
+		}
 	}
 	public class SetRootFrameCommandKUKA : SetRootFrameCommand
 	{
@@ -33,16 +50,7 @@ namespace EltaFen
 
 		public override string ToString()
 		{
-			var p = new Pos_XYZ_Euler_ZYX_KUKA(wbase.WobjM);
-			return string.Concat("SetRootFrame\n",
-	"(\n",
-	$"ROOT_FRAME.X:={p.X.MyToString()},\n",
-	$"ROOT_FRAME.Y:={p.Y.MyToString()},\n",
-	$"ROOT_FRAME.Z:={p.Z.MyToString()},\n",
-	$"ROOT_FRAME.A:={p.A.MyToString()},\n",
-	$"ROOT_FRAME.B:={p.B.MyToString()},\n",
-	$"ROOT_FRAME.C:={p.C.MyToString()},\n",
-	")\n");
+			return FrameText("A", "B", "C", new Mat3f(wbase.WobjM).ToEulerZYX().ToDeg());
 		}
 	}
 }

@@ -10,16 +10,7 @@ namespace EltaFen
 
 		public override string ToString()
 		{
-			var p = new Pos_XYZ_Euler_ZYX_KUKA(wbase.WobjM);
-			return string.Concat("SetRootFrame\n",
-	"(\n",
-	$"ROOT_FRAME.X:={p.X.MyToString()},\n",
-	$"ROOT_FRAME.Y:={p.Y.MyToString()},\n",
-	$"ROOT_FRAME.Z:={p.Z.MyToString()},\n",
-	$"ROOT_FRAME.A:={p.A.MyToString()},\n",
-	$"ROOT_FRAME.B:={p.B.MyToString()},\n",
-	$"ROOT_FRAME.C:={p.C.MyToString()},\n",
-	")\n");
+			return FrameText("A", "B", "C", new Mat3f(wbase.WobjM).ToEulerZYX().ToDeg());
 		}
 
 	}
