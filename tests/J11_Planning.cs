@@ -49,6 +49,8 @@ namespace Tests
             var route = Common.GetRoutAngsNoObs(angs, 0, 3, 4, 50);
             Assert.Equal(new[] { 0, 1, 2, 3 }, route.Select(a => angs.IndexOf(a)));
             Assert.Null(Common.GetRoutAngsNoObs(angs, 0, 3, 4, 20));
+            var node = new NodeAng6(angs[0], 0, 0, 0, -1);
+            Assert.True(node.IsNode(new NodeAng6(new Ang6AD(0, 0, 0, 0, 0, 0), 0, 0, 1, -1)) && !node.IsNodes(angs.Skip(1).Select(a => new NodeAng6(a, 0, 0, 1, -1)).ToList()));
         }
 
         [Fact]

@@ -123,6 +123,8 @@ namespace Tests
             var c = Common.GetOneGoodCrvFromSmallCrvs(pieces);
             Assert.True(c.IsClosed);
             Near(160, c.GetLength());
+            // an open chain listed from its middle piece runs end to end once
+            Near(100, new List<Curve> { Pl(40, 0, 0, 70, 0, 0), Pl(100, 0, 0, 70, 0, 0), Pl(0, 0, 0, 40, 0, 0) }.GetOneNiceCurveFromListofBreakCurves().GetLength());
         }
 
         [Fact]

@@ -74,6 +74,8 @@ public class J3_LinkMass
         g.Transform_mm(Transform.Translation(0, 0, 500), true);
         Assert.Equal(0, copy.Links[0].GeoMesh_mm.GetBoundingBox(true).Min.Z);
         Assert.Equal(0.015, copy.Total_Inertia_m_kg.COM.Z, 6);
+        g.Transform_mm(Transform.Translation(0, 0, 500));
+        Assert.Equal(1.015, g.Total_Inertia_m_kg.COM.Z, 6);
 
         copy.Update_and_Set_ZeroPose_ConvexHullMesh();
         var hull = copy.ZeroPoseConvexHullMesh_mm;

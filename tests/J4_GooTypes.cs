@@ -52,6 +52,8 @@ public class J4_GooTypes
         Assert.Equal(("Root", 2700.0, 8, 6), Info(root.RootGeo));
         Assert.Equal(Red.ToArgb(), root.RootGeo.DisplayMat.Diffuse.ToArgb());
         Assert.Equal(plane, root.RootPlane);
+        var bare = RoundTrip(new RobotRootType(new RobotRoot(plane)), new RobotRootType()).Value;
+        Assert.True(bare.RootGeo == null && bare.RootPlane == plane);
 
         var tf = RoundTrip(new Torque_Force_GroupType(new Torque_Force_Group(new List<double> { 1.5, -2 }, new List<double> { 30 })), new Torque_Force_GroupType()).Value;
         Assert.Equal("1.5 -2 | 30", string.Join(" ", tf.Torques_N_m) + " | " + string.Join(" ", tf.Forces_N));
@@ -91,7 +93,16 @@ public class J4_GooTypes
         var robots = new RobotParallelType();
         Assert.True(robots.CastFrom(wrapper) && robots.Value[0] == wrapper);
 
-        IGH_Goo[] goos = { new LinkType(), new LinkGroupType(), new RobotParallelType(), new RobotRootType(), new Robot6DType(), new RobotCmdType(), new Torque_Force_GroupType() };
+        var wrapped = new ArmWrapper_Type();
+        ArmWrapper back = null;
+        string text = null;
+        Assert.True(wrapped.CastFrom(wrapper) && wrapped.CastTo(ref back) && back.ArmRobot.Name == "Arm" && !wrapped.CastTo(ref text));
+        var joint = new RobotJointType();
+        Assert.Equal("null", joint.ToString());
+        Assert.True(joint.CastFrom(RotationJoint.Create(new MyMath.Vec3f(0, 0, 1), MyMath.Vec3f.Zero)) && joint.Value is RotationJoint);
+
+        IGH_Goo[] goos = { new LinkType(), new LinkGroupType(), new RobotParallelType(), new RobotRootType(), new Robot6DType(), new RobotCmdType(), new Torque_Force_GroupType(),
+            new ArmWrapper_Type(), new RobotJointType(), new RobotStartPoseType() };
         Assert.All(goos, g => Assert.False(g.CastFrom("text")));
     }
 
@@ -124,6 +135,8 @@ public class J4_GooTypes
         Mesh M(LinkGroup lg) => lg.Links[0].GeoMesh_mm;
         M(a[0]).Transform(Transform.Translation(10, 0, 0));
         Assert.Equal((-50.0, -40.0), (M(b[0]).GetBoundingBox(true).Min.X, M(a[1]).GetBoundingBox(true).Min.X));
+        var arm = new ArmXDType(goo.Value.ArmRobot);
+        Assert.NotSame(arm.Value, arm.Duplicate().ScriptVariable());
     }
 
     [Fact]

@@ -70,10 +70,20 @@ namespace Tests
         public void SetTool_prints_the_tool_frame_for_each_brand()
         {
             var tcp = new Frame(new Vec3f(10, 20, 150), new Vec3f(0, 0, -1), new Vec3f(0, 1, 0));
-            Assert.Contains("{frame{x[double]:10,y[double]:20,z[double]:150,a[double]:0,b[double]:90,c[double]:0}", new SetToolCommandKUKA(1, tcp).ToString());
-            foreach (var s in new[] { new SetToolCommandABB(1, tcp).ToString(), new SetToolCommandUR(1, tcp).ToString() })
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
+            try
             {
-                Assert.Contains("x:=10,\ntool_data.trans.y:=20,\ntool_data.trans.z:=150,\ntool_data.quat.q1:=0.7071068,\ntool_data.quat.q2:=0,\ntool_data.quat.q3:=0.7071068,\ntool_data.quat.q4:=0,", s);
+                Assert.Contains("{frame{x[double]:10,y[double]:20,z[double]:150,a[double]:0,b[double]:90,c[double]:0}", new SetToolCommandKUKA(1, tcp).ToString());
+                Assert.Contains("{frame{x[double]:0.5,", new SetToolCommandKUKA(1, new Frame(new Vec3f(0.5f, 0, 0), new Vec3f(1, 0, 0), new Vec3f(0, 1, 0))).ToString());
+                foreach (var s in new[] { new SetToolCommandABB(1, tcp).ToString(), new SetToolCommandUR(1, tcp).ToString() })
+                {
+                    Assert.Contains("x:=10,\ntool_data.trans.y:=20,\ntool_data.trans.z:=150,\ntool_data.quat.q1:=0.7071068,\ntool_data.quat.q2:=0,\ntool_data.quat.q3:=0.7071068,\ntool_data.quat.q4:=0,", s);
+                }
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
             }
         }
 
@@ -89,6 +99,9 @@ namespace Tests
             Assert.Equal("$BASE={X 700,Y -300,Z 20,A 90,B 0,C 90}", RobotKUKAConst.KRLLine(robot.ConvertToCmd(new SetRootFrameCommand(plane), robot)));
             Assert.True(new MovementVel(250, 30, 0, 0).Equals(new MovementVel(250, 30, 0, 0)));
             Assert.False(new MovementVel(250, 30, 0, 0).Equals(new MovementVel(250, 30, 0, 1)));
+            var lin = Cmd<LineCommandKUKA>(robot);
+            ((MoveCommand)lin.DeepCopy()).MoveVel.LineVel = 10;
+            Assert.Equal(250, lin.MoveVel.LineVel);
         }
 
         [Fact]
@@ -104,6 +117,7 @@ namespace Tests
                 (new StopCommandKUKA(stop), "HALT"),
                 (new StopCommandABB(stop), "Stop;"),
                 (new StopCommandUR(stop), "halt"),
+                (new SetDigOutCommandKUKA("Gripper2", true), "Gripper2=TRUE"),
             };
             foreach (var (cmd, text) in cases)
             {

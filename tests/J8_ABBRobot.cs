@@ -92,6 +92,21 @@ namespace Tests
         }
 
         [Fact]
+        public void Rapid_module_declares_each_tool_once_and_never_tool0()
+        {
+            var robot = TestArm();
+            MyMath.Frame Tcp(float z) => new MyMath.Frame(new MyMath.Vec3f(0, 0, z), new MyMath.Vec3f(1, 0, 0), new MyMath.Vec3f(0, 1, 0));
+            robot.RobotCommands = new List<RobotCmd> { new SetToolCommand(0, Tcp(100)), new JointCommand(Deg(10, -60, 80, 20, 30, 40), null),
+                new SetToolCommand(0, Tcp(100)), new SetToolCommand(2, Tcp(100)), new SetToolCommand(2, Tcp(50)) };
+            var dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "j8_" + Guid.NewGuid())).FullName;
+            robot.WriteFile(Path.Combine(dir, "prog2"), true);
+            var lines = File.ReadAllLines(Path.Combine(dir, "prog2.mod")).Select(l => l.Trim()).ToList();
+            var declared = lines.Where(l => l.StartsWith("PERS tooldata ")).Select(l => l.Split(' ')[2]).ToList();
+            Assert.True(declared.Count == 2 && declared.Distinct().Count() == 2 && !declared.Contains("tool0"), string.Join(" ", declared));
+            Assert.Contains("tool2 := [TRUE,[[0,0,50],[1,0,0,0]],[1,[0,0,1],[1,0,0,0],0,0,0]];", lines);
+        }
+
+        [Fact]
         public void Balancer_links_move_with_their_axes_and_the_copy_keeps_them()
         {
             var box = new Mesh();

@@ -18,7 +18,6 @@ namespace GH_IO.Serialization
         bool TryGetString(string itemName, ref string value);
         bool TryGetDouble(string itemName, ref double value);
         bool TryGetByteArray(string itemName, ref byte[] value);
-        bool TryGetByteArray(string itemName, int itemIndex, ref byte[] value);
     }
 
     public class GH_LooseChunk : GH_IWriter, GH_IReader
@@ -60,6 +59,5 @@ namespace GH_IO.Serialization
         public bool TryGetString(string itemName, ref string value) => TryGet(itemName, 0, ref value);
         public bool TryGetDouble(string itemName, ref double value) => TryGet(itemName, 0, ref value);
         public bool TryGetByteArray(string itemName, ref byte[] value) => TryGet(itemName, 0, ref value);
-        public bool TryGetByteArray(string itemName, int itemIndex, ref byte[] value) => TryGet(itemName, itemIndex, ref value);
     }
 }

@@ -19,5 +19,9 @@ namespace Rhino.Display
         public void AddPoint(Point3d point, Color color, PointStyle style, int radius)
         {
         }
+
+        public void Clear()
+        {
+        }
     }
 }

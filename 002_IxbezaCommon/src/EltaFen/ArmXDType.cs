@@ -21,7 +21,7 @@ namespace EltaFen
 
         public override IGH_Goo Duplicate()
         {
-            return new ArmXDType(m_value);
+            return new ArmXDType(m_value?.DeepClone());
         }
 
         public override string ToString()

@@ -236,8 +236,13 @@ namespace EltaFen
             break;
           case SetToolCommand t:
             var q = t.TCP.GetTFRigid().Rotation;
-            tool = "tool" + t.Id;
-            data.Add($"PERS tooldata {tool} := [TRUE,{new MyMath.ABBPose { X = t.TCP.Origin.X, Y = t.TCP.Origin.Y, Z = t.TCP.Origin.Z, q1 = q.W, q2 = q.X, q3 = q.Y, q4 = q.Z }},[1,[0,0,1],[1,0,0,0],0,0,0]];");
+            // tool0 is the controller's own; a name is declared once and given its new data where it is set again
+            tool = t.Id == 0 ? "tool_0" : "tool" + t.Id;
+            var tooldata = $"{tool} := [TRUE,{new MyMath.ABBPose { X = t.TCP.Origin.X, Y = t.TCP.Origin.Y, Z = t.TCP.Origin.Z, q1 = q.W, q2 = q.X, q3 = q.Y, q4 = q.Z }},[1,[0,0,1],[1,0,0,0],0,0,0]];";
+            if (data.Any(l => l.StartsWith($"PERS tooldata {tool} ")))
+              main.Add(tooldata);
+            else
+              data.Add("PERS tooldata " + tooldata);
             break;
           case MoveCommand m:
             var pose = new MyMath.ABBPose(m.wbase.FrameM * m.TargetPlaneMatrixForFile).ToString();

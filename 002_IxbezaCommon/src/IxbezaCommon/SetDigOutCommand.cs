@@ -69,8 +69,8 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            // OUT_3 -> $OUT[3]; a name without a number is a declared SIGNAL
-            var n = System.Text.RegularExpressions.Regex.Match(DigName, "[0-9]+$");
+            // OUT_3 (or 3) -> $OUT[3]; any other name is a declared SIGNAL
+            var n = System.Text.RegularExpressions.Regex.Match(DigName, "(?<=^(OUT_)?)[0-9]+$");
             return string.Concat(n.Success ? "$OUT[" + n.Value + "]" : DigName, "=", DigBool ? "TRUE" : "FALSE");
         }
     }

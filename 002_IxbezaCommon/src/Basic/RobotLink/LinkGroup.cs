@@ -163,6 +163,7 @@ namespace EltaFen
             {
                 item.Transform(x_mm);
             }
+            _total_inertia_m_kg = _total_inertia_m_kg.ApplyTransform(x_mm);
         }
         public void Transform_mm(Transform x_mm, bool enable_inertia_update = true)
         {

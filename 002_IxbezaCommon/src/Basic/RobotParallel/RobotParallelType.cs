@@ -71,7 +71,7 @@ namespace EltaFen
 
         public override bool CastFrom(object source)
         {
-            if (source is IGH_Goo)
+            if (source is IGH_Goo && !(source is RobotParallelType))
                 return base.CastFrom((IGH_Goo)source);
             else if (source is ArmXD)
             {

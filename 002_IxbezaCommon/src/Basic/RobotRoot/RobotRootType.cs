@@ -41,11 +41,14 @@ namespace EltaFen
 
         public override bool Write(GH_IWriter writer)
         {
-            byte[] res_RootMesh = ResMeshPack.PackMeshtoRes(Value.RootGeo.GeoMesh_mm);
-            writer.SetByteArray("RootGeoType", res_RootMesh);
-            writer.SetString("RootGeoMaterial", JsonConvert.SerializeObject(Value.RootGeo.DisplayMat));
-            writer.SetString("RootGeoName", Value.RootGeo.Name);
-            writer.SetString("RootGeoDen_kg_m3", JsonConvert.SerializeObject(Value.RootGeo.Density_kg_m3));
+            if (Value.RootGeo != null)
+            {
+                byte[] res_RootMesh = ResMeshPack.PackMeshtoRes(Value.RootGeo.GeoMesh_mm);
+                writer.SetByteArray("RootGeoType", res_RootMesh);
+                writer.SetString("RootGeoMaterial", JsonConvert.SerializeObject(Value.RootGeo.DisplayMat));
+                writer.SetString("RootGeoName", Value.RootGeo.Name);
+                writer.SetString("RootGeoDen_kg_m3", JsonConvert.SerializeObject(Value.RootGeo.Density_kg_m3));
+            }
             writer.SetString("ValueRootPlane", JsonConvert.SerializeObject(Value.RootPlane));
 
             return true;
@@ -53,13 +56,14 @@ namespace EltaFen
         public override bool Read(GH_IReader reader)
         {
             byte[] res_RootMesh = null;
-            reader.TryGetByteArray("RootGeoType", 0, ref res_RootMesh);
-
-            var RootGeoDisMat = JsonConvert.DeserializeObject<Rhino.Display.DisplayMaterial>(
-                   reader.GetString("RootGeoMaterial"));
-            var RootGeoName = reader.GetString("RootGeoName");
-            var RootGeoDen_kg_m3 = Convert.ToDouble(reader.GetString("RootGeoDen_kg_m3"), System.Globalization.CultureInfo.InvariantCulture);
-            Value.RootGeo = new Link(ResMeshPack.ResToMesh(res_RootMesh), RootGeoDisMat, RootGeoName, RootGeoDen_kg_m3);
+            if (reader.TryGetByteArray("RootGeoType", ref res_RootMesh))
+            {
+                var RootGeoDisMat = JsonConvert.DeserializeObject<Rhino.Display.DisplayMaterial>(
+                       reader.GetString("RootGeoMaterial"));
+                var RootGeoName = reader.GetString("RootGeoName");
+                var RootGeoDen_kg_m3 = Convert.ToDouble(reader.GetString("RootGeoDen_kg_m3"), System.Globalization.CultureInfo.InvariantCulture);
+                Value.RootGeo = new Link(ResMeshPack.ResToMesh(res_RootMesh), RootGeoDisMat, RootGeoName, RootGeoDen_kg_m3);
+            }
             Value.RootPlane = JsonConvert.DeserializeObject<Plane>(
                    reader.GetString("ValueRootPlane"));
             return true;
@@ -77,7 +81,7 @@ namespace EltaFen
 
         public override bool CastFrom(object source)
         {
-            if (source is IGH_Goo)
+            if (source is IGH_Goo && !(source is RobotRootType))
                 return base.CastFrom((IGH_Goo)source);
 
             else if (source is RobotRootType)

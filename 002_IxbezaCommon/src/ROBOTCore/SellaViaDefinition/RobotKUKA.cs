@@ -200,9 +200,9 @@ namespace EltaFen
                 t = new RobotTool(nameof(RobotTool), 0, 0, 0, 0, 0, 0);
             }
             var TFW = TFw0;
-            TFW.XAxis.Unitize();
-            TFW.YAxis.Unitize();
-            TFW.ZAxis.Unitize();
+            TFW.XAxis = TFW.XAxis * (1 / TFW.XAxis.Length);
+            TFW.YAxis = TFW.YAxis * (1 / TFW.YAxis.Length);
+            TFW.ZAxis = TFW.ZAxis * (1 / TFW.ZAxis.Length);
 
             var deltaT = Transform.PlaneToPlane(TFW, Plane.WorldXY);
 

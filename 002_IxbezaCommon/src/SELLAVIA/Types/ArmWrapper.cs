@@ -337,12 +337,22 @@ namespace EltaFen
 
 		public override bool CastTo<Q>(ref Q target)
 		{
-			return true;
+			return base.CastTo(ref target);
 		}
 
 		public override bool CastFrom(object source)
 		{
-			return true;
+			if (source is ArmWrapper)
+			{
+				this.m_value = (ArmWrapper)source;
+				return true;
+			}
+			if (source is ArmWrapper_Type)
+			{
+				this.m_value = ((ArmWrapper_Type)source).Value;
+				return true;
+			}
+			return false;
 		}
 	}
 	

@@ -53,7 +53,7 @@ namespace EltaFen
 
 		public override string ToString()
 		{
-			return m_value.ToString();
+			return m_value == null ? "null" : m_value.ToString();
 		}
 
 		public override bool Write(GH_IO.Serialization.GH_IWriter writer)
@@ -69,7 +69,17 @@ namespace EltaFen
 
 		public override bool CastFrom(object source)
 		{
-			return true;
+			if (source is RobotJoint)
+			{
+				this.m_value = (RobotJoint)source;
+				return true;
+			}
+			if (source is RobotJointType)
+			{
+				this.m_value = ((RobotJointType)source).Value;
+				return true;
+			}
+			return false;
 		}
 	}
 }

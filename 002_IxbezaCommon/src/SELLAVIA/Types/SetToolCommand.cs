@@ -1,5 +1,6 @@
 using MyCore;
 using MyMath;
+using System.Globalization;
 
 namespace EltaFen
 {
@@ -52,17 +53,17 @@ namespace EltaFen
 	"{tool_data[",
 	this.Id,
 	"]:{frame{x[double]:",
-	this.TCP.Origin.X,
+	this.TCP.Origin.X.ToString(CultureInfo.InvariantCulture),
 	",y[double]:",
-	this.TCP.Origin.Y,
+	this.TCP.Origin.Y.ToString(CultureInfo.InvariantCulture),
 	",z[double]:",
-	this.TCP.Origin.Z,
+	this.TCP.Origin.Z.ToString(CultureInfo.InvariantCulture),
 	",a[double]:",
-	new Euler_ZYX_deg(this.TCP.GetTFRigid()).A_deg,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).A_deg.ToString(CultureInfo.InvariantCulture),
 	",b[double]:",
-	new Euler_ZYX_deg(this.TCP.GetTFRigid()).B_deg,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).B_deg.ToString(CultureInfo.InvariantCulture),
 	",c[double]:",
-	new Euler_ZYX_deg(this.TCP.GetTFRigid()).C_deg,
+	new Euler_ZYX_deg(this.TCP.GetTFRigid()).C_deg.ToString(CultureInfo.InvariantCulture),
 	"},x[float]:2,y[float]:3,z[float]:4,M[float]:1,JX[float]:1,JY[float]:2,JZ[float]:3}}");
 		}
 	}

@@ -1,5 +1,6 @@
 using EltaFen;
 using MyMath;
+using System.Globalization;
 using Newtonsoft.Json;
 
 namespace EltaFen
@@ -15,25 +16,25 @@ namespace EltaFen
 			return string.Concat("SetTool\n",
 	"(\n",
 	"tool_data.trans.x:=",
-	this.TCP.Origin.X,
+	this.TCP.Origin.X.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.trans.y:=",
-	this.TCP.Origin.Y,
+	this.TCP.Origin.Y.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.trans.z:=",
-	this.TCP.Origin.Z,
+	this.TCP.Origin.Z.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.quat.q1:=",
-	this.TCP.GetTFRigid().Rotation.W,
+	this.TCP.GetTFRigid().Rotation.W.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.quat.q2:=",
-	this.TCP.GetTFRigid().Rotation.X,
+	this.TCP.GetTFRigid().Rotation.X.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.quat.q3:=",
-	this.TCP.GetTFRigid().Rotation.Y,
+	this.TCP.GetTFRigid().Rotation.Y.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	"tool_data.quat.q4:=",
-	this.TCP.GetTFRigid().Rotation.Z,
+	this.TCP.GetTFRigid().Rotation.Z.ToString(CultureInfo.InvariantCulture),
 	",\n",
 	")\n");
 		}

@@ -98,12 +98,22 @@ namespace EltaFen
 
 		public override bool CastTo<Q>(ref Q target)
 		{
-			return true;
+			return base.CastTo(ref target);
 		}
 
 		public override bool CastFrom(object source)
 		{
-			return true;
+			if (source is RobotStartPose)
+			{
+				this.m_value = (RobotStartPose)source;
+				return true;
+			}
+			if (source is RobotStartPoseType)
+			{
+				this.m_value = ((RobotStartPoseType)source).Value;
+				return true;
+			}
+			return false;
 		}
 	}
 }

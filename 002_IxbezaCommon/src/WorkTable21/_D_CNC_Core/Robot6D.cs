@@ -497,7 +497,7 @@ namespace EltaFen
         public virtual List<int> GetIndexOfOutOfLimitAngle()
         {
             return Enumerable.Range(0, RobotCommandsForFile?.Count ?? 0).Where(i => RobotCommandsForFile[i].Angle1To6_rad is Angleof6Axis a
-                && Enumerable.Range(0, 6).Any(j => !Common.IsAngleInLimit(a[j], AngleLimit["A" + (j + 1)]))).ToList();
+                && Enumerable.Range(0, 6).Any(j => AngleLimit != null && AngleLimit.TryGetValue("A" + (j + 1), out var l) && !Common.IsAngleInLimit(a[j], l))).ToList();
         }
 
         #region GetownData

@@ -186,6 +186,10 @@ namespace MyMath
             {
                 return false;
             }
+            if (a.ZAxis != b.ZAxis)
+            {
+                return false;
+            }
 
             return true;
         }

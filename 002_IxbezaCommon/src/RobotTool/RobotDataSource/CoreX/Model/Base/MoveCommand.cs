@@ -70,7 +70,11 @@ namespace EltaFen
         /// </summary>
         public override RobotCmd DeepCopy()
         {
-            return (RobotCmd)MemberwiseClone();
+            var c = (MoveCommand)MemberwiseClone();
+            c.movementVel = movementVel == null ? null : new MovementVel(movementVel.LineVel, movementVel.OriVel_deg_s, movementVel.EALineVel, movementVel.EAOriVel, movementVel.LineAcc, movementVel.OriAcc);
+            c.Angle1To6_rad = Angle1To6_rad?.DeepCopy();
+            c.ExternalAxis = ExternalAxis?.DeepCopy();
+            return c;
         }
 
         /// <summary>

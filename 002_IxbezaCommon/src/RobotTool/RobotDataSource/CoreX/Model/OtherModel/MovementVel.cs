@@ -170,7 +170,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Equals(object obj)
         {
-            return obj is MovementVel v && v.LineVel == LineVel && v.OriVel_deg_s == OriVel_deg_s && v.EALineVel == EALineVel && v.EAOriVel == EAOriVel;
+            return obj is MovementVel v && v.LineVel == LineVel && v.OriVel_deg_s == OriVel_deg_s && v.EALineVel == EALineVel && v.EAOriVel == EAOriVel && v.LineAcc == LineAcc && v.OriAcc == OriAcc;
         }
     }
 }

@@ -173,7 +173,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return "Node + ID";
+            return "Node " + ID;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

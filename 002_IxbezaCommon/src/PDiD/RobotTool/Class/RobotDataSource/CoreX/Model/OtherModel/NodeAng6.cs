@@ -32,7 +32,7 @@ namespace EltaFen
         /// 节点索引。
         /// </summary>
         public int ID;
-        double co_cs;
+        double co_cs = Ang6AD.MaxAngleLeg * 10; // Ang.DistanceBetweenSymAng6 in tenths of a degree
 
         /// <summary>
         /// 节点在AngleSpace 中的位置
