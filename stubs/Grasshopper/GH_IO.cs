@@ -31,24 +31,22 @@ namespace GH_IO.Serialization
 
         public string Name { get; }
 
-        private static string Key(string itemName, int itemIndex) => itemName + "\u0000" + itemIndex;
-
-        public void SetString(string itemName, string itemValue) => items[Key(itemName, 0)] = itemValue;
-        public void SetDouble(string itemName, double itemValue) => items[Key(itemName, 0)] = itemValue;
-        public void SetByteArray(string itemName, byte[] itemValue) => items[Key(itemName, 0)] = itemValue;
+        public void SetString(string itemName, string itemValue) => items[itemName] = itemValue;
+        public void SetDouble(string itemName, double itemValue) => items[itemName] = itemValue;
+        public void SetByteArray(string itemName, byte[] itemValue) => items[itemName] = itemValue;
 
         public string GetString(string itemName)
         {
-            if (!items.TryGetValue(Key(itemName, 0), out var v) || !(v is string s))
+            if (!items.TryGetValue(itemName, out var v) || !(v is string s))
             {
                 throw new KeyNotFoundException("No string item named " + itemName);
             }
             return s;
         }
 
-        private bool TryGet<T>(string itemName, int itemIndex, ref T value)
+        private bool TryGet<T>(string itemName, ref T value)
         {
-            if (items.TryGetValue(Key(itemName, itemIndex), out var v) && v is T t)
+            if (items.TryGetValue(itemName, out var v) && v is T t)
             {
                 value = t;
                 return true;
@@ -56,8 +54,8 @@ namespace GH_IO.Serialization
             return false;
         }
 
-        public bool TryGetString(string itemName, ref string value) => TryGet(itemName, 0, ref value);
-        public bool TryGetDouble(string itemName, ref double value) => TryGet(itemName, 0, ref value);
-        public bool TryGetByteArray(string itemName, ref byte[] value) => TryGet(itemName, 0, ref value);
+        public bool TryGetString(string itemName, ref string value) => TryGet(itemName, ref value);
+        public bool TryGetDouble(string itemName, ref double value) => TryGet(itemName, ref value);
+        public bool TryGetByteArray(string itemName, ref byte[] value) => TryGet(itemName, ref value);
     }
 }
