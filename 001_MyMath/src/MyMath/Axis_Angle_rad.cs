@@ -83,9 +83,8 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Quat GetQuat()
         {
-            Axis_Angle_rad aa = this;
-            var axis = aa.Axis;
-            var angle_rad = aa.Angle_rad;
+            var axis = Axis;
+            var angle_rad = Angle_rad;
             if (angle_rad < 0)
             {
                 angle_rad = -angle_rad;

@@ -32,7 +32,6 @@ namespace MyMath
             var b_rad = Math.Asin(-tf.M[2, 0]);
             var c_rad = 0.0;
             var a_rad = 0.0;
-            var theta = (b_rad % (MathLib.HalfPi)).RadToDeg();
             if (Math.Abs(Math.Cos(b_rad)) <= 1e-6)
             {
                 c_rad = 0.0;

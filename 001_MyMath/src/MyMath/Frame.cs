@@ -152,8 +152,7 @@ namespace MyMath
             float m13 = Origin.Y;
             float m23 = Origin.Z;
             float m33 = 1;
-            RigidTransform rtf = new RigidTransform(m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33);
-            return rtf;
+            return new RigidTransform(m00, m10, m20, m30, m01, m11, m21, m31, m02, m12, m22, m32, m03, m13, m23, m33);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

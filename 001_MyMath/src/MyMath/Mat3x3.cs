@@ -26,9 +26,9 @@ namespace MyMath
             var ad = a * d;
             var bd = b * d;
             var cd = c * d;
-            float[,] mat = { { (float)(a2 - b2 - c2 + d2), (float)(2 * (ab - cd)), (float)(2 * (ca + bd)) },
-                         { (float)(2 * (ab + cd)), (float)(-a2 + b2 - c2 + d2), (float)(2 * (bc - ad)) },
-                         { (float)(2 * (ca - bd)), (float)(2 * (bc + ad)), (float)(-a2 - b2 + c2 + d2) } };
+            float[,] mat = { { a2 - b2 - c2 + d2, 2 * (ab - cd), 2 * (ca + bd) },
+                         { 2 * (ab + cd), -a2 + b2 - c2 + d2, 2 * (bc - ad) },
+                         { 2 * (ca - bd), 2 * (bc + ad), -a2 - b2 + c2 + d2 } };
 
             this.matrix = mat;
         }
@@ -42,8 +42,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Mat3x3 CreateDefault()
         {
-            var m = new float[3, 3];
-            return new Mat3x3(m);
+            return new Mat3x3(new float[3, 3]);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -141,9 +140,9 @@ namespace MyMath
                 {
                     str += $" {matrix[i, j].ToStr()} ";
                 }
-                str += $"| {"\n"}";
+                str += "| \n";
             }
-            return $"{str}";
+            return str;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -38,8 +38,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Mat4x4 CreateDefault()
         {
-            var m = new float[4, 4];
-            return new Mat4x4(m);
+            return new Mat4x4(new float[4, 4]);
         }
 
         public float[] Values
@@ -82,9 +81,9 @@ namespace MyMath
                 {
                     str += $" {matrix[i, j].ToStr()} ";
                 }
-                str += $"| {"\n"}";
+                str += "| \n";
             }
-            return $"{str}";
+            return str;
         }
     }
 }

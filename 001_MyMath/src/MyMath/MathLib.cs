@@ -93,8 +93,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool NearZero(float num, float e = 0.001f)
         {
-            var threshold = Math.Abs(num);
-            if (threshold < e)
+            if (Math.Abs(num) < e)
             {
                 return true;
             }
@@ -282,7 +281,7 @@ namespace MyMath
             var m22 = (float)(cosAlpha);
             var m32 = (float)0;
 
-            var m03 = (float)a;
+            var m03 = a;
             var m13 = (float)(-sinAlpha * d);
             var m23 = (float)(cosAlpha * d);
             var m33 = (float)1;
