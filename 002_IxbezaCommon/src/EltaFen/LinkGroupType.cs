@@ -69,7 +69,7 @@ namespace EltaFen
         public override bool CastFrom(object source)
         {
             if (source is IGH_Goo && !(source is LinkGroupType))
-                return base.CastFrom((IGH_Goo)source);
+                return base.CastFrom(source);
             else if (source is LinkGroup)
             {
                 var mesh = (LinkGroup)source;

@@ -65,7 +65,7 @@ namespace EltaFen
         public override bool CastFrom(object source)
         {
             if (source is IGH_Goo && !(source is LinkType))
-                return base.CastFrom((IGH_Goo)source);
+                return base.CastFrom(source);
             else if (source is Mesh)
             {
                 var mesh = (Mesh)source;

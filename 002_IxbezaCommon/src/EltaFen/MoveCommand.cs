@@ -185,7 +185,7 @@ namespace EltaFen
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override JSON_CMD ConvetToJSONCMD(int id)
         {
-            JSON_CMD_MOVE result = new JSON_CMD_MOVE
+            return new JSON_CMD_MOVE
             {
                 Header = new JSONHeader
                 {
@@ -209,8 +209,6 @@ namespace EltaFen
                     CMD = "Line"
                 }
             };
-
-            return result;
         }
     }
 }

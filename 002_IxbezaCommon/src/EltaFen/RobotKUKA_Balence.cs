@@ -48,8 +48,7 @@ namespace EltaFen
 
         public override Dictionary<string, List<Link>> GetCurrentRobotGeoForCollideTest(RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
         {
-            var CurLinks = GetCurrentRobotGeoByFK(toolParam, angleof6);
-            return CurLinks;
+            return GetCurrentRobotGeoByFK(toolParam, angleof6);
         }
 
         public override Robot6D DuplicatePureRobot()
@@ -74,8 +73,7 @@ namespace EltaFen
 
         public override Dictionary<string, List<Link>> GetCurrentRobotGeoForPreview(RobotTool toolParam, Plane robotRoot, Angleof6Axis angleof6)
         {
-            var CurLinks = GetCurrentRobotGeoByFK(toolParam, angleof6);
-            return CurLinks;
+            return GetCurrentRobotGeoByFK(toolParam, angleof6);
 
         }
     }

@@ -72,7 +72,7 @@ namespace EltaFen
         public override bool CastFrom(object source)
         {
             if (source is IGH_Goo && !(source is RobotParallelType))
-                return base.CastFrom((IGH_Goo)source);
+                return base.CastFrom(source);
             else if (source is ArmXD)
             {
                 var Arm = (ArmXD)source;

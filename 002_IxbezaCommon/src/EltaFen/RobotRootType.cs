@@ -82,7 +82,7 @@ namespace EltaFen
         public override bool CastFrom(object source)
         {
             if (source is IGH_Goo && !(source is RobotRootType))
-                return base.CastFrom((IGH_Goo)source);
+                return base.CastFrom(source);
 
             else if (source is RobotRootType)
             {

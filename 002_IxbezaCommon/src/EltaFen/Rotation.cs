@@ -16,8 +16,7 @@ namespace EltaFen
 			{
 				try
 				{
-					var q = new Mat3f(tool_tf).ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = new Mat3f(tool_tf).ToQuat();
 				}
 				catch
 				{
@@ -54,8 +53,7 @@ namespace EltaFen
 
 				try
 				{
-					var q = m_rot.ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = m_rot.ToQuat();
 				}
 				catch
 				{
@@ -81,8 +79,7 @@ namespace EltaFen
 
 				try
 				{
-					var q = m_rot.ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = m_rot.ToQuat();
 				}
 				catch
 				{
@@ -108,8 +105,7 @@ namespace EltaFen
 
 				try
 				{
-					var q = m_rot.ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = m_rot.ToQuat();
 				}
 				catch
 				{
@@ -129,8 +125,7 @@ namespace EltaFen
 				var m_rot = rotVector.ToRotMat();
 				try
 				{
-					var q = m_rot.ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = m_rot.ToQuat();
 				}
 				catch
 				{
@@ -158,8 +153,7 @@ namespace EltaFen
 
 				try
 				{
-					var q = m_rot.ToQuat();
-					this.Quaternion = q;
+					this.Quaternion = m_rot.ToQuat();
 				}
 				catch
 				{
@@ -204,10 +198,7 @@ namespace EltaFen
 		{
 			get
 			{
-				var m = this.Quaternion.ToMat3().Value;
-				var vv = m.ToEulerXYZ().ToDeg();
-				
-				return vv;
+				return this.Quaternion.ToMat3().Value.ToEulerXYZ().ToDeg();
 			}
 		}
 		
@@ -218,10 +209,7 @@ namespace EltaFen
 		{
 			get
 			{
-				var m = this.Quaternion.ToMat3().Value;
-				var vv = m.ToEulerZYX().ToDeg();
-
-				return vv;
+				return this.Quaternion.ToMat3().Value.ToEulerZYX().ToDeg();
 			}
 		}
 	}
