@@ -97,7 +97,7 @@ namespace EltaFen
         }
 
         /// <summary>
-        /// 点Point3d转MyMath中定义的向量类型Float3d
+        /// 点Point3d转MyMath中定义的向量类型Vec3f
         /// </summary>
         /// <param name="p"></param>
         /// <returns></returns>

@@ -24,18 +24,18 @@ namespace EltaFen
                 _GeoMesh_mm = value;
             }
         }
-        private string _department;
+        private string _name;
         private double _Density_kg_m3;
 
         public string Name
         {
             get
             {
-                return _department;
+                return _name;
             }
             set
             {
-                _department = value;
+                _name = value;
             }
         }
         public double Density_kg_m3

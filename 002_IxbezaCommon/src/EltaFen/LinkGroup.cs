@@ -14,7 +14,7 @@ namespace EltaFen
         private Mesh _ZeroPoseConvexHullMesh_mm;
         private List<Link> _robotMeshes;
         private InertiaProperty _total_inertia_m_kg = new InertiaProperty();
-        private string _department;
+        private string _name;
 
         public Mesh ZeroPoseConvexHullMesh_mm
         {
@@ -58,11 +58,11 @@ namespace EltaFen
         {
             get
             {
-                return _department;
+                return _name;
             }
             set
             {
-                _department = value;
+                _name = value;
             }
         }
 

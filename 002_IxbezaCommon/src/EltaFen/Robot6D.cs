@@ -23,7 +23,7 @@ namespace EltaFen
 
 
         #region private
-        #region Excel Prmzh
+        #region Excel Param
         //Excel Param
         public abstract Transform GetToolTransformRawToTCP(Plane robotRoot, Angleof6Axis angleof6);
         public abstract List<Link> GetCurrentRobotToolGeoForPreview(Plane robotRoot, Angleof6Axis angleof6);
