@@ -174,7 +174,7 @@ namespace EltaFen
             }
             var axis = Vector3d.CrossProduct(FlangeX0, Flangexin);
             //执行空间旋转操作
-            var R = Transform.Rotation(Math.PI + AngleTest * (Math.PI / 180), axis,
+            var R = Transform.Rotation(Math.PI + AngleTest * MathF.DegreeToRadian, axis,
                 new Point3d(0, 0, 0));
 
             Transform Tool_Local = FMatrix.Identity();

@@ -127,9 +127,9 @@ namespace EltaFen
                     lines.Add(based);
                 }
                 frame = based;
-                if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / 1000 != vel)
+                if (cmd is LineCommandKUKA lin && lin.MoveVel.LineVel > 0 && lin.MoveVel.LineVel / MyMath.MathF.M_TO_MM != vel)
                 {
-                    vel = lin.MoveVel.LineVel / 1000;
+                    vel = lin.MoveVel.LineVel / MyMath.MathF.M_TO_MM;
                     lines.Add(Common.ChangeVelocity(lin.MoveVel.LineVel));
                 }
                 if (cmd is LineCommandKUKA z && z.ZoneData > 0 && z.ZoneData != cdis)

@@ -355,8 +355,8 @@ namespace EltaFen
                     return "movej([" + string.Join(",", j.Angle1To6_rad.Values.Select(a => a.MyToString(6))) + "])";
                 case MoveCommand m:
                     // the pose in the robot base: the work base's frame times the target in it
-                    var v = m is LineCommand && m.MoveVel?.LineVel > 0 ? ", v=" + (m.MoveVel.LineVel / 1000).MyToString(6) : "";
-                    return $"{(m is LineCommand ? "movel" : "movej")}({new URPose(m.wbase.FrameM * m.TargetPlaneMatrixForFile)}{v}{(m.ZoneData > 0 ? ", r=" + (m.ZoneData / 1000).MyToString(6) : "")})";
+                    var v = m is LineCommand && m.MoveVel?.LineVel > 0 ? ", v=" + (m.MoveVel.LineVel / MathF.M_TO_MM).MyToString(6) : "";
+                    return $"{(m is LineCommand ? "movel" : "movej")}({new URPose(m.wbase.FrameM * m.TargetPlaneMatrixForFile)}{v}{(m.ZoneData > 0 ? ", r=" + (m.ZoneData / MathF.M_TO_MM).MyToString(6) : "")})";
                 case SetToolCommand t:
                     var o = t.TCP.Origin;
                     var tcp = new Plane(new Point3d(o.X, o.Y, o.Z), new Vector3d(t.TCP.XAxis.X, t.TCP.XAxis.Y, t.TCP.XAxis.Z), new Vector3d(t.TCP.YAxis.X, t.TCP.YAxis.Y, t.TCP.YAxis.Z));

@@ -36,7 +36,7 @@ namespace MyMath
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string ToString()
         {
-            return string.Format(CultureInfo.InvariantCulture, "p[{0:0.######},{1:0.######},{2:0.######},{3:0.######},{4:0.######},{5:0.######}]", X / 1000, Y / 1000, Z / 1000, RX, RY, RZ);
+            return string.Format(CultureInfo.InvariantCulture, "p[{0:0.######},{1:0.######},{2:0.######},{3:0.######},{4:0.######},{5:0.######}]", X / MathF.M_TO_MM, Y / MathF.M_TO_MM, Z / MathF.M_TO_MM, RX, RY, RZ);
         }
     }
 }
